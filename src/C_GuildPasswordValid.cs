@@ -1,0 +1,44 @@
+using UnityEngine;
+using SimpleJSON;
+
+/// <summary>
+/// Password check dialog that reuses the guild input model with its own view.
+/// </summary>
+public class C_GuildPasswordValid : C_GuildInput 
+{
+	public M_GuildInput Modeler;
+	public V_GuildInput Viewer;
+	
+	public C_GuildPasswordValid()
+	{
+		
+	}
+	
+	public override void Build()
+	{
+		name="C_GuildPasswordValid";
+		
+		BuildModel(typeof(M_GuildInput));
+		Modeler=(ModelerGameObj.GetComponent(typeof(M_GuildInput))) as M_GuildInput;
+		Modeler.Controler=this;
+		
+		BuildView("V_GuildPasswordValid");
+		Viewer=(ViewerGameObj.GetComponent(typeof(V_GuildInput))) as V_GuildInput;
+		Modeler.Viewer=Viewer;
+		
+		Modeler.init();
+	}
+	
+	
+	
+	/// <summary>
+	/// Destroys both objects itself rather than calling the base Destroy.
+	/// </summary>
+	public override void Destroy()
+	{
+		Modeler.Destroy();
+		
+		GameObject.Destroy(ViewerGameObj);
+		GameObject.Destroy(ModelerGameObj);
+	}
+}
