@@ -222,7 +222,7 @@ public class M_Bag : ModelBase {
 			for(int i=0; i<daojunum; i++){
 				if(i<n){
 					temp=daojuList[i];
-					(temp.Modeler as M_BagEquipBtn).SetInfo(items[i],false,3);
+					(temp.Modeler as M_EquipBagItem).SetInfo(items[i],false,3);
 				}else{
 					Transform mItem=Instantiate (Viewer.DaojuItem) as Transform;
 					mItem.parent=Viewer.DaojuGrid.transform;
@@ -233,7 +233,7 @@ public class M_Bag : ModelBase {
 					temp=new C_EquipBagItem();
 					temp.Build(mItem.gameObject, transform);
 					// 物品类别 1装备（武器 鞋子 战甲 头盔）2宝石 3碎片 4战宠 5宝物（攻击宝物 防御宝物）6弓  8道具  坐骑  
-					(temp.Modeler as M_BagEquipBtn).SetInfo(items[i],true,3);
+					(temp.Modeler as M_EquipBagItem).SetInfo(items[i],true,3);
 					daojuList.Add(temp);
 				}
 				temp.setViewActive(true);
@@ -267,7 +267,7 @@ public class M_Bag : ModelBase {
 			for(int i=0; i<baowunum; i++){
 				if(i<n){
 					temp=baowuList[i];
-					(temp.Modeler as M_BagEquipBtn).SetInfo(items[i],false,4);
+					(temp.Modeler as M_EquipBagItem).SetInfo(items[i],false,4);
 				}else{
 					Transform bItem=Instantiate (Viewer.TreasureItem) as Transform;
 					bItem.parent=Viewer.TreasureGrid.transform;
@@ -278,7 +278,7 @@ public class M_Bag : ModelBase {
 					temp=new C_EquipBagItem();
 					temp.Build(bItem.gameObject, transform);
 					// 物品类别 1装备（武器 鞋子 战甲 头盔）2宝石 3碎片 4战宠 5宝物（攻击宝物 防御宝物）6弓  8道具  坐骑  
-					(temp.Modeler as M_BagEquipBtn).SetInfo(items[i],true,4);
+					(temp.Modeler as M_EquipBagItem).SetInfo(items[i],true,4);
 					baowuList.Add(temp);
 				}
 				temp.setViewActive(true);

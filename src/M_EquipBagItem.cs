@@ -61,7 +61,7 @@ public class M_EquipBagItem : ModelBase
             case 4:
                 C_TreasureInfo treasureControl = new C_TreasureInfo();
                 _root.MVCManagerInc.add_control("C_TreasureInfo", treasureControl);
-                (treasureControl.Modeler as M_TreasureInfo).SetInfo(goodInfo, 3);
+                (treasureControl.Modeler as M_EquipInfo).SetInfo(goodInfo, 3);
                 break;
             case 3:
                 C_PropItemTips c_tips = new C_PropItemTips();

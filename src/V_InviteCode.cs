@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Invitation code input.
+/// </summary>
+public class V_InviteCode : MonoBehaviour {
+	public MVCEventTrigger ConfirmBtn;
+	public UIInput InputCode;
+}
