@@ -100,7 +100,19 @@ public sealed class Game : IDisposable
 	public void Type(string path, string text)
 	{
 		See("^" + Regex.Escape(path) + "\\b");
+		Frames(5);
 		Assert.True(Player.Type(Player.Resolve(path), text), "type " + path);
+	}
+
+	/// <summary>Logs in with a name and password and enters the last server (it has a role): Home.</summary>
+	public Game Home()
+	{
+		Type("V_SelfLogin/LoginName", "zhaoyun");
+		Type("V_SelfLogin/LoginPassword", "123456");
+		Click("V_SelfLogin/LoginBtn");
+		Click("V_Login/EnterBtn");
+		See("^V_MainScene/GeneralsBtn \\*");
+		return this;
 	}
 
 	/// <summary>The requests the server got whose line matches the pattern.</summary>
