@@ -80,7 +80,7 @@ public class EventCenter : MonoBehaviour {
 			try {
 				m.Invoke(l, args);
 			} catch(TargetInvocationException ex) {
-				Debug.Log(_e.Name + ": " + ex.InnerException);
+				Debug.LogException(ex.InnerException);
 			}
 		}
 	}

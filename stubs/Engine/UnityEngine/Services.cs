@@ -21,6 +21,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message == null ? "Null" : message.ToString()); }
+		public static void LogException(Exception exception) { EngineHost.Report(exception); }
 	}
 
 	public static class Screen
