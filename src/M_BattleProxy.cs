@@ -15,10 +15,12 @@ public class M_BattleProxy : ModelBase {
 
 	private string NowCode = string.Empty;
 	private int ClickType = 0;
+	private bool Won;
 
 	public void get_data(JSONNode _req) {
 		SelectPointData = _req;
 		NowCode = _req["code"];
+		Won = false;
 		C_Battle battle = new C_Battle();
 		_root.MVCManagerInc.add_control("C_Battle", battle);
 		// An activity copy's point has the copy's id.
@@ -88,6 +90,7 @@ public class M_BattleProxy : ModelBase {
 	/// </summary>
 	public void show_result(bool _win) {
 		M_Battle battle = _root.MVCManagerInc.get_model("C_Battle") as M_Battle;
+		Won = _win;
 		ControlBase result = null;
 		switch (NowCode) {
 		case "29-2":
@@ -129,6 +132,12 @@ public class M_BattleProxy : ModelBase {
 		}
 		else if (NowCode.StartsWith("17-")) {
 			_root.MVCManagerInc.add_control("C_Duplicate", null);
+		}
+		else if (NowCode == "33-2") {
+			// The tower is built again; after a win it climbs from the floor below.
+			_root.MVCManagerInc.del_control("C_TrialTower");
+			_root.MVCManagerInc.add_control("C_TrialTower", new C_TrialTower());
+			(_root.MVCManagerInc.get_model("C_TrialTower") as M_TrialTower).isBattleReturn = Won;
 		}
 		SceneConfig.instance().PlayMainAudio();
 	}
