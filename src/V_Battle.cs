@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The battle screen: background, where the enemy stands, the skip and speed buttons, the camera the
-/// shocks play on, and the win or lose title with its button.
+/// The battle screen: background, where the enemy stands, the skip and speed buttons, and the win or
+/// lose title with its button.
 /// </summary>
 public class V_Battle : MonoBehaviour {
 	public GameObject BackGround;
@@ -11,7 +11,6 @@ public class V_Battle : MonoBehaviour {
 	public UISprite SpeedUpPic;
 	public MVCEventTrigger BackwardBt;
 	public MVCEventTrigger SpeedUpBt;
-	public Camera FightCamera;
 	public UILabel ResultTitle;
 	public MVCEventTrigger ResultBt;
 }
