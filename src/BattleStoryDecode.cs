@@ -22,7 +22,7 @@ public class BattleStoryDecode {
 	/// </summary>
 	public void run() {
 		string head = PointId + "_" + NowRound + "_";
-		SQLiteQuery qr = query("story_id LIKE ?", head + "%");
+		SQLiteQuery qr = query("story_id GLOB ?", head + "*");
 		while (qr.Step()) {
 			string key = qr.GetString("story_id").Substring(head.Length);
 			if (key == "start") {
