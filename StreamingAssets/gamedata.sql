@@ -368,3 +368,4 @@ INSERT INTO sg_dailytask (id, name, intro, icon, score, complete) VALUES
  (10, '好友互动', '给好友赠送体力1次', 'task_friend', 5, 1),
  (12, '装备强化', '强化任意装备3次', 'task_equip', 10, 3);
 INSERT INTO sg_dailyscore (id, dailyscorerewards) VALUES (1, '1|0|10000,3|6101|1'), (2, '1|0|20000,3|6102|2'), (3, '1|1|50,3|6103|5');
+UPDATE sg_levelup SET lv61 = 74420 WHERE id = 2;

@@ -17,6 +17,12 @@ public class C_EquipBag : ControlBase
 		Modeler.init();
 	}
 
+	public override void show()
+	{
+		base.show();
+		Modeler.Show();
+	}
+
 	public override void Destroy()
 	{
 		Modeler.Destroy();

@@ -8,8 +8,8 @@ public class V_TreasureStrength : MonoBehaviour {
 	public MVCEventTrigger CloseBtn;
 	public MVCEventTrigger StrengthBtn;
 	public MVCEventTrigger AutoAddBtn;
-	public MVCEventTrigger[] AddBtns;
-	public UISprite[] AddIcons;
+	public MVCEventTrigger[] AddBtns = new MVCEventTrigger[5];
+	public UISprite[] AddIcons = new UISprite[5];
 	public UILabel Name;
 	public UILabel Quality;
 	public UISprite Icon;
