@@ -93,9 +93,7 @@ public class M_GuildBuild : ModelBase
 		if(code == 0)//data
 		{
 			SimpleJSON.JSONNode content = node["content"];
-			// The response writes "teamrinfo" while initData reads "teaminfo", so level and exp
-			// shown after building come from the older cached team data.
-			_root.GuildInfo["teamrinfo"] = content["teamrinfo"];
+			_root.GuildInfo["teaminfo"] = content["teamrinfo"];
 			_root.GuildInfo["teammemberinfo"] = content["teammemberinfo"];
 			SimpleJSON.JSONNode purse = content["purse"];
 			_root.RefreshPurse(purse);

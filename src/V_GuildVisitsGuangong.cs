@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class V_GuildVisitsGuangong : MonoBehaviour {
 	public MVCEventTrigger CloseBtn;
-	public MVCEventTrigger[] Btns;
-	public GrayColor[] BtnColors;
+	public MVCEventTrigger[] Btns = new MVCEventTrigger[4];
+	public GrayColor[] BtnColors = new GrayColor[4];
 	public UILabel WorshipDynamic;
 	public UILabel Coin;
 	public UILabel Gold;
