@@ -209,6 +209,11 @@ public class GuildsocialTests : IDisposable
 		g.Home().Click("V_MainScene/GuildBtn");
 		g.See("^V_GuildCreate/Wrap/2/BtnLabel: 取消申请");
 		g.See("^V_GuildCreate/Wrap/1/LeaderName: 马超");
+		// The ranking's own 36-1 reply does not add to the list.
+		g.Click("V_GuildCreate/RankingBtn");
+		g.See("^V_RankingWindow/Grid/GuildRankItem\\(Clone\\)\\[2\\]/MidLabel2: 卧龙书院");
+		Assert.DoesNotMatch("Wrap/1\\[1\\]", g.Screen);
+		g.Click("V_RankingWindow/CloseBtn");
 		g.Click("V_GuildCreate/Wrap/1/Btn");
 		g.See("^V_GuildCreate/Wrap/1/BtnLabel: 取消申请");
 		g.Click("V_GuildCreate/Wrap/2/Btn");
