@@ -320,16 +320,16 @@ INSERT INTO sg_item (id, name, intro, icon1, icon2, stars, type, category, quali
  (28103, '洗练石', '用于装备洗练', 'props_xilianshi', 'props_xilianshi', 4, 3, 0, 4, 0, 0, 0, 80, 0, 0, 0, '', 0, '');
 
 -- Flying dragons: 50001-50004 ordinary route, 50005-50008 gold route (M_Mineral splits at 50004).
--- info is "production,seconds,_,opponent id" (M_Mineral.setInfo reads fields 0, 1 and 3).
+-- info is "production,seconds,_,opponent id,guard slots" (M_Mineral reads fields 0, 1, 3 and 4).
 INSERT INTO sg_flying (id, name, quality, info) VALUES
- (50001, '白色飞龙', 1, '10,7200,0,900001'),
- (50002, '绿色飞龙', 2, '15,7200,0,900002'),
- (50003, '蓝色飞龙', 3, '20,10800,0,900003'),
- (50004, '紫色飞龙', 4, '30,14400,0,900004'),
- (50005, '绿色金龙', 2, '30,7200,0,900005'),
- (50006, '蓝色金龙', 3, '40,10800,0,900006'),
- (50007, '紫色金龙', 4, '60,14400,0,900007'),
- (50008, '橙色金龙', 5, '80,14400,0,900008');
+ (50001, '白色飞龙', 1, '10,7200,0,900001,2'),
+ (50002, '绿色飞龙', 2, '15,7200,0,900002,2'),
+ (50003, '蓝色飞龙', 3, '20,10800,0,900003,3'),
+ (50004, '紫色飞龙', 4, '30,14400,0,900004,3'),
+ (50005, '绿色金龙', 2, '30,7200,0,900005,2'),
+ (50006, '蓝色金龙', 3, '40,10800,0,900006,3'),
+ (50007, '紫色金龙', 4, '60,14400,0,900007,3'),
+ (50008, '橙色金龙', 5, '80,14400,0,900008,3');
 -- The gold route's guard view reads its dragon name from sg_minearea with the same ids.
 INSERT INTO sg_minearea (id, name, quality) VALUES
  (50005, '绿色金龙', 2),
