@@ -65,4 +65,108 @@ public class PvpTests
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
+	[Fact]
+	public void ContestChallengesARivalTakesRevengeAndBuysAnAttemptWhenFreeOnesAreUsed()
+	{
+		using (Game g = Activity("FightingBtn"))
+		{
+			g.See("^V_Contest/FreeChalengeTimes: 3/5");
+			g.See("^V_Contest/Endurance: 20/30");
+			g.See("^V_Contest/ScoreLevel0: 可获得\\\\n极高积分");
+			g.Click("V_Contest/PlayerFightingBtn1");
+			g.See("^V_Battle/ResultTitle: 战斗失败", 30);
+			Assert.Equal(1, g.Sent("^SOCKET 39-5 .*\"type\":\"1\", \"user_id\":\"20011\""));
+			g.Click("V_Battle/ResultBt");
+			g.Click("V_Contest/EnemyGrid/EnemyItem(Clone)[1]/RevengeBtn");
+			g.See("^V_Battle/ResultTitle", 30);
+			Assert.Equal(1, g.Sent("^SOCKET 39-5 .*\"type\":\"2\", \"user_id\":\"20014\""));
+			g.Click("V_Battle/ResultBt");
+
+			g.Click("V_Contest/RewardOpenBtn");
+			g.See("^V_Contest/RewardGrid/RewardItem\\(Clone\\)\\[1\\]/Ranking: 第2-10名");
+			g.Click("V_Contest/RewardCloseBtn");
+			Assert.DoesNotMatch("RewardItem", g.Screen);
+
+			g.Server.SetReply("39-2", Reply("39-1").Replace("\"remainchallengenums\":\"3\"", "\"remainchallengenums\":\"0\"").Replace("\"buynums\":\"0\"", "\"buynums\":\"1\""));
+			g.Server.SetReply("39-1", Reply("39-1").Replace("\"remainchallengenums\":\"3\"", "\"remainchallengenums\":\"0\"").Replace("\"buynums\":\"0\"", "\"buynums\":\"1\""));
+			g.Click("V_Contest/ReturnBtn");
+			g.Click("V_Activity/FightingBtn");
+			g.See("^V_Contest/FreeChalengeTimes: 0/2");
+			g.Click("V_Contest/PlayerFightingBtn2");
+			g.See("^TipPanel\\(Clone\\)/Content: 你需要花费20\\[00ff00\\]钻石购买挑战次数");
+			Assert.Equal(0, g.Sent("^SOCKET 39-6 "));
+			g.Click("TipPanel(Clone)/ConfirmBtn");
+			g.See("^V_Battle/ResultTitle", 30);
+			Assert.Equal(1, g.Sent("^SOCKET 39-6 "));
+			Assert.Equal(1, g.Sent("^SOCKET 39-5 .*\"user_id\":\"20012\""));
+			Assert.Empty(EngineHost.Errors);
+		}
+	}
+
+	[Fact]
+	public void TreasureRobsAPieceCombinesASetAndBuysATruce()
+	{
+		using (Game g = Activity("PlunderBtn"))
+		{
+			g.See("^V_Treasure/ContentGrid/TreasureMC\\(Clone\\)\\[1\\]/Name: 方天画戟");
+			g.Click("V_Treasure/ContentGrid/TreasureMC(Clone)[1]/IconMC/IconMC(Clone)/IconBtn");
+			g.See("^V_Treasure/PieceInfoParentMc/PieceInfoMC\\(Clone\\)/Nums: 拥有：0");
+			g.Click("V_Treasure/PieceInfoParentMc/PieceInfoMC(Clone)/RobBtn");
+			g.See("^V_TreasureRobList/Grid/RobItem\\(Clone\\)/Probability: \\[00ffff\\]低概率");
+			g.See("^V_TreasureRobList/Grid/RobItem\\(Clone\\)\\[1\\]/Probability: \\[ff7a00\\]高概率");
+			Assert.Equal(1, g.Sent("^SOCKET 27-2 .*\"item_id\":\"27111\""));
+			g.Click("V_TreasureRobList/Grid/RobItem(Clone)/RobBtn");
+			g.See("^V_Battle/ResultTitle: 战斗胜利");
+			Assert.Equal(1, g.Sent("^SOCKET 27-3 .*\"item_id\":\"27111\", \"army_id\":\"900101\".*\"isnpc\":\"1\""));
+			g.Click("V_Battle/ResultBt");
+			g.Click("V_TreasureRobList/BackBtn");
+
+			g.Click("V_Treasure/IconGrid/IconMC(Clone)[1]/IconBtn");
+			g.Click("V_Treasure/CombineBtn");
+			g.See("Tips: 碎片不足，无法合成");
+			Assert.Equal(0, g.Sent("^SOCKET 27-4 "));
+			g.Click("V_Treasure/IconGrid/IconMC(Clone)/IconBtn");
+			g.Click("V_Treasure/CombineBtn");
+			g.See("Tips: 合成成功，获得\\[00ffff\\]青龙偃月刀");
+			g.See("^V_Treasure/IconGrid/IconMC\\(Clone\\)/Num: 1");
+			g.See("^V_Treasure/ContentGrid/TreasureMC\\(Clone\\)/IconMC/IconMC\\(Clone\\)/Num: 0");
+
+			g.Click("V_Treasure/AvoidWarBtn");
+			g.See("^V_Treasure/AvoidWarMC\\(Clone\\)/PropNum: 2");
+			g.Click("V_Treasure/AvoidWarMC(Clone)/AvoidWarCardBtn");
+			g.See("Tips: 免战成功");
+			g.See("^V_Treasure/PropNum: 1");
+			g.See("^V_Treasure/FreeTime: 免战剩余：0[12]:");
+			Assert.Equal(1, g.Sent("^SOCKET 27-5 .*\"type\":\"1\""));
+			Assert.Empty(EngineHost.Errors);
+		}
+	}
+
+	[Fact]
+	public void LeaderboardsOfTheContestTheTowerAndTheGuilds()
+	{
+		using (Game g = Activity("FightingBtn"))
+		{
+			g.Click("V_Contest/OpenRankingBtn");
+			g.See("^V_RankingWindow/OwnTip: 1280");
+			g.See("^V_RankingWindow/Grid/ContestRankItem\\(Clone\\)\\[1\\]/MidLabel2: .*曹操");
+			g.Click("V_RankingWindow/CloseBtn");
+			g.Click("V_Contest/ReturnBtn");
+			g.Click("V_Activity/BloodyPalaceBtn");
+			g.See("^V_TrialTower/CurrentLayer");
+			g.Click("V_TrialTower/RankingBtn");
+			g.See("^V_RankingWindow/OwnLabel: 爬塔进度:");
+			g.See("^V_RankingWindow/Grid/TowerRankItem\\(Clone\\)\\[2\\]/Ranking: 3");
+			g.Click("V_RankingWindow/CloseBtn");
+			g.Click("V_GameMenu/HomeBtn");
+			g.Click("V_MainScene/GuildBtn");
+			g.Click("V_GuildCreate/RankingBtn");
+			g.See("^V_RankingWindow/Ranking: 未加入军团");
+			g.See("^V_RankingWindow/Grid/GuildRankItem\\(Clone\\)\\[1\\]/MidLabel2: 凤鸣岐山");
+			Assert.Equal(1, g.Sent("^SOCKET 39-3 "));
+			Assert.Equal(1, g.Sent("^SOCKET 33-10 "));
+			Assert.Equal(1, g.Sent("^SOCKET 36-1 .*\"pagesize\":\"50\""));
+			Assert.Empty(EngineHost.Errors);
+		}
+	}
 }
