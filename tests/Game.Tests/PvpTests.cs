@@ -13,6 +13,13 @@ public class PvpTests
 		return g;
 	}
 
+	/// <summary>Waits for the request (it travels on the socket) and checks it went once.</summary>
+	static void Got(Game g, string pattern)
+	{
+		g.Until(() => g.Sent(pattern) > 0, pattern);
+		Assert.Equal(1, g.Sent(pattern));
+	}
+
 	static string Reply(string code)
 	{
 		return File.ReadAllText(Path.Combine(Game.Repo, "stubs", "GameServer", "replies", code + ".json"));
@@ -27,7 +34,7 @@ public class PvpTests
 			Assert.DoesNotMatch("ArenaItem\\(Clone\\)\\[3\\]/FightBtn", g.Screen);
 			g.Click("V_Arena/Grid/ArenaItem(Clone)[1]/FightBtn");
 			g.See("^V_Battle/ResultTitle: 战斗胜利");
-			Assert.Equal(1, g.Sent("^SOCKET 28-5 .*\"round\":\"1\", \"user_id\":\"20002\", \"nickname\":\"曹操\""));
+			Got(g, "^SOCKET 28-5 .*\"round\":\"1\", \"user_id\":\"20002\", \"nickname\":\"曹操\"");
 			g.Click("V_Battle/ResultBt");
 			g.Frames(3);
 			Assert.DoesNotMatch("V_Battle", g.Screen);
@@ -61,7 +68,7 @@ public class PvpTests
 			g.Click("ExchangeProp(Clone)/PropConfirmBtn");
 			g.See("Tips: 兑换成功，获得1个\\[00ffff\\]强化石");
 			g.See("^V_Arena/ExchangePrestige: 1400");
-			Assert.Equal(1, g.Sent("^SOCKET 28-3 .*\"shopid\":\"1\", \"nums\":\"1\""));
+			Got(g, "^SOCKET 28-3 .*\"shopid\":\"1\", \"nums\":\"1\"");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -75,11 +82,11 @@ public class PvpTests
 			g.See("^V_Contest/ScoreLevel0: 可获得\\\\n极高积分");
 			g.Click("V_Contest/PlayerFightingBtn1");
 			g.See("^V_Battle/ResultTitle: 战斗失败", 30);
-			Assert.Equal(1, g.Sent("^SOCKET 39-5 .*\"type\":\"1\", \"user_id\":\"20011\""));
+			Got(g, "^SOCKET 39-5 .*\"type\":\"1\", \"user_id\":\"20011\"");
 			g.Click("V_Battle/ResultBt");
 			g.Click("V_Contest/EnemyGrid/EnemyItem(Clone)[1]/RevengeBtn");
 			g.See("^V_Battle/ResultTitle", 30);
-			Assert.Equal(1, g.Sent("^SOCKET 39-5 .*\"type\":\"2\", \"user_id\":\"20014\""));
+			Got(g, "^SOCKET 39-5 .*\"type\":\"2\", \"user_id\":\"20014\"");
 			g.Click("V_Battle/ResultBt");
 
 			g.Click("V_Contest/RewardOpenBtn");
@@ -97,8 +104,8 @@ public class PvpTests
 			Assert.Equal(0, g.Sent("^SOCKET 39-6 "));
 			g.Click("TipPanel(Clone)/ConfirmBtn");
 			g.See("^V_Battle/ResultTitle", 30);
-			Assert.Equal(1, g.Sent("^SOCKET 39-6 "));
-			Assert.Equal(1, g.Sent("^SOCKET 39-5 .*\"user_id\":\"20012\""));
+			Got(g, "^SOCKET 39-6 ");
+			Got(g, "^SOCKET 39-5 .*\"user_id\":\"20012\"");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -114,10 +121,10 @@ public class PvpTests
 			g.Click("V_Treasure/PieceInfoParentMc/PieceInfoMC(Clone)/RobBtn");
 			g.See("^V_TreasureRobList/Grid/RobItem\\(Clone\\)/Probability: \\[00ffff\\]低概率");
 			g.See("^V_TreasureRobList/Grid/RobItem\\(Clone\\)\\[1\\]/Probability: \\[ff7a00\\]高概率");
-			Assert.Equal(1, g.Sent("^SOCKET 27-2 .*\"item_id\":\"27111\""));
+			Got(g, "^SOCKET 27-2 .*\"item_id\":\"27111\"");
 			g.Click("V_TreasureRobList/Grid/RobItem(Clone)/RobBtn");
 			g.See("^V_Battle/ResultTitle: 战斗胜利");
-			Assert.Equal(1, g.Sent("^SOCKET 27-3 .*\"item_id\":\"27111\", \"army_id\":\"900101\".*\"isnpc\":\"1\""));
+			Got(g, "^SOCKET 27-3 .*\"item_id\":\"27111\", \"army_id\":\"900101\".*\"isnpc\":\"1\"");
 			g.Click("V_Battle/ResultBt");
 			g.Click("V_TreasureRobList/BackBtn");
 
@@ -137,7 +144,7 @@ public class PvpTests
 			g.See("Tips: 免战成功");
 			g.See("^V_Treasure/PropNum: 1");
 			g.See("^V_Treasure/FreeTime: 免战剩余：0[12]:");
-			Assert.Equal(1, g.Sent("^SOCKET 27-5 .*\"type\":\"1\""));
+			Got(g, "^SOCKET 27-5 .*\"type\":\"1\"");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -163,9 +170,133 @@ public class PvpTests
 			g.Click("V_GuildCreate/RankingBtn");
 			g.See("^V_RankingWindow/Ranking: 未加入军团");
 			g.See("^V_RankingWindow/Grid/GuildRankItem\\(Clone\\)\\[1\\]/MidLabel2: 凤鸣岐山");
-			Assert.Equal(1, g.Sent("^SOCKET 39-3 "));
-			Assert.Equal(1, g.Sent("^SOCKET 33-10 "));
-			Assert.Equal(1, g.Sent("^SOCKET 36-1 .*\"pagesize\":\"50\""));
+			Got(g, "^SOCKET 39-3 ");
+			Got(g, "^SOCKET 33-10 ");
+			Got(g, "^SOCKET 36-1 .*\"pagesize\":\"50\"");
+			Assert.Empty(EngineHost.Errors);
+		}
+	}
+	[Fact]
+	public void MineGrabsAGuardianYieldsTheOwnDragonAndShowsTheJournal()
+	{
+		using (Game g = Activity("MineBtn"))
+		{
+			g.See("^V_Mineral/flyTime: 飞行时间");
+			g.Click("V_Mineral/scrollView/DragonItem(Clone)/button");
+			g.See("^V_Mineral/occupier_name: 庞统");
+			g.See("^V_Mineral/num: 2/2");
+			g.Click("V_Mineral/grabHelper");
+			g.See("^V_Mineral/ScrollView/Item\\(Clone\\)/nickname: 法正");
+			g.Click("V_Mineral/ScrollView/Item(Clone)/grabBtn");
+			g.Click("V_GrabFightLost/Comfirm");
+			Got(g, "^SOCKET 29-9 .*\"flying_id\":\"50001\", \"location\":\"1\", \"send_user_id\":\"20018\"");
+			g.Frames(3);
+			Assert.DoesNotMatch("V_GrabFightLost|V_Battle", g.Screen);
+
+			g.Click("V_Mineral/scrollView/DragonItem(Clone)[1]/button");
+			g.See("^V_Mineral/occupier_name: 赵云飞");
+			g.Click("V_Mineral/button1");
+			g.Click("V_Mineral/button2");
+			g.Click("V_Mineral/certainCede");
+			Got(g, "^SOCKET 29-5 .*\"flying_id\":\"50002\"");
+			Got(g, "^SOCKET 29-7 .*\"flying_id\":\"50002\"");
+
+			g.Click("V_Mineral/journalBtn");
+			g.See("^V_Mineral/jourbalScro/1/des: 庞统抢夺了你的守护位置");
+			Assert.Empty(EngineHost.Errors);
+		}
+	}
+
+	[Fact]
+	public void MineOccupiesAGoldRouteDragonOnlyWhileAnyIsLeft()
+	{
+		using (Game g = Activity("MineBtn"))
+		{
+			g.Click("V_Mineral/goldBtn");
+			g.Server.SetReply("29-6", Reply("29-6").Replace("\"remainnums\":\"3\"", "\"remainnums\":\"0\""));
+			g.Click("V_Mineral/mineDragon");
+			g.See("^V_Mineral/reminedNum: 剩余数量：0");
+			g.Click("V_Mineral/button3");
+			g.See("Tips: 当前飞龙数量为0，请选择其它飞龙占领");
+			Assert.Equal(0, g.Sent("^SOCKET 29-2 "));
+
+			g.Server.SetReply("29-6", Reply("29-6"));
+			g.Click("V_Mineral/closeBtn");
+			g.Click("V_Mineral/mineDragon");
+			g.See("^V_Mineral/reminedNum: 剩余数量：3");
+			g.See("^V_Mineral/profit: 预计获得11880金币");
+			g.Click("V_Mineral/button3");
+			g.See("^V_OccupyFightWin/Comfirm");
+			Got(g, "^SOCKET 29-2 .*\"flying_id\":\"50005\", \"send_user_id\":\"900005\"");
+			g.See("^V_Mineral/gold: 850");
+			g.Click("V_OccupyFightWin/Comfirm");
+			g.Frames(3);
+			Assert.DoesNotMatch("V_OccupyFightWin", g.Screen);
+			Assert.Empty(EngineHost.Errors);
+		}
+	}
+
+	[Fact]
+	public void ChampionshipSignsUpChallengesASlotAndShowsPoolRewardsAndReports()
+	{
+		using (Game g = Activity("LeiTaiPKBtn"))
+		{
+			g.See("^V_PKSignup/SignupNum: 30/32");
+			g.Click("V_PKSignup/ClearChallengeTime");
+			g.See("Tips: 冷却时间为0，无需清除");
+			Assert.Equal(0, g.Sent("^SOCKET 34-3 "));
+
+			g.Click("V_PKSignup/SignupGrid/signupItem0/SignupBtn");
+			g.See("^TipPanel\\(Clone\\)/Content: 该位置已有玩家报名，花费金币4000后可挑战");
+			g.Click("TipPanel(Clone)/ConfirmBtn");
+			g.See("^V_PkFightResult/RightName: 孙策");
+			Got(g, "^SOCKET 34-2 .*\"index\":\"0\", \"championship_id\":\"12\", \"round\":\"1\"");
+			g.Click("V_PkFightResult/SureBtn");
+			g.Until(() => !g.Screen.Contains("V_PkFightResult"), "the result closes");
+
+			g.Server.SetReply("34-1", Reply("34-1").Replace("\"20030\",\"0\"", "\"20030\",\"10001\""));
+			g.Click("V_PKSignup/SignupGrid/signupItem31/SignupBtn");
+			g.See("^TipPanel\\(Clone\\)/Content: 该位置尚未有玩家占领，花费金币7000可占领");
+			g.Click("TipPanel(Clone)/ConfirmBtn");
+			g.See("^V_PKSignup/MyState: 已报名");
+			g.See("^V_PKSignup/SignupNum: 31/32");
+			Got(g, "^SOCKET 34-2 .*\"index\":\"31\", \"championship_id\":\"12\"}");
+			g.Click("V_PKSignup/SignupGrid/signupItem1/SignupBtn");
+			g.See("Tips: 已经参赛，无法挑战");
+
+			g.Click("V_PKSignup/OwnerFightReport");
+			g.See("^V_PKSignup/ReportListGrid/item1/FightDes: .*赵统\\[ff0000\\]击败了挑战者\\[00ffff\\]赵云飞");
+			g.Click("V_PKSignup/PKSilverPoolBtn");
+			g.See("^V_PKSilverPool/ChampionNameLevel: 赵统 lv.60");
+			g.See("^V_PKSilverPool/CurrentChampionCopper: 250000");
+			g.Click("V_PKSilverPool/CloseBtn");
+			g.Click("V_PKSignup/PKRewardsBtn");
+			g.See("^V_PKRewards/RewardsListGrid/item0/ItemGrid/item1/Name: .*方天画戟");
+			Assert.Empty(EngineHost.Errors);
+		}
+	}
+
+	[Fact]
+	public void ChampionshipBracketReplaysAFightAndTheOverScreenFollowsTheEnd()
+	{
+		using (Game g = new Game().Home())
+		{
+			g.Server.SetReply("34-1", Reply("34-1").Replace("\"final32\"", "\"final16\""));
+			g.Click("V_GameMenu/ActivityBtn");
+			g.Click("V_Activity/LeiTaiPKBtn");
+			g.See("^V_PKDetail/CompeteNow: 16强晋级赛");
+			g.Click("V_PKDetail/TeamsBtn1");
+			g.See("^V_PKDetail/PlayersName0: 陆逊");
+			g.Click("V_PKDetail/SeeFightDetails1");
+			g.See("^V_PkFightResult/LeftName: 小乔");
+			Got(g, "^SOCKET 34-7 .*\"race\":\"final16\", \"attacker_user_id\":\"20011\", \"defender_user_id\":\"20012\"");
+			g.Click("V_PkFightResult/SureBtn");
+			g.See("^V_PKDetail/PlayersName0: 陆逊");
+
+			g.Server.SetReply("34-1", Reply("34-1").Replace("\"final32\"", "\"end\""));
+			g.Click("V_PKDetail/ReturnBtn");
+			g.Click("V_Activity/LeiTaiPKBtn");
+			g.See("^V_PKOver/CompeteOver: 今日擂台争霸已结束");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
