@@ -203,6 +203,12 @@ public class PvpTests
 
 			g.Click("V_Mineral/journalBtn");
 			g.See("^V_Mineral/jourbalScro/1/des: 庞统抢夺了你的守护位置");
+
+			// A finished dragon pushed by the server leaves the list.
+			g.Server.Push("29-1", "{\"code\":0,\"content\":{\"flying_id\":\"50001\",\"user_flying_id\":\"95001\"}}");
+			Got(g, "^SOCKET 29-10 .*\"user_flying_ids\":\\[ *\"95001\" *\\]");
+			g.Until(() => !g.Screen.Contains("name: 庞统"), "the finished dragon leaves");
+			g.See("^V_Mineral/scrollView/DragonItem\\(Clone\\)\\[1\\]/name: 郭嘉");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -291,6 +297,7 @@ public class PvpTests
 			g.See("^V_PkFightResult/LeftName: 小乔");
 			Got(g, "^SOCKET 34-7 .*\"race\":\"final16\", \"attacker_user_id\":\"20011\", \"defender_user_id\":\"20012\"");
 			g.Click("V_PkFightResult/SureBtn");
+			g.Until(() => !g.Screen.Contains("V_PkFightResult"), "the result closes");
 			g.See("^V_PKDetail/PlayersName0: 陆逊");
 
 			g.Server.SetReply("34-1", Reply("34-1").Replace("\"final32\"", "\"end\""));
