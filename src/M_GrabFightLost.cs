@@ -29,8 +29,8 @@ public class M_GrabFightLost : ModelBase {
 		
 		// Listeners for the squad view reply; they are expected to map to Php_18_20 and
 		// Php_18_20_error.
-		EventCenter.instance().asyn_add(this,"Php_18_20");//获得查看阵型协议
-		EventCenter.instance().asyn_add(this,"Php_18_20_error");//获得查看阵型协议-- 错误
+		EventCenter.instance().asyn_add(this,"Php_18-20");//获得查看阵型协议
+		EventCenter.instance().asyn_add(this,"Php_18-20_error");//获得查看阵型协议-- 错误
 
 		
 	}
