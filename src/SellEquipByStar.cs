@@ -7,8 +7,8 @@ using UnityEngine;
 public class SellEquipByStar : MonoBehaviour
 {
 	public UILabel Title;
-	public UIToggle[] StarChecks;
-	public UILabel[] StarLabels;
+	public UIToggle[] StarChecks = new UIToggle[4];
+	public UILabel[] StarLabels = new UILabel[4];
 	public MVCEventTrigger ConfirmBtn;
 	public MVCEventTrigger CloseBtn;
 

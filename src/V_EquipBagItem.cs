@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class V_EquipBagItem : MonoBehaviour {
 	public MVCEventTrigger IconBtn;
-	public MVCEventTrigger[] Btns;
+	public MVCEventTrigger[] Btns = new MVCEventTrigger[4];
 	public UILabel Type;
 	public UILabel Name;
 	public UILabel Des;

@@ -328,23 +328,54 @@ namespace UnityEngine
 		{
 			GameObject g = new GameObject(name, true) { placeholder = true };
 			Type t = TypeByName(name);
+			Prefabs();
 			if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t)) Add(g, t);
-			if (prefabs == null)
-			{
-				prefabs = new Dictionary<string, string[]>();
-				using (StreamReader r = new StreamReader(engine.GetManifestResourceStream("prefabs.txt")))
-					for (string line; (line = r.ReadLine()) != null; )
-					{
-						int i = line.IndexOf(':');
-						if (i > 0 && !line.TrimStart().StartsWith("#"))
-							prefabs[line.Substring(0, i).Trim()] = line.Substring(i + 1).Split(new[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries);
-					}
-			}
 			Carry(g, name);
 			// "Prefab/Child: Classes" lines: children the prefab holds that no field names.
 			foreach (string key in prefabs.Keys)
-				if (key.StartsWith(name + "/")) Carry((GameObject)Child(g, key.Substring(name.Length + 1), typeof(GameObject)), key);
+				if (key.StartsWith(name + "/"))
+				{
+					GameObject h = g;
+					foreach (string part in key.Substring(name.Length + 1).Split('/'))
+					{
+						Transform k = h.tr.Find(part);
+						h = (object)k != null ? k.go : (GameObject)Child(h, part, typeof(GameObject));
+					}
+					Carry(h, key);
+				}
 			return g;
+		}
+
+		static void Prefabs()
+		{
+			if (prefabs != null) return;
+			prefabs = new Dictionary<string, string[]>();
+			char[] sep = { ' ', '\t', ',' };
+			using (StreamReader r = new StreamReader(engine.GetManifestResourceStream("prefabs.txt")))
+				for (string line; (line = r.ReadLine()) != null; )
+				{
+					int i = line.IndexOf(':'), n = line.IndexOf('>'), s = line.IndexOf('/');
+					if (line.TrimStart().StartsWith("#")) continue;
+					if (n > s && s > 0)
+						foreach (string f in line.Substring(n + 1).Split(sep, StringSplitOptions.RemoveEmptyEntries))
+							prefabs[line.Substring(0, s) + ">" + f] = new[] { line.Substring(s + 1, n - s - 1).Trim() };
+					else if (i > 0)
+						prefabs[line.Substring(0, i).Trim()] = line.Substring(i + 1).Split(sep, StringSplitOptions.RemoveEmptyEntries);
+				}
+		}
+
+		// "Class/Parent > Fields" lines: the objects of these fields sit inside Parent's ("-Parent": it starts inactive).
+		static GameObject Holder(Component c, Type k, GameObject g, string field)
+		{
+			string[] p;
+			if (prefabs == null || !prefabs.TryGetValue(k.Name + ">" + field, out p)) return g;
+			string name = p[0].TrimStart('-');
+			FieldInfo f = k.GetField(name);
+			object v = f.GetValue(c);
+			if (v == null || v is Object && (Object)v == null) f.SetValue(c, v = Child(g, name, f.FieldType));
+			GameObject h = v is Component ? ((Component)v).gameObject : (GameObject)v;
+			if (p[0] != name) h.self = false;
+			return h;
 		}
 
 		static void Carry(GameObject g, string key)
@@ -376,20 +407,21 @@ namespace UnityEngine
 				{
 					Type ft = f.FieldType, et = Elem(ft);
 					object v = f.GetValue(c);
+					GameObject h = Holder(c, k, g, f.Name);
 					if (Fillable(ft))
 					{
-						if (v == null || v is Object && (Object)v == null) f.SetValue(c, Child(g, f.Name, ft));
+						if (v == null || v is Object && (Object)v == null) f.SetValue(c, Child(h, f.Name, ft));
 					}
 					else if (ft.IsArray && Fillable(et))
 					{
 						Array a = (Array)v ?? Array.CreateInstance(et, PlaceholderArraySize);
-						for (int i = 0; i < a.Length; i++) if (a.GetValue(i) == null) a.SetValue(Child(g, f.Name + i, et), i);
+						for (int i = 0; i < a.Length; i++) if (a.GetValue(i) == null) a.SetValue(Child(h, f.Name + i, et), i);
 						f.SetValue(c, a);
 					}
 					else if (IsList(ft) && Fillable(et))
 					{
 						IList l = (IList)v ?? (IList)Activator.CreateInstance(ft);
-						for (int i = l.Count; i < PlaceholderArraySize; i++) l.Add(Child(g, f.Name + i, et));
+						for (int i = l.Count; i < PlaceholderArraySize; i++) l.Add(Child(h, f.Name + i, et));
 						f.SetValue(c, l);
 					}
 				}
