@@ -163,7 +163,7 @@ public class M_Generals : ModelBase
 			}
 			Viewer.SoulGrid.repositionNow = true;
 		}
-		Viewer.GeneralsNum.text = _root.heroService.getAllUnlockedHeros().Count + "/" + _root.UserInfo["bagsize"]["heroes"].AsInt;
+		Viewer.GeneralsNum.text = _root.heroService.getAllHeros().Count + "/" + _root.UserInfo["bagsize"]["heroes"].AsInt;
 		Viewer.Scroll.ResetPosition();
 	}
 

@@ -27,6 +27,7 @@ public class M_Squad : ModelBase
 	{
 		iconList = new List<C_SquadIconItem>();
 		jibanTexts = new List<GameObject>();
+		EventCenter.instance().asyn_add(this, "Php_18_9");
 		EventCenter.instance().asyn_add(this, "Php_18_5");
 		EventCenter.instance().asyn_add(this, "Php_18_6");
 		EventCenter.instance().asyn_add(this, "Php_18_7");
@@ -152,12 +153,27 @@ public class M_Squad : ModelBase
 	}
 
 	/// <summary>
-	/// 18-5 puts the hero on pendingPos; position -1 takes it down.
+	/// A lineup slot (0-5) is filled by sending the new site (hero table ids by slot) with 18-9, as
+	/// M_LineUp does; a bond position (6 on, or -1 to take the hero off) goes with 18-5.
 	/// </summary>
 	public void HeroUp(string backId)
 	{
 		JSONNode node = newRequest("18-5", backId);
-		node["data"]["position"] = pendingPos.ToString();
+		if (-1 < pendingPos && pendingPos < 6)
+		{
+			JSONArray site = new JSONArray();
+			for (int i = 0; i < 6; i++)
+			{
+				site[i] = i == pendingPos ? _root.heroService.loadDataByBackId(backId).getId() : (string)_root.UserInfo["site"][i];
+			}
+			node["code"] = "18-9";
+			node["data"] = new JSONClass();
+			node["data"]["site"] = site;
+		}
+		else
+		{
+			node["data"]["position"] = pendingPos.ToString();
+		}
 		_root.NetProxyInc.send_to_socket_php(node, true);
 	}
 
@@ -244,7 +260,7 @@ public class M_Squad : ModelBase
 	/// </summary>
 	public void onEquipClick(Goods good)
 	{
-		sendEquip(good.getBackId(), Viewer.Equips[equipSlot < 5 ? equipSlot - 1 : 10 - equipSlot].getId());
+		sendEquip(good.getBackId(), Viewer.Equips[slot(equipSlot)].getId());
 	}
 
 	public void onEquipPutDown(string backId)
@@ -280,6 +296,11 @@ public class M_Squad : ModelBase
 		return node;
 	}
 
+	private void Php_18_9(EventData _v)
+	{
+		refreshSquad(_v);
+	}
+
 	private void Php_18_5(EventData _v)
 	{
 		refreshSquad(_v);
@@ -308,8 +329,14 @@ public class M_Squad : ModelBase
 		if (0 == (_v.Data as JSONNode)["code"].AsInt)
 		{
 			JSONNode content = (_v.Data as JSONNode)["content"];
-			_root.BagDataInc.analyseArrayDatas(content["itemlist"] as JSONArray);
-			_root.heroService.updateHeroList(content);
+			if (null != content["itemlist"])
+			{
+				_root.BagDataInc.analyseArrayDatas(content["itemlist"] as JSONArray);
+			}
+			if (null != content["herolist"])
+			{
+				_root.heroService.updateHeroList(content);
+			}
 			if (null != content["userinfo"]["site"])
 			{
 				_root.UserInfo["site"] = content["userinfo"]["site"];
@@ -340,18 +367,11 @@ public class M_Squad : ModelBase
 	}
 
 	/// <summary>
-	/// The bag badge worn by this hero in soul slot i (fightsouldata[i][0] is its item id), or null.
+	/// The bag badge worn by this hero in soul slot i (fightsouldata[i] is [item id, bag id]), or null.
 	/// </summary>
 	private Goods getSoul(Hero hero, int i)
 	{
-		foreach (Goods good in _root.BagDataInc.getGoodsByItemId(hero.getFightsouldata()[i][0].AsInt))
-		{
-			if (good.getHeroId().ToString() == hero.getId())
-			{
-				return good;
-			}
-		}
-		return null;
+		return _root.BagDataInc.getGoodsById(hero.getFightsouldata()[i][1].AsInt);
 	}
 
 	public int passHeroIndex()
@@ -403,30 +423,38 @@ public class M_Squad : ModelBase
 		{
 			Viewer.stars[i].SetActive(i < hero.getStars());
 		}
-		// The worn gear is the bag's: goods whose hero_id is this hero's table id.
+		// As in M_ViewOtherSquad, from the hero's equipdata/treasuredata ([item id, bag id, level]).
 		foreach (EquipInfo _equip in Viewer.Equips)
 		{
 			_equip.initData(null);
 		}
-		foreach (Goods good in _root.BagDataInc.getEquip())
-		{
-			if (good.getHeroId().ToString() == hero.getId())
-			{
-				Viewer.Equips[good.getCategory() - 1].initData(good);
-			}
-		}
-		foreach (Goods good in _root.BagDataInc.getTreasure(0))
-		{
-			if (good.getHeroId().ToString() == hero.getId())
-			{
-				Viewer.Equips[6 - good.getCategory()].initData(good);
-			}
-		}
+		showEquips(hero.getEquipdata(), false);
+		showEquips(hero.getTreasuredata(), true);
 		selectHeroIndex = hero.getPosition();
 		if (soulView)
 		{
 			changeToSoulsView();
 		}
+	}
+
+	private void showEquips(JSONNode data, bool treasure)
+	{
+		for (int i = 0; i < data.Count; i++)
+		{
+			Goods good = _root.BagDataInc.getGoodsById(data[i][1].AsInt);
+			if (null != good)
+			{
+				Viewer.Equips[slot(treasure ? good.getCategory() + 4 : good.getCategory())].initData(good);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Equip slot of a change category: 1-4 equipment in slots 0-3, treasure 1 (5) in slot 5, treasure 2 (6) in slot 4.
+	/// </summary>
+	private int slot(int category)
+	{
+		return category < 5 ? category - 1 : 10 - category;
 	}
 
 	private void setSelectedBorder(int _heroPostion)
@@ -486,6 +514,7 @@ public class M_Squad : ModelBase
 
 	public void Destroy()
 	{
+		EventCenter.instance().remove(this, "Php_18_9");
 		EventCenter.instance().remove(this, "Php_18_5");
 		EventCenter.instance().remove(this, "Php_18_6");
 		EventCenter.instance().remove(this, "Php_18_7");
