@@ -368,3 +368,4 @@ INSERT INTO sg_dailytask (id, name, intro, icon, score, complete) VALUES
  (10, '好友互动', '给好友赠送体力1次', 'task_friend', 5, 1),
  (12, '装备强化', '强化任意装备3次', 'task_equip', 10, 3);
 INSERT INTO sg_dailyscore (id, dailyscorerewards) VALUES (1, '1|0|10000,3|6101|1'), (2, '1|0|20000,3|6102|2'), (3, '1|1|50,3|6103|5');
+INSERT INTO sg_item (id, name, intro, icon1, icon2, stars, type, category, quality, rewarddata) VALUES (6141, '新手礼包', '内含银币与强化石', 'item_libao', 'item_libao', 3, 2, 0, 3, '1|0|20000,3|6102|5'), (6142, 'VIP礼包', '内含元宝与刷新令', 'item_viplibao', 'item_viplibao', 4, 2, 0, 4, '1|1|100,3|6101|2');

@@ -341,9 +341,15 @@ namespace UnityEngine
 					}
 			}
 			Carry(g, name);
-			// "Prefab/Child: Classes" lines: children the prefab holds that no field names.
+			// "Prefab/Child: Classes" lines: children the prefab holds that no field names ("Prefab/Field/Child" inside a field's object).
 			foreach (string key in prefabs.Keys)
-				if (key.StartsWith(name + "/")) Carry((GameObject)Child(g, key.Substring(name.Length + 1), typeof(GameObject)), key);
+				if (key.StartsWith(name + "/"))
+				{
+					GameObject c = g;
+					foreach (string part in key.Substring(name.Length + 1).Split('/'))
+						c = (object)c.tr.Find(part) != null ? c.tr.Find(part).go : (GameObject)Child(c, part, typeof(GameObject));
+					Carry(c, key);
+				}
 			return g;
 		}
 
