@@ -15,6 +15,11 @@ public class ShopeventsTests
 		g.See("^" + Regex.Escape(path) + ": " + text + "$");
 	}
 
+	static string Reply(string code)
+	{
+		return File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/" + code + ".json"));
+	}
+
 	// Lets the server see anything the last click sent.
 	static void Settle(Game g)
 	{
@@ -49,7 +54,7 @@ public class ShopeventsTests
 
 			g.Click("V_Shop/CardBtns2");
 			Shows(g, "V_Shop/TenGodPrice", "26800");
-			g.Server.SetReply("12-2", File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/12-2.json"))
+			g.Server.SetReply("12-2", Reply("12-2")
 				.Replace("]}}}", ",{\"action\":\"insert\",\"id\":\"90005\",\"hero_id\":\"10007\",\"quantity\":\"1\"}]}}}"));
 			g.Click("V_Shop/TenGodCard");
 			Shows(g, "V_ShopCard/MupParent/HeroCard(Clone)[1]/Name", ".*诸葛亮");
@@ -84,6 +89,7 @@ public class ShopeventsTests
 			Shows(g, "V_Shop/Gold", "560");
 			Assert.Equal(1, g.Sent("^SOCKET 12-3 .*\"store_id\":\"1\", \"count\":\"3\""));
 
+			Shows(g, "V_Shop/RedTips2", "1");
 			g.Click("V_Shop/Btns2");
 			g.Click("V_Shop/Grid/0/IconBtn");
 			Shows(g, "V_GiftPreview/Grid/icon1/Name", ".*强化石");
@@ -92,6 +98,7 @@ public class ShopeventsTests
 			Shows(g, "V_Shop/GiftName", "新手礼包");
 			g.Click("V_Shop/GiftConfirmBtn");
 			Shows(g, "V_Shop/Grid/0/BuyBtnLabel", "已售罄");
+			Assert.DoesNotMatch("RedTips2", g.Screen);
 			Shows(g, "V_Shop/Copper", "145000");
 			Assert.Equal(1, g.Sent("^SOCKET 12-4 .*\"store_id\":\"21\""));
 			Assert.Empty(EngineHost.Errors);
@@ -111,7 +118,7 @@ public class ShopeventsTests
 			g.Click("V_Task/RewardBtn");
 			g.Click("V_Task/BoxBtn0");
 			Shows(g, "V_Task/parentItem/item(Clone)[1]/Name", ".*刷新令");
-			g.Server.SetReply("16-1", File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/16-1.json"))
+			g.Server.SetReply("16-1", Reply("16-1")
 				.Replace("\"completed\"", "\"finished\""));
 			g.Click("V_Task/RewardBtn");
 			Shows(g, "V_Task/ItemIcon/Item(Clone)/Nums", "10000");
@@ -158,7 +165,7 @@ public class ShopeventsTests
 	{
 		using (Game g = new Game())
 		{
-			g.Server.SetReply("11-1", File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/11-1.json"))
+			g.Server.SetReply("11-1", Reply("11-1")
 				.Replace("\"level\":\"60\"", "\"level\":\"5\""));
 			g.Home();
 			g.Click("V_MainScene/TaskBtn");
@@ -239,16 +246,22 @@ public class ShopeventsTests
 		using (Game g = Event(2))
 		{
 			Shows(g, "V_MysticalShop/refreshInfo", ".*免费刷新.*3.*");
-			g.Server.SetReply("38-4", File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/38-4.json"))
-				.Replace("\"tag\":\"1\"", "\"tag\":\"2\"").Replace("\"max\":\"1\"", "\"max\":\"0\""));
+			string shop = Reply("38-4");
+			g.Server.SetReply("38-4", shop.Replace("\"tag\":\"1\"", "\"tag\":\"2\"").Replace("\"max\":\"1\"", "\"max\":\"0\""));
 			g.Click("V_MysticalShop/Grid/0/ExchangeBtn");
 			Shows(g, "V_MysticalShop/Grid/0/text1", "已兑换");
 			Shows(g, "V_MysticalShop/RewardMC(Clone)/Grid/icon/Name", ".*关羽碎片");
 			Assert.Equal(1, g.Sent("^SOCKET 38-4 .*\"sl\":\"2\", \"index\":\"0\""));
+			g.Server.SetReply("38-4", shop);
+			g.Click("V_MysticalShop/RefineBtn");
+			g.Click("V_Refine/MysticShopBtn");
+			g.Until(() => g.Sent("^SOCKET 38-4 .*\"sl\":\"1\"") == 2, "shop again");
+			Shows(g, "V_MysticalShop/Grid/0/ExchangeCount", "兑换次数:1");
+			Assert.Equal(1, g.Sent("^SOCKET 38-3 "));
 
 			g.Click(Icons + "Item(Clone)[3]/IconBtn");
 			Shows(g, "V_MysticalPeople/OpenJadesoul", "300");
-			g.Server.SetReply("38-5", File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/38-5.json"))
+			g.Server.SetReply("38-5", Reply("38-5")
 				.Replace("\"tag\":\"1\"", "\"tag\":\"3\"").Replace("\"max\":\"1\"", "\"max\":\"0\""));
 			g.Click("V_MysticalPeople/Grid/Item(Clone)/ChangeBtn");
 			Shows(g, "V_MysticalPeople/Grid/Item(Clone)/Max", "兑换次数:0");
@@ -305,7 +318,7 @@ public class ShopeventsTests
 			string row = "V_WeekenShop/Grid2/Item2(Clone)";
 			Shows(g, row + "[2]/Name", "黄忠碎片");
 			Shows(g, row + "[1]/NeedType", "钻石：");
-			g.Server.SetReply("38-8", File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/38-8.json"))
+			g.Server.SetReply("38-8", Reply("38-8")
 				.Replace("\"tag\":\"1\"", "\"tag\":\"2\"").Replace("\"max\":\"1\"", "\"max\":\"0\""));
 			g.Click(row + "[2]/ChangeBtn");
 			Shows(g, "V_WeekenShop/RewardName", "黄忠碎片");
@@ -326,7 +339,7 @@ public class ShopeventsTests
 			Shows(g, "V_LimitHero/heroName", "关羽");
 			g.Click("V_LimitHero/NextBtn");
 			Shows(g, "V_LimitHero/heroName", "诸葛亮");
-			g.Server.SetReply("38-9", File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/38-9.json"))
+			g.Server.SetReply("38-9", Reply("38-9")
 				.Replace("\"tag\":\"1\"", "\"tag\":\"2\""));
 			g.Click("V_LimitHero/FreeGetBtn");
 			Shows(g, "V_LimitHero/rewardMC(Clone)/Grid/icon/Name", ".*关羽");
@@ -343,7 +356,7 @@ public class ShopeventsTests
 			string row = "V_LimitExchange/ItemGrid/item0/";
 			Shows(g, row + "ItemParent/item0/Nums", "3/2");
 			Shows(g, "V_LimitExchange/ItemGrid/item1/ItemParent/item0/Nums", "3/3");
-			g.Server.SetReply("38-12", File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/38-12.json"))
+			g.Server.SetReply("38-12", Reply("38-12")
 				.Replace("\"count\":\"5\"", "\"count\":\"4\"").Replace("\"purse\"", "\"itemlist\":[{\"action\":\"update\",\"id\":\"61210\",\"count\":\"1\"}],\"purse\""));
 			g.Click(row + "ExchangeBtn");
 			Shows(g, "V_OnlineRewardPopup/Title", "兑换成功");
@@ -411,7 +424,7 @@ public class ShopeventsTests
 			Shows(g, "V_GrowthProject/text1", "已购买");
 			Assert.DoesNotMatch("BuyBtn \\*", g.Screen);
 
-			g.Server.SetReply("38-17", File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/38-17.json")));
+			g.Server.SetReply("38-17", Reply("38-17"));
 			g.Click(Icons + "Item(Clone)[10]/IconBtn");
 			g.Click(Icons + "Item(Clone)[11]/IconBtn");
 			Shows(g, "V_GrowthProject/Grid/0/ButtonText", "已领取");
