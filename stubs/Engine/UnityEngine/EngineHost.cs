@@ -331,7 +331,7 @@ namespace UnityEngine
 			Prefabs();
 			if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t)) Add(g, t);
 			Carry(g, name);
-			// "Prefab/Child: Classes" lines: children the prefab holds that no field names.
+			// "Prefab/Child: Classes" lines: children the prefab holds that no field names ("Prefab/Field/Child" inside a field's object).
 			foreach (string key in prefabs.Keys)
 				if (key.StartsWith(name + "/"))
 				{
