@@ -4,7 +4,7 @@ using UnityEngine;
 /// Choice window of the refine screen.
 /// </summary>
 public class V_RefineChoose : MonoBehaviour {
-	public MVCEventTrigger[] TabBtns;
+	public MVCEventTrigger[] TabBtns = new MVCEventTrigger[4];
 	public UILabel[] TabLabels;
 	public UISprite[] TabSprites;
 	public MVCEventTrigger BackBtn;

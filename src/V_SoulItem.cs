@@ -15,4 +15,9 @@ public class V_SoulItem : MonoBehaviour {
 	public UILabel EquippedOn;
 	public UISprite SoulPic;
 	public UISprite SoulBg;
+
+	// The prefab's button label (M_SoulItem picks the action by it).
+	void Awake() {
+		BtnType.text = "升 级";
+	}
 }

@@ -24,11 +24,13 @@ public class UIImageButton : MonoBehaviour {
 
 public class UIToggle : UIWidgetContainer {
 	public List<EventDelegate> onChange = new List<EventDelegate>();
-	bool mValue;
+	bool mValue, mStarted;
+	// As in NGUI, a value set before Start is only kept, and Start reports it.
 	public bool value {
 		get { return mValue; }
-		set { if (mValue != value) { mValue = value; EventDelegate.Execute(onChange); } }
+		set { if (mValue != value) { mValue = value; if (mStarted) EventDelegate.Execute(onChange); } }
 	}
+	void Start () { mStarted = true; if (mValue) EventDelegate.Execute(onChange); }
 	void OnClick () { value = !value; }
 }
 

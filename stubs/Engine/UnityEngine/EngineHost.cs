@@ -317,7 +317,7 @@ namespace UnityEngine
 			try { c = (Component)Activator.CreateInstance(t, true); }
 			catch (Exception e) { Report(e); return null; }
 			g.Attach(c);
-			if (g.placeholder) Fill(c, g);
+			if (g.placeholder) { Fill(c, g); Alias(c); }
 			Defaults(c, 0);
 			if (g.activeInHierarchy) Awake(c);
 			return c;
@@ -357,6 +357,22 @@ namespace UnityEngine
 					if (k == null) Debug.Log("prefabs.txt: no component class named " + cls);
 					else if ((object)g.Own(k) == null) Add(g, k);
 				}
+		}
+
+		// "Class.Field: Holder" lines: the field's component sits on the object of field Holder; for an array field, "Class.Field: name": its objects are named name0, name1...
+		static void Alias(Component c)
+		{
+			string[] p;
+			if (prefabs != null)
+				foreach (FieldInfo f in c.GetType().GetFields())
+					if (prefabs.TryGetValue(c.GetType().Name + "." + f.Name, out p))
+					{
+						FieldInfo h = c.GetType().GetField(p[0]);
+						if (h == null) { int i = 0; foreach (Component e in (Array)f.GetValue(c)) e.go.name = p[0] + i++; continue; }
+						object v = h.GetValue(c);
+						GameObject o = v is Component ? ((Component)v).go : (GameObject)v;
+						f.SetValue(c, o.Own(f.FieldType) ?? Add(o, f.FieldType));
+					}
 		}
 
 		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
