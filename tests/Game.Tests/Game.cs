@@ -75,6 +75,13 @@ public sealed class Game : IDisposable
 		}
 	}
 
+	/// <summary>Waits until every request that shows the loading overlay has its reply.</summary>
+	public void Settle()
+	{
+		Until(() => Player.Resolve("Loading(Clone)") == null, "the replies");
+		Frames(2);
+	}
+
 	public void Frames(int n)
 	{
 		for (int i = 0; i < n; i++) EngineHost.Frame();

@@ -107,6 +107,7 @@ public class GuildsocialTests : IDisposable
 		Assert.Equal(1, g.Sent("^SOCKET 14-3 .*\"friend_user_id\":\"10002\""));
 		Assert.Equal(1, g.Sent("^SOCKET 14-4 .*\"friend_user_id\":\"10003\""));
 		g.Until(() => g.Sent("^SOCKET 14-1 ") == 3, "friend list refetches");
+		g.Settle();
 
 		g.Click("V_FriendsMain/TabBtns1");
 		g.Click("V_FriendsMain/NewFriendPanel/FriendItem(Clone)[1]/GreenBtn");

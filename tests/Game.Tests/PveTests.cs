@@ -96,6 +96,8 @@ public class PveTests
 		using (Game g = new Game().Home())
 		{
 			g.Server.SetReply("17-2", "{\"code\":1012,\"content\":{}}");
+			g.Server.SetReply("12-3", "{\"code\":0,\"content\":{\"itemlist\":[{\"id\":\"1\",\"item_id\":\"10032\",\"gold\":\"50\",\"buynums\":\"1\",\"maxbuynums\":\"10\",\"maxratio\":\"4\"}],\"purse\":{\"gold\":\"810\"},"
+				+ "\"rewards\":{\"itemlist\":[{\"action\":\"insert\",\"id\":\"50032\",\"item_id\":\"10032\",\"type\":\"4\",\"hero_id\":\"0\",\"count\":\"1\"}],\"resource\":{\"final\":{\"gold\":\"810\"}}}}}");
 			g.Click("V_GameMenu/DuplicateBtn");
 			g.Click("V_Duplicate/NormalCopy/PointBtns0");
 			Tip(g, "体力不足");
