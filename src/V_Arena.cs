@@ -10,7 +10,7 @@ public class V_Arena : MonoBehaviour {
 	public UILabel Copper;
 	public UILabel Gold;
 	public MVCEventTrigger BackBtn;
-	public MVCEventTrigger[] TabBtns = new MVCEventTrigger[3];
+	public MVCEventTrigger[] TabBtns;
 	public UISprite[] TabSprites;
 	public UILabel[] TabLabels;
 	public UILabel Ranking;

@@ -7,7 +7,7 @@ public class V_Chat : MonoBehaviour
     /// read by the same tab index, so their lengths must match.
     /// </summary>
     public MVCEventTrigger CloseBtn;
-    public MVCEventTrigger[] TabBtns = new MVCEventTrigger[4];
+    public MVCEventTrigger[] TabBtns;
     public UISprite[] TabSprites;
     public UILabel[] TabLabels;
     public GameObject[] TabObjs;
@@ -24,10 +24,10 @@ public class V_Chat : MonoBehaviour
     /// FeedType and FeedTypeBtn pair up by index with the four feedback type strings.
     /// </summary>
     public UISprite[] FeedType;
-    public MVCEventTrigger[] FeedTypeBtn = new MVCEventTrigger[4];
+    public MVCEventTrigger[] FeedTypeBtn;
     public Transform FeedTab;
     public UIInput InputContent;
-    public MVCEventTrigger[] FeedTabBtn = new MVCEventTrigger[2];
+    public MVCEventTrigger[] FeedTabBtn;
     public MVCEventTrigger FeedSend;
     public MVCEventTrigger FeedCloseBtn;
     public GameObject[] FeedTabObjs;

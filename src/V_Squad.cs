@@ -18,8 +18,8 @@ public class V_Squad:MonoBehaviour {
     public Transform IconGroup;
     public Transform IconCopyObj;
     public GameObject[] stars;
-    public EquipInfo[] Equips = new EquipInfo[6];
-    public SoulInfo[] Souls = new SoulInfo[8];
+    public EquipInfo[] Equips;
+    public SoulInfo[] Souls;
     public Transform TipsPanel;
     public UITexture[] RoleIcons;
     public UIScrollView RoleIconScroll;
@@ -31,8 +31,8 @@ public class V_Squad:MonoBehaviour {
     public UIGrid StarGrid;
     public UISprite[] SeniorHeroBg;
     public UISprite[] LowHeroBg;
-    public JibanIconItem[] JibanIconsL = new JibanIconItem[3];
-    public JibanIconItem[] JibanIconsR = new JibanIconItem[3];
+    public JibanIconItem[] JibanIconsL;
+    public JibanIconItem[] JibanIconsR;
     public UITable JibanTextTable;
     public Transform JibanTextItem;
     public Transform JibanNameItem;

@@ -13,7 +13,7 @@ public class V_Treasure : MonoBehaviour
 	public MVCEventTrigger AvoidWarBtn;
 	public MVCEventTrigger CombineBtn;
 	
-	public MVCEventTrigger[] TabBtns = new MVCEventTrigger[2];
+	public MVCEventTrigger[] TabBtns;
 	public UILabel[] TabLabels;
 	public UISprite[] TabSprites;
 	

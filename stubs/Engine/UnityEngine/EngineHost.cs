@@ -396,7 +396,7 @@ namespace UnityEngine
 			string[] p;
 			if (prefabs != null)
 				foreach (FieldInfo f in c.GetType().GetFields())
-					if (prefabs.TryGetValue(c.GetType().Name + "." + f.Name, out p))
+					if (prefabs.TryGetValue(c.GetType().Name + "." + f.Name, out p) && !char.IsDigit(p[0][0]))
 					{
 						FieldInfo h = c.GetType().GetField(p[0]);
 						if (h == null) { int i = 0; foreach (Component e in (Array)f.GetValue(c)) e.go.name = p[0] + i++; continue; }
@@ -430,7 +430,10 @@ namespace UnityEngine
 					}
 					else if (ft.IsArray && Fillable(et))
 					{
-						Array a = (Array)v ?? Array.CreateInstance(et, PlaceholderArraySize);
+						string[] n;
+						int size;
+						if (prefabs == null || !prefabs.TryGetValue(k.Name + "." + f.Name, out n) || !int.TryParse(n[0], out size)) size = PlaceholderArraySize;
+						Array a = (Array)v ?? Array.CreateInstance(et, size);
 						for (int i = 0; i < a.Length; i++) if (a.GetValue(i) == null) a.SetValue(Child(h, f.Name + i, et), i);
 						f.SetValue(c, a);
 					}
