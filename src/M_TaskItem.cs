@@ -142,8 +142,7 @@ public class M_TaskItem : ModelBase {
                 return;
             }
 
-            // Task 7 is checked against the Astral unlock, the same one task 6 uses.
-            if (SceneConfig.instance().checkSystemOpen(SystemType.Astral))
+            if (SceneConfig.instance().checkSystemOpen(SystemType.WarSoul))
             {
                 _root.MVCManagerInc.add_control_json(_root.MVCConfig["HunterSoul"]);
             }

@@ -76,7 +76,7 @@ public class M_UserInfo : ModelBase {
         if (physicalNextTime > 0 
             || physicalFullTime > 0 
             || enduranceNextTime > 0 
-            || enduranceNextTime > 0) {
+            || enduranceFullTime > 0) {
             if (!IsInvoking("timeCount")) {
                 InvokeRepeating("timeCount", 0, 1);
             }

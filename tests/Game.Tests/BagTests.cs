@@ -248,4 +248,17 @@ public class BagTests
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
+
+	[Fact]
+	public void ProfileCountsDownEnduranceUntilFull()
+	{
+		using (Game g = new Game())
+		{
+			g.Server.SetReply("11-1", System.IO.File.ReadAllText(Game.Repo + "/stubs/GameServer/replies/11-1.json")
+				.Replace("\"endurancedata\":[\"0\", \"0\"", "\"endurancedata\":[\"0\", \"100\""));
+			g.Home();
+			g.Click("V_PeopleInfo/BgClick");
+			g.See("^V_UserInfo/EnduranceFullTime: 00:01:");
+		}
+	}
 }

@@ -438,4 +438,18 @@ public class ShopeventsTests
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
+
+	[Fact]
+	public void HuntSoulTaskNeedsTheHuntSoulLevel()
+	{
+		using (Game g = new Game())
+		{
+			g.Server.SetReply("11-1", Reply("11-1").Replace("\"level\":\"60\"", "\"level\":\"42\""));
+			g.Server.SetReply("16-1", Reply("16-1").Replace("\"dailytask_id\":\"10\"", "\"dailytask_id\":\"7\""));
+			g.Home();
+			g.Click("V_MainScene/TaskBtn");
+			g.Click("V_Task/ScrollView/TaskItem(Clone)[2]/goBtn");
+			g.See("/Tips: 45级开放");
+		}
+	}
 }
