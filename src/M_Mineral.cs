@@ -739,7 +739,7 @@ public class M_Mineral:ModelBase {
             if(statu2 == 0) {
                 SceneConfig.instance().show_systemTips("您还没有占领飞龙无法抢夺守护者");
             } else if(statu2 == 1) {
-                if(cur_location == cur_location1) {
+                if(cur_location == cur_location2) {
                     SceneConfig.instance().show_systemTips("您是飞龙的占领者，不能抢夺");
                 } else {
                     if(help_num > 0) {

@@ -37,9 +37,7 @@ public class M_MysticalPeople : ModelBase {
 	{
 		JSONNode jsonNode = new JSONClass ();
 		jsonNode ["code"] = "38-5";
-		// The key here is "type " with a trailing space, unlike the "type" key used by every other
-		// request in this class.
-		jsonNode ["data"] ["type "] = "1";
+		jsonNode ["data"] ["type"] = "1";
 		_root.NetProxyInc.send_to_socket_php (jsonNode);
 	}
 

@@ -105,12 +105,10 @@ public class M_PeopleInfo : ModelBase {
         enduranceNextTime = userinfo["endurancedata"][0].AsInt;
         enduranceFullTime = userinfo["endurancedata"][1].AsInt;
 
-        // The fourth test repeats enduranceNextTime, so enduranceFullTime alone does not keep the
-        // timer running.
         if (physicalNextTime > 0 
             || physicalFullTime > 0 
             || enduranceNextTime > 0 
-            || enduranceNextTime > 0) { 
+            || enduranceFullTime > 0) { 
             if(!IsInvoking("timeCount")){
                 InvokeRepeating("timeCount", 0, 1);
             }

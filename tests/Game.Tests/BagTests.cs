@@ -248,4 +248,18 @@ public class BagTests
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
+
+	[Fact]
+	public void EnduranceFillingUpAloneRefreshesTheProfile()
+	{
+		using (Game g = new Game())
+		{
+			g.Server.SetReply("11-1", System.IO.File.ReadAllText(Game.Repo + "/stubs/GameServer/replies/11-1.json")
+				.Replace("\"endurancedata\":[\"0\", \"0\"", "\"endurancedata\":[\"0\", \"2\""));
+			g.Home();
+			g.Frames(100);
+			System.Threading.Thread.Sleep(300);
+			Assert.True(g.Sent("^SOCKET 11-1 ") > 1, "the profile is asked for again when endurance is full");
+		}
+	}
 }

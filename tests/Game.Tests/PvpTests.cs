@@ -307,4 +307,21 @@ public class PvpTests
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
+
+	[Fact]
+	public void MineGoldRouteGuardsCanBeContestedAtTheNormalRouteLocation()
+	{
+		using (Game g = Activity("MineBtn"))
+		{
+			g.See("^V_Mineral/flyTime: 飞行时间");
+			g.Server.SetReply("29-1", Reply("29-1").Replace("\"goldflying\":null",
+				"\"goldflying\":{\"flying_id\":\"50005\",\"flyingstatus\":\"gold\",\"location\":\"1\",\"remainseconds\":\"3000\"}"));
+			g.Click("V_Mineral/goldBtn");
+			g.Settle();
+			g.Click("V_Mineral/scrollView/DragonItem(Clone)[1]/button");
+			g.Click("V_Mineral/grabHelper");
+			Assert.DoesNotMatch("不能抢夺", g.Screen);
+			Assert.Empty(EngineHost.Errors);
+		}
+	}
 }

@@ -438,4 +438,14 @@ public class ShopeventsTests
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
+
+	[Fact]
+	public void TraderAsksForItsStateWithType1()
+	{
+		using (Game g = Event(3))
+		{
+			Shows(g, "V_MysticalPeople/OpenJadesoul", "300");
+			Assert.Equal(1, g.Sent("^SOCKET 38-5 .*\"type\":\"1\""));
+		}
+	}
 }
