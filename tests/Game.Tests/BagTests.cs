@@ -261,4 +261,17 @@ public class BagTests
 			g.See("^V_UserInfo/EnduranceFullTime: 00:01:");
 		}
 	}
+
+	[Fact]
+	public void EnduranceFillingUpAloneRefreshesTheProfile()
+	{
+		using (Game g = new Game())
+		{
+			g.Server.SetReply("11-1", System.IO.File.ReadAllText(Game.Repo + "/stubs/GameServer/replies/11-1.json")
+				.Replace("\"endurancedata\":[\"0\", \"0\"", "\"endurancedata\":[\"0\", \"2\""));
+			g.Home();
+			g.Frames(100);
+			Assert.True(System.Threading.SpinWait.SpinUntil(() => g.Sent("^SOCKET 11-1 ") > 1, 5000), "the profile is asked for again when endurance is full");
+		}
+	}
 }

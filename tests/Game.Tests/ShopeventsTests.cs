@@ -452,4 +452,14 @@ public class ShopeventsTests
 			g.See("/Tips: 45级开放");
 		}
 	}
+
+	[Fact]
+	public void TraderAsksForItsStateWithType1()
+	{
+		using (Game g = Event(3))
+		{
+			Shows(g, "V_MysticalPeople/OpenJadesoul", "300");
+			Assert.Equal(1, g.Sent("^SOCKET 38-5 .*\"type\":\"1\""));
+		}
+	}
 }
