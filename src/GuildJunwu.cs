@@ -54,7 +54,7 @@ public class GuildJunwu : MonoBehaviour
 	private void on_btns_click(EventData e)
 	{
 		// Button index means different actions per signal: index 2 is impeach (5), appoint (6),
-		// unseat (7), chat (2) or kick (3), matching the label arrays arr1, arr2, arr3, arr5 and
+		// unseat (7), chat (2, 4) or kick (3), matching the label arrays arr1, arr2, arr3, arr5 and
 		// arr4.
 		switch(e.Name)
 		{
@@ -91,7 +91,7 @@ public class GuildJunwu : MonoBehaviour
 				this.sendCodeJunwu("unseat");
 				//职位罢免
 			}
-			else if(signal == 2)
+			else if(signal == 2 || signal == 4)
 			{
 				this.sendCodeChat();
 				//私聊
@@ -294,8 +294,7 @@ public class GuildJunwu : MonoBehaviour
 			else if(userrank == 1)//副团长
 			{
 				arrt = arr5;
-				// A vice leader viewing another vice leader gets only spar, friend and chat;
-				// signal 4 is not matched by any branch for index 2.
+				// A vice leader viewing another vice leader gets only spar, friend and chat.
 				btnCount = 3;
 				signal = 4;
 			}

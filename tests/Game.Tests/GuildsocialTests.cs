@@ -393,4 +393,15 @@ public class GuildsocialTests : IDisposable
 		g.Click("V_MainScene/GuildBtn");
 		g.See("^V_GuildCreate/CreateBtn \\*");
 	}
+
+	[Fact]
+	public void AViceLeaderChatsPrivatelyWithAnotherViceLeader()
+	{
+		InGuild("1");
+		g.Click("V_GuildMain/BtnMenu/MembersBtn");
+		g.Click("V_GuildMember/Grid/MemberItem(Clone)[1]/Btn");
+		g.See("^V_GuildMember/JunwuPanel\\(Clone\\)/BtnLabels2: 私聊");
+		g.Click("V_GuildMember/JunwuPanel(Clone)/Btns2");
+		g.See("^V_Chat/SendName: \\[input\\] 孙尚香");
+	}
 }
