@@ -164,7 +164,7 @@ public class M_FriendsMain : ModelBase
 		newNode["code"] = "14-3";
 		newNode["data"] = new JSONClass();
 		newNode["data"]["friend_user_id"] = NewFriendId+"";
-		newNode["data"]["force "] = true+"";
+		newNode["data"]["force"] = true+"";
 		_root.NetProxyInc.send_to_socket_php(newNode, true);
 	}
 

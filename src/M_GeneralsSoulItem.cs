@@ -32,9 +32,7 @@ public class M_GeneralsSoulItem : ModelBase
         Viewer.ProgressNum.text = "[FF0000]" +cardCount+"" + "/[6a3906]" + goods.getCombineneeds();
         Viewer.Icon.spriteName = goods.getSmallIcon();
         Viewer.Icon.gameObject.GetComponent<UIButton>().normalSprite = goods.getSmallIcon();
-        // The merge button shows only when the count equals the need exactly; having more than
-        // enough still shows the unable sign.
-        if (cardCount == goods.getCombineneeds())
+        if (cardCount >= goods.getCombineneeds())
         {
             Viewer.UnableSignObj.SetActive(false);
             Viewer.MixupBtnObj.SetActive(true);

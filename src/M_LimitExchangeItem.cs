@@ -95,7 +95,7 @@ public class M_LimitExchangeItem : ModelBase {
             exchangeType = "herosoul";
             Viewer.TotalTimes.text = "5";
         }else{
-            Viewer.Title.text = "宝物对对换";
+            Viewer.Title.text = "宝物兑换";
             exchangeType = "treasure";
             Viewer.TotalTimes.text = "1";
         }

@@ -393,4 +393,15 @@ public class GuildsocialTests : IDisposable
 		g.Click("V_MainScene/GuildBtn");
 		g.See("^V_GuildCreate/CreateBtn \\*");
 	}
+
+	[Fact]
+	public void DeletingAFriendSendsTheForceField()
+	{
+		g.Home().Click("V_MainScene/FriendBtn");
+		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)/GreenBtn");
+		g.Click("V_FriendsMain/FriendBtn3");
+		g.Click("V_FriendsMain/DelectComfirm");
+		g.See("Tips: 删除好友成功！");
+		Assert.Equal(1, g.Sent("^SOCKET 14-3 .*\"force\":\"True\""));
+	}
 }

@@ -231,4 +231,19 @@ public class HeroesTests
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
+
+	[Fact]
+	public void ASoulStackAboveItsNeedCanStillBeCombined()
+	{
+		using (Game g = new Game())
+		{
+			g.Server.SetReply("13-1", System.IO.File.ReadAllText(Game.Repo + "/stubs/GameServer/replies/13-1.json")
+				.Replace("\"170101\", \"type\": \"7\", \"hero_id\": \"0\", \"count\": \"30\"", "\"170101\", \"type\": \"7\", \"hero_id\": \"0\", \"count\": \"35\""));
+			g.Home().Click("V_MainScene/GeneralsBtn");
+			g.Click("V_Generals/GeneralsSoulBtn");
+			g.See("^V_Generals/SoulGrid/0/ProgressNum: .*35/.*30");
+			g.Click("V_Generals/SoulGrid/0/MixupBtnObj/MixupBtn");
+			Sent(g, "^SOCKET 13-7 .*\"user_item_id\":\"401\"");
+		}
+	}
 }

@@ -438,4 +438,13 @@ public class ShopeventsTests
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
+
+	[Fact]
+	public void LimitedExchangeTitlesTheTreasureRows()
+	{
+		using (Game g = Event(8))
+		{
+			Shows(g, "V_LimitExchange/ItemGrid/item2/Title", "宝物兑换");
+		}
+	}
 }
