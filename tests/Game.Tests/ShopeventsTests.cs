@@ -462,4 +462,13 @@ public class ShopeventsTests
 			Assert.Equal(1, g.Sent("^SOCKET 38-5 .*\"type\":\"1\""));
 		}
 	}
+
+	[Fact]
+	public void LimitedExchangeTitlesTheTreasureRows()
+	{
+		using (Game g = Event(8))
+		{
+			Shows(g, "V_LimitExchange/ItemGrid/item2/Title", "宝物兑换");
+		}
+	}
 }
