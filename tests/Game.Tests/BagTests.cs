@@ -4,11 +4,6 @@ using Xunit;
 /// <summary>Profile, online reward, gift code, atlas, bag and equipment bag, strengthening, detail pop-ups.</summary>
 public class BagTests
 {
-	static string Tip(string text)
-	{
-		return "^SystemTips\\(Clone\\)(\\[\\d+\\])?/Tips: " + text;
-	}
-
 	[Fact]
 	public void ProfileRefusesAnEmptyNameThenRenames()
 	{
@@ -19,12 +14,12 @@ public class BagTests
 			g.See("^V_UserInfo/JadeSoul: 300$");
 			g.Click("V_UserInfo/OpenChangeNameBtn");
 			g.Click("V_UserInfo/ChangeNameBtn");
-			g.See(Tip("名字不能为空"));
+			g.Tip("名字不能为空");
 			Assert.Equal(0, g.Sent("^SOCKET 11-2 "));
 
 			g.Type("V_UserInfo/ChangeName", "龙胆子龙");
 			g.Click("V_UserInfo/ChangeNameBtn");
-			g.See(Tip("更名成功"));
+			g.Tip("更名成功");
 			g.See("^V_UserInfo/Name: .*龙胆子龙$");
 			Assert.Equal(1, g.Sent("^SOCKET 11-2 .*\"nickname\":\"龙胆子龙\""));
 			g.Click("V_UserInfo/CloseBtn");
@@ -53,7 +48,7 @@ public class BagTests
 			g.Click("V_PeopleInfo/OnlineRewardBtn");
 			g.See("^V_OnlineReward/LeftTime: 00:(10:00|09:5\\d)");
 			g.Click("V_OnlineReward/ReceiveBtn");
-			g.See(Tip("领取时间未到"));
+			g.Tip("领取时间未到");
 			Assert.Equal(1, g.Sent("^SOCKET 37-2 "));
 			g.Click("V_OnlineReward/Grid/RewardItem(Clone)[1]/IconBtn");
 			g.See("^V_HeroInfo/HeroName: .*赵云");
@@ -122,7 +117,7 @@ public class BagTests
 			g.Click("UseGoodPop(Clone)/PropDecTenBtn");
 			g.See("^UseGoodPop\\(Clone\\)/BuyPropNums: 1$");
 			g.Click("UseGoodPop(Clone)/PropConfirmBtn");
-			g.See(Tip("恭喜你获得60体力"));
+			g.Tip("恭喜你获得60体力");
 			g.See("^V_Bag/DaojuGrid/0/Num: 数量：4");
 			g.See("^V_PeopleInfo/Physical: 140/100");
 			Assert.Equal(1, g.Sent("^SOCKET 13-8 .*\"user_item_id\":\"3001\", \"count\":\"1\""));
@@ -133,7 +128,7 @@ public class BagTests
 			g.See("^UseGoodsReward\\(Clone\\)/Grid/icon/Nums: 5000");
 			g.See("^V_Bag/DaojuGrid/1/Name: .*更名卡");
 			g.Click("V_Bag/DaojuGrid/2/Btns2");
-			g.See(Tip("需要1个黄金钥匙"));
+			g.Tip("需要1个黄金钥匙");
 			Assert.Equal(2, g.Sent("^SOCKET 13-8 "));
 
 			g.Click("V_Bag/ExpandBtn");
@@ -178,7 +173,7 @@ public class BagTests
 			g.Click("V_MainScene/EquipBagBtn");
 			// Reforging is closed in this version.
 			g.Click("V_EquipBag/EquipGrid/4/Btns1");
-			g.See(Tip("功能暂未开放"));
+			g.Tip("功能暂未开放");
 			g.Click("V_EquipBag/EquipGrid/4/Btns0");
 			g.See("^V_EquipStrength/StrengthCost: 6000");
 			g.See("^V_EquipStrength/StrengthLv: 5/120");
@@ -204,7 +199,7 @@ public class BagTests
 			g.Click("V_Bag/TreasureGrid/1/Btns0");
 			g.See("^V_TreasureStrength/Exp: 120/400");
 			g.Click("V_TreasureStrength/StrengthBtn");
-			g.See(Tip("请选择要吞噬的宝物"));
+			g.Tip("请选择要吞噬的宝物");
 			g.Click("V_TreasureStrength/AddBtns0");
 			g.See("^V_StrengthChoose/Grid/GoodsItem\\(Clone\\)\\[1\\]/Name: .*高级经验兵书");
 			g.Click("V_StrengthChoose/Grid/GoodsItem(Clone)/Check");
@@ -254,7 +249,7 @@ public class BagTests
 	{
 		using (Game g = new Game())
 		{
-			g.Server.SetReply("11-1", System.IO.File.ReadAllText(Game.Repo + "/stubs/GameServer/replies/11-1.json")
+			g.Server.SetReply("11-1", Game.Reply("11-1")
 				.Replace("\"endurancedata\":[\"0\", \"0\"", "\"endurancedata\":[\"0\", \"100\""));
 			g.Home();
 			g.Click("V_PeopleInfo/BgClick");
@@ -267,7 +262,7 @@ public class BagTests
 	{
 		using (Game g = new Game())
 		{
-			g.Server.SetReply("11-1", System.IO.File.ReadAllText(Game.Repo + "/stubs/GameServer/replies/11-1.json")
+			g.Server.SetReply("11-1", Game.Reply("11-1")
 				.Replace("\"endurancedata\":[\"0\", \"0\"", "\"endurancedata\":[\"0\", \"2\""));
 			g.Home();
 			g.Frames(100);

@@ -7,7 +7,7 @@ public class BattleTests
 {
 	static string Reply(string code, string from, string to)
 	{
-		return File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/" + code + ".json")).Replace(from, to);
+		return Game.Reply(code).Replace(from, to);
 	}
 
 	[Fact]

@@ -122,6 +122,25 @@ public sealed class Game : IDisposable
 		return this;
 	}
 
+	/// <summary>Waits until a system tip shows the text (a pattern).</summary>
+	public void Tip(string text)
+	{
+		See("^SystemTips\\(Clone\\)(\\[\\d+\\])?/Tips: " + text);
+	}
+
+	/// <summary>Waits for the request (it travels on the socket) and checks it went once.</summary>
+	public void Got(string pattern)
+	{
+		Until(() => Sent(pattern) > 0, "request /" + pattern + "/");
+		Assert.Equal(1, Sent(pattern));
+	}
+
+	/// <summary>The stand-in's reply file for a socket code.</summary>
+	public static string Reply(string code)
+	{
+		return File.ReadAllText(Path.Combine(Repo, "stubs", "GameServer", "replies", code + ".json"));
+	}
+
 	/// <summary>The requests the server got whose line matches the pattern.</summary>
 	public int Sent(string pattern)
 	{

@@ -4,37 +4,27 @@ using Xunit;
 /// <summary>Growth systems: fight souls, destiny, astrology, famous generals, pets, refine.</summary>
 public class GrowthTests
 {
-	static void Tip(Game g, string text)
-	{
-		g.See("^SystemTips\\(Clone\\)(\\[\\d+\\])?/Tips: " + text);
-	}
-
-	static void Sees(Game g, string req)
-	{
-		g.Until(() => g.Sent("^SOCKET " + req) == 1, req);
-	}
-
 	[Fact]
 	public void HuntingOpensTheNextBoxUntilCopperRunsShortAndTheDragonJumpsBoxes()
 	{
 		using (Game g = new Game().Home())
 		{
-			g.Server.SetReply("24-3", System.IO.File.ReadAllText(Game.Repo + "/stubs/GameServer/replies/24-3.json").Replace("85000", "50000"));
+			g.Server.SetReply("24-3", Game.Reply("24-3").Replace("85000", "50000"));
 			g.Click("V_MainScene/FightSoulBtn");
 			g.See("^V_HunterSoul/HunterCostCopper: 40000");
 			g.Click("V_HunterSoul/HunterSoulBtn");
-			Tip(g, "恭喜您获得战魂：\\\\n\\[00ffff\\]物防徽章");
+			g.Tip("恭喜您获得战魂：\\\\n\\[00ffff\\]物防徽章");
 			g.See("^V_HunterSoul/HunterTypeName: 崭新宝盒");
 			g.See("^V_HunterSoul/FightSoulGrid/item5/name: 经验徽章");
 			Assert.Equal(1, g.Sent("^SOCKET 24-3 .*\"huntsoul_id\":\"1\", \"count\":\"1\""));
 
 			// The next box costs 80000 and 50000 are left.
 			g.Click("V_HunterSoul/HunterSoulBtn");
-			Tip(g, "金币不足");
+			g.Tip("金币不足");
 			// Fifty at once needs VIP 5 or level 70.
 			g.Click("V_HunterSoul/QuickHuntSoul");
 			g.Click("V_HunterSoul/QuickHuntFiftyTimes");
-			Tip(g, "等级不足，无法抽取50次");
+			g.Tip("等级不足，无法抽取50次");
 			Assert.Equal(1, g.Sent("^SOCKET 24-3 "));
 
 			g.Click("V_HunterSoul/CallDragonBall");
@@ -46,7 +36,7 @@ public class GrowthTests
 			// The fourth box is past the dragon's reach.
 			g.Click("V_HunterSoul/CallDragonBall");
 			g.Click("V_HunterSoul/CallOneTime");
-			Tip(g, "当前场景，不可召唤神龙！");
+			g.Tip("当前场景，不可召唤神龙！");
 			Assert.Equal(1, g.Sent("^SOCKET 24-4 "));
 			Assert.Empty(EngineHost.Errors);
 		}
@@ -63,12 +53,12 @@ public class GrowthTests
 			g.Click("V_HunterSoul/FightSoulListGrid/item0/Upgrade");
 			g.See("^V_UpgradeFightSoul/SoulLevel: 2/35");
 			g.Click("V_UpgradeFightSoul/UpgradeBtn");
-			Tip(g, "请选择要吞噬的徽章");
+			g.Tip("请选择要吞噬的徽章");
 			g.Click("V_UpgradeFightSoul/AutoSelectBtn");
 			g.See("^V_UpgradeFightSoul/SelectNum: 2");
 			g.See("^V_UpgradeFightSoul/NextLevel: 3");
 			g.Click("V_UpgradeFightSoul/UpgradeBtn");
-			Tip(g, "升级成功");
+			g.Tip("升级成功");
 			g.See("^V_UpgradeFightSoul/SoulLevel: 5/35");
 			Assert.Equal(1, g.Sent("^SOCKET 13-10 .*\"user_item_id\":\"24001\", \"user_item_ids\":\\[ \"24002\", \"24003\" \\]"));
 			Assert.DoesNotMatch("SoulGrid/item[23]/", g.Screen);
@@ -96,7 +86,7 @@ public class GrowthTests
 			g.Click("V_Squad/FightSoulT/Souls1/AddBtn");
 			g.See("^V_SoulList/SoulListGrid/item1/EquippedOn: 装备于少年英雄");
 			g.Click("V_SoulList/SoulListGrid/item1/Upgrade");
-			Tip(g, "同类型徽章只能装备一个");
+			g.Tip("同类型徽章只能装备一个");
 			Assert.Equal(1, g.Sent("^SOCKET 18-10 "));
 			Assert.Empty(EngineHost.Errors);
 		}
@@ -117,7 +107,7 @@ public class GrowthTests
 			g.See("^V_Destiny/Copper: 115000");
 			g.See("^V_Destiny/DestinyMiddleClick \\*", 15);
 			g.Click("V_Destiny/DestinyMiddleClick");
-			Tip(g, "副本星数不足，无法点亮");
+			g.Tip("副本星数不足，无法点亮");
 			Assert.Equal(1, g.Sent("^SOCKET 24-2 "));
 			Assert.Empty(EngineHost.Errors);
 		}
@@ -142,7 +132,7 @@ public class GrowthTests
 			g.Click("V_Astrology/RewardBtn");
 			g.Click("V_Astrology/acceptBtn");
 			g.Click("V_Astrology/accept");
-			Sees(g, "22-4 ");
+			g.Got("^SOCKET " + "22-4 ");
 			g.Click("V_Astrology/rewardrefreshBtn");
 			g.Click("V_Astrology/tankuang4certain");
 			g.See("^V_Astrology/remainNum: 剩余刷新次数：1");
@@ -187,18 +177,18 @@ public class GrowthTests
 			g.See("^V_PetMain/PetName: 火焰狐");
 			g.See("^V_PetMain/UplinePetCount: 2/3");
 			g.Click("V_PetMain/GoFightBtn");
-			Sees(g, "26-4 .*\"user_pet_id\":\"2601\"");
+			g.Got("^SOCKET " + "26-4 .*\"user_pet_id\":\"2601\"");
 
 			g.Click("V_PetMain/EatBtn");
 			g.Click("V_PetMain/EatExecuteBtn");
-			Tip(g, "请选择要喂养的宠物！");
+			g.Tip("请选择要喂养的宠物！");
 			g.Click("V_PetMain/AddSacrifctBtn");
 			g.Click("V_PetList/PetListGrid/item2/ChooseBtn");
 			g.See("^V_PetList/GotSkillPoint: 3");
 			g.Click("V_PetList/ConfirmBtn");
 			g.See("^V_PetMain/EatSkillPoint: 3");
 			g.Click("V_PetMain/EatExecuteBtn");
-			Tip(g, "获得3技能点!");
+			g.Tip("获得3技能点!");
 			Assert.Equal(1, g.Sent("^SOCKET 26-5 .*\"user_pet_id\":\"2601\", \"user_pet_ids\":\\[ \"2603\" \\]"));
 
 			g.Click("V_PetMain/FoodsGrid/item0/IconBtn");
@@ -220,16 +210,16 @@ public class GrowthTests
 			g.See("^V_PetMain/PetName: 火焰狐");
 			g.Click("V_PetMain/AddPets0");
 			g.Click("V_PetList/PetListGrid/item2/ChooseBtn");
-			Tip(g, "同类宠物只能上阵一只");
+			g.Tip("同类宠物只能上阵一只");
 			g.Click("V_PetList/PetListGrid/item3/ChooseBtn");
-			Sees(g, "26-2 .*\"user_pet_id\":\"2604\", \"position\":\"0\"");
+			g.Got("^SOCKET " + "26-2 .*\"user_pet_id\":\"2604\", \"position\":\"0\"");
 			g.Click("V_PetMain/AddPets6");
 			g.Click("V_PetDetailInfo/UnloadBtn");
-			Sees(g, "26-3 .*\"user_pet_id\":\"2601\"");
+			g.Got("^SOCKET " + "26-3 .*\"user_pet_id\":\"2601\"");
 			g.Click("V_PetMain/Unlocks3");
 			g.See("^TipsPanelT\\(Clone\\)/Content: 开启上阵栏位需要花费钻石500或等级满60免费开启");
 			g.Click("TipsPanelT(Clone)/ConfirmBtn");
-			Sees(g, "26-12 ");
+			g.Got("^SOCKET " + "26-12 ");
 
 			g.Click("V_PetMain/PetBagBtn");
 			g.See("^V_PetBag/PetListGrid/item3/PetName: 冰霜狐");
@@ -237,9 +227,9 @@ public class GrowthTests
 			g.Click("TipsPanelT(Clone)/ConfirmBtn");
 			g.See("^V_PetBag/BagContent: 4/25");
 			g.Click("V_PetBag/PatchListGrid/item1/CombineBtn");
-			Tip(g, "碎片数量不足");
+			g.Tip("碎片数量不足");
 			g.Click("V_PetBag/PatchListGrid/item0/CombineBtn");
-			Tip(g, "合成成功");
+			g.Tip("合成成功");
 			Assert.Equal(1, g.Sent("^SOCKET 26-8 .*\"user_item_id\":\"26003\""));
 			Assert.Equal(0, g.Sent("^SOCKET 26-8 .*26004"));
 			Assert.Empty(EngineHost.Errors);
@@ -256,7 +246,7 @@ public class GrowthTests
 			g.See("^V_PetMain/CurrentSkillPoint: 12");
 			g.Click("V_PetMain/LearnSkillBtn");
 			g.Click("V_PetMain/LearnExecuteBtn");
-			Tip(g, "领悟失败");
+			g.Tip("领悟失败");
 			g.Click("V_PetMain/ResettingBtn");
 			g.Click("TipsPanelT(Clone)/ConfirmBtn");
 			g.See("^V_PetMain/Copper: 124960");
@@ -266,7 +256,7 @@ public class GrowthTests
 			g.See("^V_PetSkillLock/SkillName: 铁壁");
 			g.See("^V_PetSkillLock/LockOrUnlock: 解 锁");
 			g.Click("V_PetSkillLock/LockBtn");
-			Tip(g, "解锁成功");
+			g.Tip("解锁成功");
 			Assert.Equal(1, g.Sent("^SOCKET 26-10 .*\"user_pet_id\":\"2601\", \"pet_skill_id\":\"3\", \"action\":\"0\""));
 
 			g.Click("V_PetMain/AddPets6");
@@ -283,7 +273,7 @@ public class GrowthTests
 		{
 			g.Click("V_MainScene/RefineBtn");
 			g.Click("V_Refine/RefineBtn");
-			Tip(g, "请选择需要炼化的精灵、装备或宝物");
+			g.Tip("请选择需要炼化的精灵、装备或宝物");
 			g.Click("V_Refine/TypeAddBtns1");
 			g.See("^V_Refine/IconLabels2: .*玄铁头盔");
 			g.Click("V_Refine/IconBtns0");

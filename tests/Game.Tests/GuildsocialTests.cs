@@ -14,16 +14,11 @@ public class GuildsocialTests : IDisposable
 		finally { g.Dispose(); }
 	}
 
-	static string Reply(string code)
-	{
-		return File.ReadAllText(Path.Combine(Game.Repo, "stubs", "GameServer", "replies", code + ".json"));
-	}
-
 	// The player in guild 3001; rank 2 leader unless given.
 	void InGuild(string rank = "2")
 	{
-		g.Server.SetReply("11-1", Reply("11-1").Replace("\"team_id\":\"0\"", "\"team_id\":\"3001\""));
-		g.Server.SetReply("36-2", Reply("36-2").Replace("\"rank\":\"2\"", "\"rank\":\"" + rank + "\""));
+		g.Server.SetReply("11-1", Game.Reply("11-1").Replace("\"team_id\":\"0\"", "\"team_id\":\"3001\""));
+		g.Server.SetReply("36-2", Game.Reply("36-2").Replace("\"rank\":\"2\"", "\"rank\":\"" + rank + "\""));
 		g.Home().Click("V_MainScene/GuildBtn");
 		g.See("^V_GuildMain/GuildName: 龙腾四海");
 	}
@@ -221,7 +216,7 @@ public class GuildsocialTests : IDisposable
 		g.See("^V_GuildCreate/Wrap/2/BtnLabel: 申请");
 		Assert.Equal(1, g.Sent("^SOCKET 36-5 .*\"type\":\"apply\", \"team_id\":\"3002\""));
 		Assert.Equal(1, g.Sent("^SOCKET 36-5 .*\"type\":\"cancel\", \"team_id\":\"3003\""));
-		g.Server.SetReply("36-1", Reply("36-1").Replace("凤鸣岐山", "虎啸龙吟"));
+		g.Server.SetReply("36-1", Game.Reply("36-1").Replace("凤鸣岐山", "虎啸龙吟"));
 		g.Type("V_GuildCreate/SearchInput", "虎啸");
 		g.Click("V_GuildCreate/SearchBtn");
 		g.See("^V_GuildCreate/Wrap/2/Name: 虎啸龙吟");

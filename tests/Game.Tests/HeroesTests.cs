@@ -19,7 +19,7 @@ public class HeroesTests
 			Assert.DoesNotContain("SoulGrid/1/MixupBtnObj", g.Screen);
 			g.Click("V_Generals/SoulGrid/0/MixupBtnObj/MixupBtn");
 			g.See("^CombineReward\\(Clone\\)/Grid/icon\\[1\\]/Name: .*诸葛亮");
-			Sent(g, "^SOCKET 13-7 .*\"user_item_id\":\"401\"");
+			g.Got("^SOCKET 13-7 .*\"user_item_id\":\"401\"");
 			g.Click("CombineReward(Clone)/ConfirmBtn");
 			g.See("^V_Generals/SoulGrid/0/Name: 赵云魂魄");
 			g.See("^V_Generals/GeneralsNum: 9/60");
@@ -46,7 +46,7 @@ public class HeroesTests
 			g.See("强化成功！等级\\+1");
 			g.See("^V_HeroStrength/StrenghtLv: Lv.16");
 			g.See("^V_HeroStrength/Coin: 123700");
-			Sent(g, "^SOCKET 18-4 .*\"user_hero_id\":\"103\", \"type\":\"1\", \"user_hero_ids\":\\[ \"106\", \"104\" \\]");
+			g.Got("^SOCKET 18-4 .*\"user_hero_id\":\"103\", \"type\":\"1\", \"user_hero_ids\":\\[ \"106\", \"104\" \\]");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -64,8 +64,8 @@ public class HeroesTests
 			g.See("^V_GeneralsAdvanced/ItemNums0: .*5/2");
 			g.Click("V_GeneralsAdvanced/AdvancedBtn");
 			g.See("^V_GeneralsAdvanced/AdvanceSuccessPanel\\(Clone\\)/ForwardLevel: \\+1");
-			Sent(g, "^SOCKET 18-2 ");
-			Sent(g, "\"user_hero_id\":\"104\"");
+			g.Got("^SOCKET 18-2 ");
+			g.Got("\"user_hero_id\":\"104\"");
 			g.Click("V_GeneralsAdvanced/ReturnBtn");
 			g.See("^V_Generals/Grid/4/ForwardLv: \\+1");
 			g.See("^V_PeopleInfo/Coin: 120000");
@@ -88,7 +88,7 @@ public class HeroesTests
 			g.Click("V_GoodsSell/SellBtn");
 			g.Click("TipsPanel(Clone)/ConfirmBtn");
 			g.See("出售成功,获得4000金币");
-			Sent(g, "^SOCKET 18-3 .*\"user_hero_ids\":\\[ \"106\", \"107\" \\]");
+			g.Got("^SOCKET 18-3 .*\"user_hero_ids\":\\[ \"106\", \"107\" \\]");
 			g.Click("V_GoodsSell/ReturnBtn");
 			g.See("^V_PeopleInfo/Coin: 129000");
 
@@ -100,7 +100,7 @@ public class HeroesTests
 			g.See("^V_GoodsSell/SellMoney: 600");
 			g.Click("V_GoodsSell/SellBtn");
 			g.See("出售成功,获得600金币");
-			Sent(g, "^SOCKET 13-3 .*\"user_item_ids\":\\[ \"1003\", \"203\" \\]");
+			g.Got("^SOCKET 13-3 .*\"user_item_ids\":\\[ \"1003\", \"203\" \\]");
 			g.Click("V_GoodsSell/ReturnBtn");
 			g.See("^V_PeopleInfo/Coin: 125600");
 			Assert.Empty(EngineHost.Errors);
@@ -120,12 +120,12 @@ public class HeroesTests
 			g.See("^V_ChangeHero/ItemGroup/0/Name: .*赵云");
 			g.Click("V_ChangeHero/ItemGroup/0/UpBtn");
 			g.See("^V_Squad/HeroName: .*赵云");
-			Sent(g, "^SOCKET 18-9 .*\"site\":\\[ \"10001\", \"10002\", \"10004\", \"0\", \"0\", \"0\" \\]");
+			g.Got("^SOCKET 18-9 .*\"site\":\\[ \"10001\", \"10002\", \"10004\", \"0\", \"0\", \"0\" \\]");
 
 			g.Click(Icon + "[3]/AddObj/AddBtn");
 			g.See("^V_ChangeHero/ItemGroup/0/Name: .*张飞");
 			g.Click("V_ChangeHero/ItemGroup/0/UpBtn");
-			Sent(g, "\"site\":\\[ \"10001\", \"10002\", \"10004\", \"10003\", \"0\", \"0\" \\]");
+			g.Got("\"site\":\\[ \"10001\", \"10002\", \"10004\", \"10003\", \"0\", \"0\" \\]");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -144,10 +144,10 @@ public class HeroesTests
 			g.Click("V_ChangeHero/ItemGroup/0/UpBtn");
 			g.See("^V_Squad/FetterPanel/JibanIconsL0/HeroName: .*赵云");
 			g.See("^V_Squad/FetterPanel/JibanTextTable/JibanNameItem\\(Clone\\)\\[1\\]/Desc: 加成数量：1");
-			Sent(g, "^SOCKET 18-5 .*\"user_hero_id\":\"104\", \"position\":\"6\"");
+			g.Got("^SOCKET 18-5 .*\"user_hero_id\":\"104\", \"position\":\"6\"");
 			g.Click("V_Squad/FetterPanel/JibanIconsL0/IconBtn");
 			g.Click("V_HeroInfo/PutdownBtn");
-			Sent(g, "^SOCKET 18-5 .*\"user_hero_id\":\"104\", \"position\":\"-1\"");
+			g.Got("^SOCKET 18-5 .*\"user_hero_id\":\"104\", \"position\":\"-1\"");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -169,17 +169,12 @@ public class HeroesTests
 			g.Server.SetReply("18-9", "{\"code\":0,\"content\":{\"userinfo\":{\"site\":[\"10001\",\"10002\",\"0\",\"0\",\"10003\",\"0\"]},\"herolist\":[{\"action\":\"update\",\"id\":\"103\",\"hero_id\":\"10003\",\"position\":\"4\"}]}}");
 			g.Click("V_LineUp/CloseBtn");
 			g.See("换阵成功！");
-			Sent(g, "^SOCKET 18-9 .*\"site\":\\[ \"10001\", \"10002\", \"0\", \"0\", \"10003\", \"0\" \\]");
+			g.Got("^SOCKET 18-9 .*\"site\":\\[ \"10001\", \"10002\", \"0\", \"0\", \"10003\", \"0\" \\]");
 			g.Click(Icon + "[4]/Icon/IconBtn");
 			g.See("^V_Squad/HeroName: .*张飞");
 			Assert.Equal(1, g.Sent("^SOCKET 18-9 "));
 			Assert.Empty(EngineHost.Errors);
 		}
-	}
-
-	static void Sent(Game g, string pattern)
-	{
-		g.Until(() => g.Sent(pattern) == 1, "request /" + pattern + "/");
 	}
 
 	[Fact]
@@ -197,13 +192,13 @@ public class HeroesTests
 			g.See("^V_ChangeEquip/Grid/2/Name: .*铁剑");
 			g.Click("V_ChangeEquip/Grid/2/Btns2");
 			g.See("^V_Squad/EquipT/Equips0/Icon/Name: .*铁剑");
-			Sent(g, "^SOCKET 18-6 .*\"user_hero_id\":\"101\", \"new_user_item_id\":\"203\", \"old_user_item_id\":\"201\"");
+			g.Got("^SOCKET 18-6 .*\"user_hero_id\":\"101\", \"new_user_item_id\":\"203\", \"old_user_item_id\":\"201\"");
 
 			g.Server.SetReply("18-6", "{\"code\":0,\"content\":{\"herolist\":[{\"action\":\"update\",\"id\":\"101\",\"hero_id\":\"10001\",\"position\":\"0\",\"equipdata\":[],\"treasuredata\":[[\"170301\",\"301\",\"2\"]],\"forwardlevel\":\"1\",\"strengthlevel\":\"30\"}],\"itemlist\":[{\"action\":\"update\",\"id\":\"203\",\"item_id\":\"170203\",\"type\":\"1\",\"hero_id\":\"0\",\"count\":\"1\"}]}}");
 			g.Click("V_Squad/EquipT/Equips0/IconBtn");
 			g.Click("V_EquipInfo/UnloadBtn");
 			g.Until(() => !g.Screen.Contains("Equips0/Icon/"), "unload");
-			Sent(g, "\"new_user_item_id\":\"\", \"old_user_item_id\":\"203\"");
+			g.Got("\"new_user_item_id\":\"\", \"old_user_item_id\":\"203\"");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -217,7 +212,7 @@ public class HeroesTests
 			g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)/GreenBtn");
 			g.Click("V_FriendsMain/FriendBtn1");
 			g.See("^V_ViewOtherSquad/OtherUserName: .*孙策");
-			Sent(g, "^SOCKET 18-20 ");
+			g.Got("^SOCKET 18-20 ");
 			g.Click("V_ViewOtherSquad/IconGroup/IconCopyObj(Clone)[1]/Icon/IconBtn");
 			g.See("^V_ViewOtherSquad/HeroName: .*关羽");
 			g.See("^V_ViewOtherSquad/EquipT/Equips0/Icon/StrengthLv: 8");
@@ -237,13 +232,13 @@ public class HeroesTests
 	{
 		using (Game g = new Game())
 		{
-			g.Server.SetReply("13-1", System.IO.File.ReadAllText(Game.Repo + "/stubs/GameServer/replies/13-1.json")
+			g.Server.SetReply("13-1", Game.Reply("13-1")
 				.Replace("\"170101\", \"type\": \"7\", \"hero_id\": \"0\", \"count\": \"30\"", "\"170101\", \"type\": \"7\", \"hero_id\": \"0\", \"count\": \"35\""));
 			g.Home().Click("V_MainScene/GeneralsBtn");
 			g.Click("V_Generals/GeneralsSoulBtn");
 			g.See("^V_Generals/SoulGrid/0/ProgressNum: .*35/.*30");
 			g.Click("V_Generals/SoulGrid/0/MixupBtnObj/MixupBtn");
-			Sent(g, "^SOCKET 13-7 .*\"user_item_id\":\"401\"");
+			g.Got("^SOCKET 13-7 .*\"user_item_id\":\"401\"");
 		}
 	}
 }

@@ -14,11 +14,6 @@ public class PveTests
 			+ "\",\"tower_id\":\"" + layer + "\",\"sweepremainseconds\":\"0\",\"sweeptime\":\"0\",\"mysterydata\":[[\"9001\",\"8\",\"1\",\"0\",\"1\"],[\"9002\",\"10\",\"1\",\"3600\",\"2\"]]}}}";
 	}
 
-	static void Tip(Game g, string text)
-	{
-		g.See("^SystemTips\\(Clone\\)(\\[\\d+\\])?/Tips: " + text);
-	}
-
 	static void Result(Game g)
 	{
 		g.See("^V_Battle/ResultBt \\*", 40);
@@ -73,7 +68,7 @@ public class PveTests
 			g.See("^V_BuyCountTips/BuyNums: 2");
 			Assert.DoesNotMatch("V_ElitePoint", g.Screen);
 			g.Click("V_BuyCountTips/ConfirmBtn");
-			Tip(g, "购买成功");
+			g.Tip("购买成功");
 			g.See("^V_DuplicateOther/EliteCopy/RemainNums: 今日剩余次数：3");
 			Assert.Equal(1, g.Sent("^SOCKET 17-5 "));
 
@@ -100,12 +95,12 @@ public class PveTests
 				+ "\"rewards\":{\"itemlist\":[{\"action\":\"insert\",\"id\":\"50032\",\"item_id\":\"10032\",\"type\":\"4\",\"hero_id\":\"0\",\"count\":\"1\"}],\"resource\":{\"final\":{\"gold\":\"810\"}}}}}");
 			g.Click("V_GameMenu/DuplicateBtn");
 			g.Click("V_Duplicate/NormalCopy/PointBtns0");
-			Tip(g, "体力不足");
+			g.Tip("体力不足");
 			g.See("^V_NotEnoughTips/Name: 体力药剂： \\+60");
 			g.See("^V_NotEnoughTips/CostGold: 50");
 			g.See("^V_NotEnoughTips/OwnNums: 0");
 			g.Click("V_NotEnoughTips/UseBtn");
-			Tip(g, "数量不足");
+			g.Tip("数量不足");
 			Assert.Equal(0, g.Sent("^SOCKET 13-8 "));
 
 			g.Click("V_NotEnoughTips/BuyBtn");
@@ -113,7 +108,7 @@ public class PveTests
 			g.See("^V_NotEnoughTips/CostGold: 100");
 			Assert.Equal(1, g.Sent("^SOCKET 12-3 .*\"store_id\":\"1\", \"count\":\"1\""));
 			g.Click("V_NotEnoughTips/UseBtn");
-			Tip(g, "恭喜你获得60体力");
+			g.Tip("恭喜你获得60体力");
 			g.See("^V_Duplicate/Physical: 140/100");
 			Assert.Equal(1, g.Sent("^SOCKET 13-8 .*\"user_item_id\":\"50032\""));
 			g.Click("V_NotEnoughTips/CloseBtn");
@@ -171,7 +166,7 @@ public class PveTests
 			g.See("^V_TrialTower/SweepCoolTime: 00:0[23]:");
 			Assert.Equal(1, g.Sent("^SOCKET 33-3 .*\"max_tower_id\":\"12\""));
 			g.Click("V_TrialTower/CancelSweepBtn");
-			Tip(g, "扫荡的奖励已经发送到领奖中心");
+			g.Tip("扫荡的奖励已经发送到领奖中心");
 			g.See("^V_TrialTower/CurrentLayer: 第9层");
 			Assert.DoesNotMatch("SweepCoolTime", g.Screen);
 
@@ -184,7 +179,7 @@ public class PveTests
 			g.Click("V_TrialTower/ResetBtn");
 			g.See("^TipPanel\\(Clone\\)/Content: 重置将恢复你的挑战次数");
 			g.Click("TipPanel(Clone)/ConfirmBtn");
-			Tip(g, "重置成功");
+			g.Tip("重置成功");
 			g.See("^V_TrialTower/FreeReset: 剩余免费重置次数：0");
 			g.See("^V_TrialTower/ScrollBg/PointPrefab\\(Clone\\)/Name: 山贼");
 			Assert.Empty(EngineHost.Errors);
@@ -201,9 +196,9 @@ public class PveTests
 			g.See("^V_BossFight/BossHp: 4500000/6000000");
 			g.See("^V_BossFight/FightScore: 120000\\(2.00%\\)");
 			g.Click("V_BossFight/FightAutoBtn");
-			Tip(g, "达到Vip5才能自动攻击！");
+			g.Tip("达到Vip5才能自动攻击！");
 			g.Click("V_BossFight/CoinBtn");
-			Tip(g, "鼓舞成功，攻击加成5%！");
+			g.Tip("鼓舞成功，攻击加成5%！");
 			g.See("^V_BossFight/PlayerCoins: 120000");
 			Assert.Equal(1, g.Sent("^SOCKET 35-3 .*\"type\":\"copper\""));
 			g.Click("V_BossFight/ReliveBtn");

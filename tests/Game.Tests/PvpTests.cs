@@ -13,18 +13,6 @@ public class PvpTests
 		return g;
 	}
 
-	/// <summary>Waits for the request (it travels on the socket) and checks it went once.</summary>
-	static void Got(Game g, string pattern)
-	{
-		g.Until(() => g.Sent(pattern) > 0, pattern);
-		Assert.Equal(1, g.Sent(pattern));
-	}
-
-	static string Reply(string code)
-	{
-		return File.ReadAllText(Path.Combine(Game.Repo, "stubs", "GameServer", "replies", code + ".json"));
-	}
-
 	[Fact]
 	public void ArenaFightsARivalAndShowsTheRankings()
 	{
@@ -34,7 +22,7 @@ public class PvpTests
 			Assert.DoesNotMatch("ArenaItem\\(Clone\\)\\[3\\]/FightBtn", g.Screen);
 			g.Click("V_Arena/Grid/ArenaItem(Clone)[1]/FightBtn");
 			g.See("^V_Battle/ResultTitle: 战斗胜利");
-			Got(g, "^SOCKET 28-5 .*\"round\":\"1\", \"user_id\":\"20002\", \"nickname\":\"曹操\"");
+			g.Got("^SOCKET 28-5 .*\"round\":\"1\", \"user_id\":\"20002\", \"nickname\":\"曹操\"");
 			g.Click("V_Battle/ResultBt");
 			g.Frames(3);
 			Assert.DoesNotMatch("V_Battle", g.Screen);
@@ -68,7 +56,7 @@ public class PvpTests
 			g.Click("ExchangeProp(Clone)/PropConfirmBtn");
 			g.See("Tips: 兑换成功，获得1个\\[00ffff\\]强化石");
 			g.See("^V_Arena/ExchangePrestige: 1400");
-			Got(g, "^SOCKET 28-3 .*\"shopid\":\"1\", \"nums\":\"1\"");
+			g.Got("^SOCKET 28-3 .*\"shopid\":\"1\", \"nums\":\"1\"");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -82,11 +70,11 @@ public class PvpTests
 			g.See("^V_Contest/ScoreLevel0: 可获得\\\\n极高积分");
 			g.Click("V_Contest/PlayerFightingBtn1");
 			g.See("^V_Battle/ResultTitle: 战斗失败", 30);
-			Got(g, "^SOCKET 39-5 .*\"type\":\"1\", \"user_id\":\"20011\"");
+			g.Got("^SOCKET 39-5 .*\"type\":\"1\", \"user_id\":\"20011\"");
 			g.Click("V_Battle/ResultBt");
 			g.Click("V_Contest/EnemyGrid/EnemyItem(Clone)[1]/RevengeBtn");
 			g.See("^V_Battle/ResultTitle", 30);
-			Got(g, "^SOCKET 39-5 .*\"type\":\"2\", \"user_id\":\"20014\"");
+			g.Got("^SOCKET 39-5 .*\"type\":\"2\", \"user_id\":\"20014\"");
 			g.Click("V_Battle/ResultBt");
 
 			g.Click("V_Contest/RewardOpenBtn");
@@ -94,8 +82,8 @@ public class PvpTests
 			g.Click("V_Contest/RewardCloseBtn");
 			Assert.DoesNotMatch("RewardItem", g.Screen);
 
-			g.Server.SetReply("39-2", Reply("39-1").Replace("\"remainchallengenums\":\"3\"", "\"remainchallengenums\":\"0\"").Replace("\"buynums\":\"0\"", "\"buynums\":\"1\""));
-			g.Server.SetReply("39-1", Reply("39-1").Replace("\"remainchallengenums\":\"3\"", "\"remainchallengenums\":\"0\"").Replace("\"buynums\":\"0\"", "\"buynums\":\"1\""));
+			g.Server.SetReply("39-2", Game.Reply("39-1").Replace("\"remainchallengenums\":\"3\"", "\"remainchallengenums\":\"0\"").Replace("\"buynums\":\"0\"", "\"buynums\":\"1\""));
+			g.Server.SetReply("39-1", Game.Reply("39-1").Replace("\"remainchallengenums\":\"3\"", "\"remainchallengenums\":\"0\"").Replace("\"buynums\":\"0\"", "\"buynums\":\"1\""));
 			g.Click("V_Contest/ReturnBtn");
 			g.Click("V_Activity/FightingBtn");
 			g.See("^V_Contest/FreeChalengeTimes: 0/2");
@@ -104,8 +92,8 @@ public class PvpTests
 			Assert.Equal(0, g.Sent("^SOCKET 39-6 "));
 			g.Click("TipPanel(Clone)/ConfirmBtn");
 			g.See("^V_Battle/ResultTitle", 30);
-			Got(g, "^SOCKET 39-6 ");
-			Got(g, "^SOCKET 39-5 .*\"user_id\":\"20012\"");
+			g.Got("^SOCKET 39-6 ");
+			g.Got("^SOCKET 39-5 .*\"user_id\":\"20012\"");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -121,10 +109,10 @@ public class PvpTests
 			g.Click("V_Treasure/PieceInfoParentMc/PieceInfoMC(Clone)/RobBtn");
 			g.See("^V_TreasureRobList/Grid/RobItem\\(Clone\\)/Probability: \\[00ffff\\]低概率");
 			g.See("^V_TreasureRobList/Grid/RobItem\\(Clone\\)\\[1\\]/Probability: \\[ff7a00\\]高概率");
-			Got(g, "^SOCKET 27-2 .*\"item_id\":\"27111\"");
+			g.Got("^SOCKET 27-2 .*\"item_id\":\"27111\"");
 			g.Click("V_TreasureRobList/Grid/RobItem(Clone)/RobBtn");
 			g.See("^V_Battle/ResultTitle: 战斗胜利");
-			Got(g, "^SOCKET 27-3 .*\"item_id\":\"27111\", \"army_id\":\"900101\".*\"isnpc\":\"1\"");
+			g.Got("^SOCKET 27-3 .*\"item_id\":\"27111\", \"army_id\":\"900101\".*\"isnpc\":\"1\"");
 			g.Click("V_Battle/ResultBt");
 			g.Click("V_TreasureRobList/BackBtn");
 
@@ -144,7 +132,7 @@ public class PvpTests
 			g.See("Tips: 免战成功");
 			g.See("^V_Treasure/PropNum: 1");
 			g.See("^V_Treasure/FreeTime: 免战剩余：0[12]:");
-			Got(g, "^SOCKET 27-5 .*\"type\":\"1\"");
+			g.Got("^SOCKET 27-5 .*\"type\":\"1\"");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -170,9 +158,9 @@ public class PvpTests
 			g.Click("V_GuildCreate/RankingBtn");
 			g.See("^V_RankingWindow/Ranking: 未加入军团");
 			g.See("^V_RankingWindow/Grid/GuildRankItem\\(Clone\\)\\[1\\]/MidLabel2: 凤鸣岐山");
-			Got(g, "^SOCKET 39-3 ");
-			Got(g, "^SOCKET 33-10 ");
-			Got(g, "^SOCKET 36-1 .*\"pagesize\":\"50\"");
+			g.Got("^SOCKET 39-3 ");
+			g.Got("^SOCKET 33-10 ");
+			g.Got("^SOCKET 36-1 .*\"pagesize\":\"50\"");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -189,7 +177,7 @@ public class PvpTests
 			g.See("^V_Mineral/ScrollView/Item\\(Clone\\)/nickname: 法正");
 			g.Click("V_Mineral/ScrollView/Item(Clone)/grabBtn");
 			g.Click("V_GrabFightLost/Comfirm");
-			Got(g, "^SOCKET 29-9 .*\"flying_id\":\"50001\", \"location\":\"1\", \"send_user_id\":\"20018\"");
+			g.Got("^SOCKET 29-9 .*\"flying_id\":\"50001\", \"location\":\"1\", \"send_user_id\":\"20018\"");
 			g.Frames(3);
 			Assert.DoesNotMatch("V_GrabFightLost|V_Battle", g.Screen);
 
@@ -198,15 +186,15 @@ public class PvpTests
 			g.Click("V_Mineral/button1");
 			g.Click("V_Mineral/button2");
 			g.Click("V_Mineral/certainCede");
-			Got(g, "^SOCKET 29-5 .*\"flying_id\":\"50002\"");
-			Got(g, "^SOCKET 29-7 .*\"flying_id\":\"50002\"");
+			g.Got("^SOCKET 29-5 .*\"flying_id\":\"50002\"");
+			g.Got("^SOCKET 29-7 .*\"flying_id\":\"50002\"");
 
 			g.Click("V_Mineral/journalBtn");
 			g.See("^V_Mineral/jourbalScro/1/des: 庞统抢夺了你的守护位置");
 
 			// A finished dragon pushed by the server leaves the list.
 			g.Server.Push("29-1", "{\"code\":0,\"content\":{\"flying_id\":\"50001\",\"user_flying_id\":\"95001\"}}");
-			Got(g, "^SOCKET 29-10 .*\"user_flying_ids\":\\[ *\"95001\" *\\]");
+			g.Got("^SOCKET 29-10 .*\"user_flying_ids\":\\[ *\"95001\" *\\]");
 			g.Until(() => !g.Screen.Contains("name: 庞统"), "the finished dragon leaves");
 			g.See("^V_Mineral/scrollView/DragonItem\\(Clone\\)\\[1\\]/name: 郭嘉");
 			Assert.Empty(EngineHost.Errors);
@@ -219,21 +207,21 @@ public class PvpTests
 		using (Game g = Activity("MineBtn"))
 		{
 			g.Click("V_Mineral/goldBtn");
-			g.Server.SetReply("29-6", Reply("29-6").Replace("\"remainnums\":\"3\"", "\"remainnums\":\"0\""));
+			g.Server.SetReply("29-6", Game.Reply("29-6").Replace("\"remainnums\":\"3\"", "\"remainnums\":\"0\""));
 			g.Click("V_Mineral/mineDragon");
 			g.See("^V_Mineral/reminedNum: 剩余数量：0");
 			g.Click("V_Mineral/button3");
 			g.See("Tips: 当前飞龙数量为0，请选择其它飞龙占领");
 			Assert.Equal(0, g.Sent("^SOCKET 29-2 "));
 
-			g.Server.SetReply("29-6", Reply("29-6"));
+			g.Server.SetReply("29-6", Game.Reply("29-6"));
 			g.Click("V_Mineral/closeBtn");
 			g.Click("V_Mineral/mineDragon");
 			g.See("^V_Mineral/reminedNum: 剩余数量：3");
 			g.See("^V_Mineral/profit: 预计获得11880金币");
 			g.Click("V_Mineral/button3");
 			g.See("^V_OccupyFightWin/Comfirm");
-			Got(g, "^SOCKET 29-2 .*\"flying_id\":\"50005\", \"send_user_id\":\"900005\"");
+			g.Got("^SOCKET 29-2 .*\"flying_id\":\"50005\", \"send_user_id\":\"900005\"");
 			g.See("^V_Mineral/gold: 850");
 			g.Click("V_OccupyFightWin/Comfirm");
 			g.Frames(3);
@@ -256,17 +244,17 @@ public class PvpTests
 			g.See("^TipPanel\\(Clone\\)/Content: 该位置已有玩家报名，花费金币4000后可挑战");
 			g.Click("TipPanel(Clone)/ConfirmBtn");
 			g.See("^V_PkFightResult/RightName: 孙策");
-			Got(g, "^SOCKET 34-2 .*\"index\":\"0\", \"championship_id\":\"12\", \"round\":\"1\"");
+			g.Got("^SOCKET 34-2 .*\"index\":\"0\", \"championship_id\":\"12\", \"round\":\"1\"");
 			g.Click("V_PkFightResult/SureBtn");
 			g.Until(() => !g.Screen.Contains("V_PkFightResult"), "the result closes");
 
-			g.Server.SetReply("34-1", Reply("34-1").Replace("\"20030\",\"0\"", "\"20030\",\"10001\""));
+			g.Server.SetReply("34-1", Game.Reply("34-1").Replace("\"20030\",\"0\"", "\"20030\",\"10001\""));
 			g.Click("V_PKSignup/SignupGrid/signupItem31/SignupBtn");
 			g.See("^TipPanel\\(Clone\\)/Content: 该位置尚未有玩家占领，花费金币7000可占领");
 			g.Click("TipPanel(Clone)/ConfirmBtn");
 			g.See("^V_PKSignup/MyState: 已报名");
 			g.See("^V_PKSignup/SignupNum: 31/32");
-			Got(g, "^SOCKET 34-2 .*\"index\":\"31\", \"championship_id\":\"12\"}");
+			g.Got("^SOCKET 34-2 .*\"index\":\"31\", \"championship_id\":\"12\"}");
 			g.Click("V_PKSignup/SignupGrid/signupItem1/SignupBtn");
 			g.See("Tips: 已经参赛，无法挑战");
 
@@ -287,7 +275,7 @@ public class PvpTests
 	{
 		using (Game g = new Game().Home())
 		{
-			g.Server.SetReply("34-1", Reply("34-1").Replace("\"final32\"", "\"final16\""));
+			g.Server.SetReply("34-1", Game.Reply("34-1").Replace("\"final32\"", "\"final16\""));
 			g.Click("V_GameMenu/ActivityBtn");
 			g.Click("V_Activity/LeiTaiPKBtn");
 			g.See("^V_PKDetail/CompeteNow: 16强晋级赛");
@@ -295,12 +283,12 @@ public class PvpTests
 			g.See("^V_PKDetail/PlayersName0: 陆逊");
 			g.Click("V_PKDetail/SeeFightDetails1");
 			g.See("^V_PkFightResult/LeftName: 小乔");
-			Got(g, "^SOCKET 34-7 .*\"race\":\"final16\", \"attacker_user_id\":\"20011\", \"defender_user_id\":\"20012\"");
+			g.Got("^SOCKET 34-7 .*\"race\":\"final16\", \"attacker_user_id\":\"20011\", \"defender_user_id\":\"20012\"");
 			g.Click("V_PkFightResult/SureBtn");
 			g.Until(() => !g.Screen.Contains("V_PkFightResult"), "the result closes");
 			g.See("^V_PKDetail/PlayersName0: 陆逊");
 
-			g.Server.SetReply("34-1", Reply("34-1").Replace("\"final32\"", "\"end\""));
+			g.Server.SetReply("34-1", Game.Reply("34-1").Replace("\"final32\"", "\"end\""));
 			g.Click("V_PKDetail/ReturnBtn");
 			g.Click("V_Activity/LeiTaiPKBtn");
 			g.See("^V_PKOver/CompeteOver: 今日擂台争霸已结束");
@@ -314,7 +302,7 @@ public class PvpTests
 		using (Game g = Activity("MineBtn"))
 		{
 			g.See("^V_Mineral/flyTime: 飞行时间");
-			g.Server.SetReply("29-1", Reply("29-1").Replace("\"goldflying\":null",
+			g.Server.SetReply("29-1", Game.Reply("29-1").Replace("\"goldflying\":null",
 				"\"goldflying\":{\"flying_id\":\"50005\",\"flyingstatus\":\"gold\",\"location\":\"1\",\"remainseconds\":\"3000\"}"));
 			g.Click("V_Mineral/goldBtn");
 			g.Settle();

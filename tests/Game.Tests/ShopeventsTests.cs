@@ -15,11 +15,6 @@ public class ShopeventsTests
 		g.See("^" + Regex.Escape(path) + ": " + text + "$");
 	}
 
-	static string Reply(string code)
-	{
-		return File.ReadAllText(Path.Combine(Game.Repo, "stubs/GameServer/replies/" + code + ".json"));
-	}
-
 	// Lets the server see anything the last click sent.
 	static void Settle(Game g)
 	{
@@ -54,7 +49,7 @@ public class ShopeventsTests
 
 			g.Click("V_Shop/CardBtns2");
 			Shows(g, "V_Shop/TenGodPrice", "26800");
-			g.Server.SetReply("12-2", Reply("12-2")
+			g.Server.SetReply("12-2", Game.Reply("12-2")
 				.Replace("]}}}", ",{\"action\":\"insert\",\"id\":\"90005\",\"hero_id\":\"10007\",\"quantity\":\"1\"}]}}}"));
 			g.Click("V_Shop/TenGodCard");
 			Shows(g, "V_ShopCard/MupParent/HeroCard(Clone)[1]/Name", ".*诸葛亮");
@@ -118,7 +113,7 @@ public class ShopeventsTests
 			g.Click("V_Task/RewardBtn");
 			g.Click("V_Task/BoxBtn0");
 			Shows(g, "V_Task/parentItem/item(Clone)[1]/Name", ".*刷新令");
-			g.Server.SetReply("16-1", Reply("16-1")
+			g.Server.SetReply("16-1", Game.Reply("16-1")
 				.Replace("\"completed\"", "\"finished\""));
 			g.Click("V_Task/RewardBtn");
 			Shows(g, "V_Task/ItemIcon/Item(Clone)/Nums", "10000");
@@ -165,7 +160,7 @@ public class ShopeventsTests
 	{
 		using (Game g = new Game())
 		{
-			g.Server.SetReply("11-1", Reply("11-1")
+			g.Server.SetReply("11-1", Game.Reply("11-1")
 				.Replace("\"level\":\"60\"", "\"level\":\"5\""));
 			g.Home();
 			g.Click("V_MainScene/TaskBtn");
@@ -246,7 +241,7 @@ public class ShopeventsTests
 		using (Game g = Event(2))
 		{
 			Shows(g, "V_MysticalShop/refreshInfo", ".*免费刷新.*3.*");
-			string shop = Reply("38-4");
+			string shop = Game.Reply("38-4");
 			g.Server.SetReply("38-4", shop.Replace("\"tag\":\"1\"", "\"tag\":\"2\"").Replace("\"max\":\"1\"", "\"max\":\"0\""));
 			g.Click("V_MysticalShop/Grid/0/ExchangeBtn");
 			Shows(g, "V_MysticalShop/Grid/0/text1", "已兑换");
@@ -261,7 +256,7 @@ public class ShopeventsTests
 
 			g.Click(Icons + "Item(Clone)[3]/IconBtn");
 			Shows(g, "V_MysticalPeople/OpenJadesoul", "300");
-			g.Server.SetReply("38-5", Reply("38-5")
+			g.Server.SetReply("38-5", Game.Reply("38-5")
 				.Replace("\"tag\":\"1\"", "\"tag\":\"3\"").Replace("\"max\":\"1\"", "\"max\":\"0\""));
 			g.Click("V_MysticalPeople/Grid/Item(Clone)/ChangeBtn");
 			Shows(g, "V_MysticalPeople/Grid/Item(Clone)/Max", "兑换次数:0");
@@ -318,7 +313,7 @@ public class ShopeventsTests
 			string row = "V_WeekenShop/Grid2/Item2(Clone)";
 			Shows(g, row + "[2]/Name", "黄忠碎片");
 			Shows(g, row + "[1]/NeedType", "钻石：");
-			g.Server.SetReply("38-8", Reply("38-8")
+			g.Server.SetReply("38-8", Game.Reply("38-8")
 				.Replace("\"tag\":\"1\"", "\"tag\":\"2\"").Replace("\"max\":\"1\"", "\"max\":\"0\""));
 			g.Click(row + "[2]/ChangeBtn");
 			Shows(g, "V_WeekenShop/RewardName", "黄忠碎片");
@@ -339,7 +334,7 @@ public class ShopeventsTests
 			Shows(g, "V_LimitHero/heroName", "关羽");
 			g.Click("V_LimitHero/NextBtn");
 			Shows(g, "V_LimitHero/heroName", "诸葛亮");
-			g.Server.SetReply("38-9", Reply("38-9")
+			g.Server.SetReply("38-9", Game.Reply("38-9")
 				.Replace("\"tag\":\"1\"", "\"tag\":\"2\""));
 			g.Click("V_LimitHero/FreeGetBtn");
 			Shows(g, "V_LimitHero/rewardMC(Clone)/Grid/icon/Name", ".*关羽");
@@ -356,7 +351,7 @@ public class ShopeventsTests
 			string row = "V_LimitExchange/ItemGrid/item0/";
 			Shows(g, row + "ItemParent/item0/Nums", "3/2");
 			Shows(g, "V_LimitExchange/ItemGrid/item1/ItemParent/item0/Nums", "3/3");
-			g.Server.SetReply("38-12", Reply("38-12")
+			g.Server.SetReply("38-12", Game.Reply("38-12")
 				.Replace("\"count\":\"5\"", "\"count\":\"4\"").Replace("\"purse\"", "\"itemlist\":[{\"action\":\"update\",\"id\":\"61210\",\"count\":\"1\"}],\"purse\""));
 			g.Click(row + "ExchangeBtn");
 			Shows(g, "V_OnlineRewardPopup/Title", "兑换成功");
@@ -424,7 +419,7 @@ public class ShopeventsTests
 			Shows(g, "V_GrowthProject/text1", "已购买");
 			Assert.DoesNotMatch("BuyBtn \\*", g.Screen);
 
-			g.Server.SetReply("38-17", Reply("38-17"));
+			g.Server.SetReply("38-17", Game.Reply("38-17"));
 			g.Click(Icons + "Item(Clone)[10]/IconBtn");
 			g.Click(Icons + "Item(Clone)[11]/IconBtn");
 			Shows(g, "V_GrowthProject/Grid/0/ButtonText", "已领取");
@@ -444,8 +439,8 @@ public class ShopeventsTests
 	{
 		using (Game g = new Game())
 		{
-			g.Server.SetReply("11-1", Reply("11-1").Replace("\"level\":\"60\"", "\"level\":\"42\""));
-			g.Server.SetReply("16-1", Reply("16-1").Replace("\"dailytask_id\":\"10\"", "\"dailytask_id\":\"7\""));
+			g.Server.SetReply("11-1", Game.Reply("11-1").Replace("\"level\":\"60\"", "\"level\":\"42\""));
+			g.Server.SetReply("16-1", Game.Reply("16-1").Replace("\"dailytask_id\":\"10\"", "\"dailytask_id\":\"7\""));
 			g.Home();
 			g.Click("V_MainScene/TaskBtn");
 			g.Click("V_Task/ScrollView/TaskItem(Clone)[2]/goBtn");
