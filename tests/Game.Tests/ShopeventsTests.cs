@@ -265,8 +265,7 @@ public class ShopeventsTests
 			g.Click("V_MysticalPeople/BuyForeverBtn");
 			Shows(g, "TipPanel(Clone)/Content", "你确定要花费2000钻石购买永久召唤吗\\?");
 			g.Click("TipPanel(Clone)/ConfirmBtn");
-			Settle(g);
-			Assert.Equal(1, g.Sent("^SOCKET 38-5 .*\"type\":\"2\""));
+			g.Got("^SOCKET 38-5 .*\"type\":\"2\"");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -288,8 +287,7 @@ public class ShopeventsTests
 			}
 			finally { System.Console.SetError(err); }
 			Assert.Equal(1, g.Sent("^HTTP order/create .*\"product_id\":\"it:yueka\""));
-			Settle(g);
-			Assert.Equal(1, g.Sent("^SOCKET 38-7 "));
+			g.Got("^SOCKET 38-7 ");
 			g.Click("V_GameMenu/HomeBtn");
 			Shows(g, "V_PeopleInfo/Gold", "860");
 			g.Click("V_MainScene/WonderfulActivityBtn");
