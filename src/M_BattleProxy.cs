@@ -81,6 +81,10 @@ public class M_BattleProxy : ModelBase {
 			return;
 		}
 		data["requestcode"] = NowCode;
+		// Items the fight wins (a snatch's piece) go into the bag.
+		if (data["content"]["itemlist"] is JSONArray) {
+			_root.BagDataInc.analyseArrayDatas(data["content"]["itemlist"] as JSONArray);
+		}
 		(_root.MVCManagerInc.get_model("C_Battle") as M_Battle).data_in(_ED);
 	}
 
@@ -122,7 +126,7 @@ public class M_BattleProxy : ModelBase {
 
 	/// <summary>
 	/// Closes the battle. The first fight of a new player goes on to the home screen; a copy fight
-	/// shows the copy screen again.
+	/// shows the copy screen again, a tower or snatch fight its screen.
 	/// </summary>
 	private void back() {
 		_root.MVCManagerInc.del_control("C_Battle");
@@ -138,6 +142,12 @@ public class M_BattleProxy : ModelBase {
 			_root.MVCManagerInc.del_control("C_TrialTower");
 			_root.MVCManagerInc.add_control("C_TrialTower", new C_TrialTower());
 			(_root.MVCManagerInc.get_model("C_TrialTower") as M_TrialTower).isBattleReturn = Won;
+		}
+		else if (NowCode == "27-3") {
+			// The raid list closes and the snatch screen shows again on the fight's tab, its pieces counted anew.
+			_root.MVCManagerInc.del_control("C_TreasureRobList");
+			(_root.MVCManagerInc.get_model("C_Treasure") as M_Treasure).on_TabBtn_click(new EventData(this, null, SelectPointData["currentIndex"].AsInt));
+			_root.MVCManagerInc.add_control("C_Treasure", null);
 		}
 		SceneConfig.instance().PlayMainAudio();
 	}

@@ -415,6 +415,9 @@ public class M_FriendsMain : ModelBase
 
 	public void Php_14_13(EventData e)
 	{
+		SceneConfig.instance().show_systemTips("一键领取成功！");
+		PowerPage = 1;
+		getPowerList();
 	}
 
 	public void Php_14_14(EventData e)

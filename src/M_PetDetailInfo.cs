@@ -3,7 +3,7 @@ using SimpleJSON;
 
 /// <summary>
 /// Detail popup of the pet on the centred slot (change it, unload it with 26-3, preview its skills),
-/// or a read-only look at a sg_pet row from a reward icon.
+/// of an owned pet from the bag, or a read-only look at a sg_pet row from a reward icon.
 /// </summary>
 public class M_PetDetailInfo : ModelBase
 {
@@ -32,6 +32,9 @@ public class M_PetDetailInfo : ModelBase
 	{
 		petInfo = _petInfo;
 		petList = _petList;
+		// A pet looked at from the bag has no slot list to change it from.
+		Viewer.ChangePetBtn.gameObject.SetActive(_petList != null);
+		Viewer.UnloadBtn.gameObject.SetActive(_petList != null);
 		showPet(_petInfo["pet_id"], _petInfo["forwardlevel"]);
 		//已领悟的技能
 		JSONNode bufflist = _petInfo["buff"]["bufflist"];

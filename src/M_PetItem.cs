@@ -99,7 +99,7 @@ public class M_PetItem : ModelBase
 		}
 		C_PetDetailInfo c_PetDetailInfo = new C_PetDetailInfo();
 		_root.MVCManagerInc.add_control("C_PetDetailInfo", c_PetDetailInfo);
-		c_PetDetailInfo.Modeler.setLookPetInfo(petInfo["pet_id"].AsInt);
+		c_PetDetailInfo.Modeler.setPetInfo(petInfo, null);
 	}
 
 	public void on_ChooseBtn_click(EventData e)

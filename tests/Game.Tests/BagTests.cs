@@ -195,6 +195,9 @@ public class BagTests
 		{
 			g.Click("V_GameMenu/BagBtn");
 			g.Click("V_Bag/BtnMenuM1");
+			g.Click("V_Bag/TreasureGrid/0/Btns0");
+			g.See("^V_TreasureStrength/Exp: 0/300");
+			g.Click("V_TreasureStrength/CloseBtn");
 			g.See("^V_Bag/TreasureGrid/1/Name: .*太公兵法");
 			g.Click("V_Bag/TreasureGrid/1/Btns0");
 			g.See("^V_TreasureStrength/Exp: 120/400");

@@ -223,6 +223,11 @@ public class GrowthTests
 
 			g.Click("V_PetMain/PetBagBtn");
 			g.See("^V_PetBag/PetListGrid/item3/PetName: 冰霜狐");
+			g.Click("V_PetBag/PetListGrid/item0/IconBtn");
+			g.See("^V_PetDetailInfo/PetLevel: 5");
+			g.See("^V_PetDetailInfo/SkillGrid/item1/SkillName: 强攻");
+			Assert.DoesNotContain("V_PetDetailInfo/UnloadBtn", g.Screen);
+			g.Click("V_PetDetailInfo/CloseBtn");
 			g.Click("V_PetBag/ExpandBtn");
 			g.Click("TipsPanelT(Clone)/ConfirmBtn");
 			g.See("^V_PetBag/BagContent: 4/25");

@@ -146,8 +146,12 @@ public class GuildsocialTests : IDisposable
 		g.Click("V_FriendsMain/PowerScroll/FriendItem(Clone)[1]/OtherBtn");
 		g.See("Tips: 成功领取1点体力！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-12 .*\"user_endurance_id\":\"502\""));
+		g.Settle();
+		int lists = g.Sent("^SOCKET 14-10 ");
 		g.Click("V_FriendsMain/GetAllPower");
-		g.Until(() => g.Sent("^SOCKET 14-13 ") == 1, "claim all");
+		g.Tip("一键领取成功！");
+		Assert.Equal(1, g.Sent("^SOCKET 14-13 "));
+		g.Until(() => g.Sent("^SOCKET 14-10 .*\"page\":\"1\"") == lists + 1, "the list from page 1");
 	}
 
 	[Fact]

@@ -114,7 +114,8 @@ public class PvpTests
 			g.See("^V_Battle/ResultTitle: 战斗胜利");
 			g.Got("^SOCKET 27-3 .*\"item_id\":\"27111\", \"army_id\":\"900101\".*\"isnpc\":\"1\"");
 			g.Click("V_Battle/ResultBt");
-			g.Click("V_TreasureRobList/BackBtn");
+			g.See("^V_Treasure/ContentGrid/TreasureMC\\(Clone\\)\\[1\\]/IconMC/IconMC\\(Clone\\)/Num: 1");
+			Assert.DoesNotContain("V_TreasureRobList", g.Screen);
 
 			g.Click("V_Treasure/IconGrid/IconMC(Clone)[1]/IconBtn");
 			g.Click("V_Treasure/CombineBtn");
