@@ -125,9 +125,6 @@ public class ShopeventsTests
 			Assert.Equal(1, g.Sent("^SOCKET 16-2 "));
 
 			g.Click("V_Task/ExitBtn");
-			g.Click("V_MainScene/LevelGiftBtn");
-			Settle(g);
-			Assert.Equal(0, g.Sent("^SOCKET 31-2 "));
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -151,6 +148,26 @@ public class ShopeventsTests
 			g.Click("V_LoginDays/Grid/item1/ReceiveBtn");
 			Shows(g, "V_LoginDays/SignInRewardMC(Clone)/Grid/icon/Nums", "200");
 			Assert.Equal(1, g.Sent("^SOCKET 30-2 .*\"day\":\"2\""));
+			Assert.Empty(EngineHost.Errors);
+		}
+	}
+
+	[Fact]
+	public void LevelGiftClaimsItsLevelAndClosesToHome()
+	{
+		using (Game g = new Game().Home())
+		{
+			g.Click("V_MainScene/LevelGiftBtn");
+			Shows(g, "V_LevelGift/Grid/item2/Name", "等级达到70级");
+			Assert.DoesNotMatch("item0/ReceiveBtn|item2/ReceiveBtn \\*", g.Screen);
+			g.Click("V_LevelGift/Grid/item1/ReceiveBtn");
+			Shows(g, "V_LevelGift/SignInRewardMC(Clone)/Grid/icon/Nums", "20000");
+			g.Got("^SOCKET 31-2 .*\"level\":\"60\"");
+			Assert.DoesNotMatch("item1/ReceiveBtn", g.Screen);
+			g.Click("V_LevelGift/SignInRewardMC(Clone)/ConfirmBtn");
+			g.Click("V_LevelGift/CloseBtn");
+			Shows(g, "V_PeopleInfo/Coin", "135000");
+			g.See("^V_MainScene/LevelGiftBtn \\*");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
