@@ -48,6 +48,7 @@ public class M_BattleProxy : ModelBase {
 		req["code"] = _code;
 		req["data"] = data;
 		EventCenter.instance().asyn_add(this, reply_name());
+		EventCenter.instance().asyn_add(this, reply_name() + "_error");
 		_root.NetProxyInc.send_to_socket_php(req, true);
 	}
 
@@ -67,25 +68,50 @@ public class M_BattleProxy : ModelBase {
 	public void Php_35_2(EventData _ED) { reply(_ED); }
 	public void Php_36_30(EventData _ED) { reply(_ED); }
 	public void Php_39_5(EventData _ED) { reply(_ED); }
+	public void Php_11_6_error(EventData _ED) { refused(_ED); }
+	public void Php_14_15_error(EventData _ED) { refused(_ED); }
+	public void Php_17_2_error(EventData _ED) { refused(_ED); }
+	public void Php_17_3_error(EventData _ED) { refused(_ED); }
+	public void Php_17_4_error(EventData _ED) { refused(_ED); }
+	public void Php_27_3_error(EventData _ED) { refused(_ED); }
+	public void Php_28_5_error(EventData _ED) { refused(_ED); }
+	public void Php_29_2_error(EventData _ED) { refused(_ED); }
+	public void Php_29_9_error(EventData _ED) { refused(_ED); }
+	public void Php_33_2_error(EventData _ED) { refused(_ED); }
+	public void Php_33_7_error(EventData _ED) { refused(_ED); }
+	public void Php_34_2_error(EventData _ED) { refused(_ED); }
+	public void Php_34_7_error(EventData _ED) { refused(_ED); }
+	public void Php_35_2_error(EventData _ED) { refused(_ED); }
+	public void Php_36_30_error(EventData _ED) { refused(_ED); }
+	public void Php_39_5_error(EventData _ED) { refused(_ED); }
 
 	/// <summary>
-	/// The round's reply goes to the battle, with the request code as "requestcode"; a failed one
-	/// ends the battle with the error's text.
+	/// The round's reply goes to the battle, with the request code as "requestcode".
 	/// </summary>
 	private void reply(EventData _ED) {
-		EventCenter.instance().remove(this, reply_name());
+		Destroy();
 		JSONNode data = _ED.Data as JSONNode;
-		if (data["code"].AsInt != 0) {
-			SceneConfig.instance().show_systemTips(_root.getLanguageByCode(data["code"].AsInt));
-			back();
-			return;
-		}
 		data["requestcode"] = NowCode;
 		// Items the fight wins (a snatch's piece) go into the bag.
 		if (data["content"]["itemlist"] is JSONArray) {
 			_root.BagDataInc.analyseArrayDatas(data["content"]["itemlist"] as JSONArray);
 		}
 		(_root.MVCManagerInc.get_model("C_Battle") as M_Battle).data_in(_ED);
+	}
+
+	/// <summary>
+	/// A refused fight ends the battle (MainCore showed the code's text); short of stamina (1012) or
+	/// endurance (1013), the popup offering the potion opens.
+	/// </summary>
+	private void refused(EventData _ED) {
+		Destroy();
+		back();
+		int code = (_ED.Data as JSONNode)["code"].AsInt;
+		if (code == 1012 || code == 1013) {
+			C_NotEnoughTips tips = new C_NotEnoughTips();
+			_root.MVCManagerInc.add_control("C_NotEnoughTips", tips);
+			tips.Modeler.setItemId(code);
+		}
 	}
 
 	/// <summary>
@@ -185,5 +211,6 @@ public class M_BattleProxy : ModelBase {
 
 	public void Destroy() {
 		EventCenter.instance().remove(this, reply_name());
+		EventCenter.instance().remove(this, reply_name() + "_error");
 	}
 }

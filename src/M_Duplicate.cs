@@ -19,9 +19,6 @@ public class M_Duplicate : ModelBase {
 		EventCenter.instance().asyn_add(this, "Php_17_1");
 		EventCenter.instance().asyn_add(this, "Php_17_5");
 		EventCenter.instance().asyn_add(this, "Php_17_7");
-		EventCenter.instance().asyn_add(this, "Php_17_2_error");
-		EventCenter.instance().asyn_add(this, "Php_17_3_error");
-		EventCenter.instance().asyn_add(this, "Php_17_4_error");
 		EventCenter.instance().asyn_add(this, "RefreshUserInfo");
 		refreshPanel();
 	}
@@ -30,9 +27,6 @@ public class M_Duplicate : ModelBase {
 		EventCenter.instance().remove(this, "Php_17_1");
 		EventCenter.instance().remove(this, "Php_17_5");
 		EventCenter.instance().remove(this, "Php_17_7");
-		EventCenter.instance().remove(this, "Php_17_2_error");
-		EventCenter.instance().remove(this, "Php_17_3_error");
-		EventCenter.instance().remove(this, "Php_17_4_error");
 		EventCenter.instance().remove(this, "RefreshUserInfo");
 	}
 
@@ -121,30 +115,6 @@ public class M_Duplicate : ModelBase {
 		SceneConfig.instance().show_systemTips("购买成功");
 		_root.RefreshPurse((e.Data as JSONNode)["content"]["purse"]);
 		Php_17_1(e);
-	}
-
-	public void Php_17_2_error(EventData e) {
-		notEnough(e);
-	}
-
-	public void Php_17_3_error(EventData e) {
-		notEnough(e);
-	}
-
-	public void Php_17_4_error(EventData e) {
-		notEnough(e);
-	}
-
-	/// <summary>
-	/// A fight refused with code 1012 (stamina short) opens the popup offering the stamina potion.
-	/// </summary>
-	private void notEnough(EventData e) {
-		int code = (e.Data as JSONNode)["code"].AsInt;
-		if (code == 1012) {
-			C_NotEnoughTips tips = new C_NotEnoughTips();
-			_root.MVCManagerInc.add_control("C_NotEnoughTips", tips);
-			tips.Modeler.setItemId(code);
-		}
 	}
 
 	/// <summary>

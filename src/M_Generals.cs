@@ -78,35 +78,29 @@ public class M_Generals : ModelBase
 
 	public void Php_13_2(EventData _v)
 	{
-		if (0 == (_v.Data as JSONNode)["code"].AsInt)
-		{
-			JSONNode content = (_v.Data as JSONNode)["content"];
-			_root.RefreshPurse(content["purse"]);
-			_root.UserInfo["bagsize"] = content["userinfo"]["bagsize"];
-			_root.UserInfo["bagbuy"] = content["userinfo"]["bagbuy"];
-			GeneralsInit();
-			SceneConfig.instance().show_systemTips("扩充成功！");
-		}
+		JSONNode content = (_v.Data as JSONNode)["content"];
+		_root.RefreshPurse(content["purse"]);
+		_root.UserInfo["bagsize"] = content["userinfo"]["bagsize"];
+		_root.UserInfo["bagbuy"] = content["userinfo"]["bagbuy"];
+		GeneralsInit();
+		SceneConfig.instance().show_systemTips("扩充成功！");
 	}
 
 	public void Php_13_7(EventData _v)
 	{
-		if (0 == (_v.Data as JSONNode)["code"].AsInt)
-		{
-			JSONNode content = (_v.Data as JSONNode)["content"];
-			_root.BagDataInc.analyseArrayDatas(content["itemlist"] as JSONArray, false);
-			RewardData rewardData = new RewardData();
-			rewardData.init(_root, content["rewards"]);
-			Transform go = Instantiate(Viewer.CombineReward) as Transform;
-			go.parent = SceneConfig.instance().NGUIRoot;
-			go.localPosition = Vector3.zero;
-			go.localScale = Vector3.one;
-			C_RewardWindow rccontroller = new C_RewardWindow();
-			_root.MVCManagerInc.add_control("C_RewardWindow", rccontroller);
-			rccontroller.Build(go.gameObject, this.transform);
-			(rccontroller.Modeler as M_RewardWindow).setInfo(rewardData);
-			GeneralsInit();
-		}
+		JSONNode content = (_v.Data as JSONNode)["content"];
+		_root.BagDataInc.analyseArrayDatas(content["itemlist"] as JSONArray, false);
+		RewardData rewardData = new RewardData();
+		rewardData.init(_root, content["rewards"]);
+		Transform go = Instantiate(Viewer.CombineReward) as Transform;
+		go.parent = SceneConfig.instance().NGUIRoot;
+		go.localPosition = Vector3.zero;
+		go.localScale = Vector3.one;
+		C_RewardWindow rccontroller = new C_RewardWindow();
+		_root.MVCManagerInc.add_control("C_RewardWindow", rccontroller);
+		rccontroller.Build(go.gameObject, this.transform);
+		(rccontroller.Modeler as M_RewardWindow).setInfo(rewardData);
+		GeneralsInit();
 	}
 
 	/// <summary>

@@ -62,10 +62,6 @@ public class M_GuildMain : ModelBase
 	private void Php_36_2(EventData e)
 	{
 		JSONNode node = e.Data as JSONNode;
-		if(node["code"].AsInt != 0)
-		{
-			return;
-		}
 		_root.GuildInfo = node["content"];
 		JSONNode team = _root.GuildInfo["teaminfo"];
 		JSONNode member = _root.GuildInfo["teammemberinfo"];

@@ -66,21 +66,15 @@ public class M_GuildManager : ModelBase
 	private void Php_36_12(EventData e)
 	{
 		JSONNode node = e.Data as JSONNode;
-		if(node["code"].AsInt == 0)
-		{
-			_root.GuildInfo["teaminfo"] = node["content"]["teaminfo"];
-			Viewer.Notice.text = _root.GuildInfo["teaminfo"]["intro"];
-			SceneConfig.instance().show_systemTips("修改成功");
-		}
+		_root.GuildInfo["teaminfo"] = node["content"]["teaminfo"];
+		Viewer.Notice.text = _root.GuildInfo["teaminfo"]["intro"];
+		SceneConfig.instance().show_systemTips("修改成功");
 	}
 
 	//修改密码
 	private void Php_36_19(EventData e)
 	{
-		if((e.Data as JSONNode)["code"].AsInt == 0)
-		{
-			SceneConfig.instance().show_systemTips("密码修改成功");
-		}
+		SceneConfig.instance().show_systemTips("密码修改成功");
 	}
 
 	public void Destroy()

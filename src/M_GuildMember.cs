@@ -88,11 +88,8 @@ public class M_GuildMember : ModelBase
 	private void Php_36_6(EventData e)
 	{
 		JSONNode node = e.Data as JSONNode;
-		if(node["code"].AsInt == 0)
-		{
-			_root.GuildInfo["teammemberinfo"] = node["content"]["teammemberinfo"];
-			setMembers(node["content"]["teammemberlist"] as JSONArray);
-		}
+		_root.GuildInfo["teammemberinfo"] = node["content"]["teammemberinfo"];
+		setMembers(node["content"]["teammemberlist"] as JSONArray);
 	}
 
 	//申请列表
@@ -105,22 +102,16 @@ public class M_GuildMember : ModelBase
 	private void Php_36_8(EventData e)
 	{
 		JSONNode node = e.Data as JSONNode;
-		if(node["code"].AsInt == 0)
-		{
-			setAudits(node["content"]["teamapplylist"] as JSONArray);
-		}
+		setAudits(node["content"]["teamapplylist"] as JSONArray);
 	}
 
 	//退出军团
 	private void Php_36_40(EventData e)
 	{
-		if((e.Data as JSONNode)["code"].AsInt == 0)
-		{
-			_root.GuildInfo = null;
-			_root.UserInfo["team_id"] = "0";
-			SceneConfig.instance().show_systemTips("已退出军团");
-			_root.MVCManagerInc.add_control_json(_root.MVCConfig["Home"]);
-		}
+		_root.GuildInfo = null;
+		_root.UserInfo["team_id"] = "0";
+		SceneConfig.instance().show_systemTips("已退出军团");
+		_root.MVCManagerInc.add_control_json(_root.MVCConfig["Home"]);
 	}
 
 	private Transform addRow(Transform item)

@@ -52,11 +52,8 @@ public class M_GuildMessage : ModelBase
 	private void Php_36_11(EventData e)
 	{
 		JSONNode node = e.Data as JSONNode;
-		if(node["code"].AsInt == 0)
-		{
-			Viewer.MessageInput.value = string.Empty;
-			setList(node["content"]["teammessagelist"] as JSONArray);
-		}
+		Viewer.MessageInput.value = string.Empty;
+		setList(node["content"]["teammessagelist"] as JSONArray);
 	}
 
 	private void setList(JSONArray list)

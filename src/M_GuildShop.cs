@@ -67,15 +67,12 @@ public class M_GuildShop : ModelBase
 	private void Php_36_17(EventData e)
 	{
 		JSONNode node = e.Data as JSONNode;
-		if(node["code"].AsInt == 0)
-		{
-			JSONNode content = node["content"];
-			_root.GuildInfo["teammemberinfo"] = content["teammemberinfo"];
-			RewardData rewardData = new RewardData();
-			rewardData.init(_root, content["rewards"]);
-			SceneConfig.instance().show_systemTips("兑换成功");
-			setList(content["itemlist"] as JSONArray);
-		}
+		JSONNode content = node["content"];
+		_root.GuildInfo["teammemberinfo"] = content["teammemberinfo"];
+		RewardData rewardData = new RewardData();
+		rewardData.init(_root, content["rewards"]);
+		SceneConfig.instance().show_systemTips("兑换成功");
+		setList(content["itemlist"] as JSONArray);
 	}
 
 	private void setList(JSONArray list)

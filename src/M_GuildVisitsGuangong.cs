@@ -54,24 +54,18 @@ public class M_GuildVisitsGuangong : ModelBase
 	private void Php_36_14(EventData e)
 	{
 		JSONNode node = e.Data as JSONNode;
-		if(node["code"].AsInt == 0)
-		{
-			setDynamic(node["content"]);
-		}
+		setDynamic(node["content"]);
 	}
 
 	//拜关公成功
 	private void Php_36_15(EventData e)
 	{
 		JSONNode node = e.Data as JSONNode;
-		if(node["code"].AsInt == 0)
-		{
-			JSONNode content = node["content"];
-			_root.GuildInfo["teammemberinfo"] = content["teammemberinfo"];
-			_root.RefreshPurse(content["purse"]);
-			initData();
-			setDynamic(content);
-		}
+		JSONNode content = node["content"];
+		_root.GuildInfo["teammemberinfo"] = content["teammemberinfo"];
+		_root.RefreshPurse(content["purse"]);
+		initData();
+		setDynamic(content);
 	}
 
 	/// <summary>

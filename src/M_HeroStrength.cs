@@ -226,14 +226,11 @@ public class M_HeroStrength : ModelBase
 
 	private void Php_18_4(EventData _v)
 	{
-		if (0 == (_v.Data as JSONNode)["code"].AsInt)
-		{
-			JSONNode content = (_v.Data as JSONNode)["content"];
-			_root.heroService.updateHeroList(content);
-			_root.RefreshPurse(content["purse"]);
-			selectIds.Clear();
-			StrengthSuccessAnimation();
-		}
+		JSONNode content = (_v.Data as JSONNode)["content"];
+		_root.heroService.updateHeroList(content);
+		_root.RefreshPurse(content["purse"]);
+		selectIds.Clear();
+		StrengthSuccessAnimation();
 		EventCenter.instance().asyn_send(this, "checkNextNode");
 	}
 

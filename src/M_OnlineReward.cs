@@ -73,9 +73,6 @@ public class M_OnlineReward : ModelBase {
 	/// </summary>
 	private void Php_37_2(EventData e) {
 		JSONNode json = e.Data as JSONNode;
-		if (json["code"].AsInt != 0) {
-			return;
-		}
 		RewardData reward = new RewardData();
 		reward.init(_root, json["content"]["rewards"]);
 		_root.RefreshPurse(json["content"]["purse"]);

@@ -104,9 +104,6 @@ public class M_PetDetailInfo : ModelBase
 
 	public void Php_26_3(EventData e)
 	{
-		if ((e.Data as JSONNode)["code"].AsInt != 0) {
-			return;
-		}
 		M_PetMain petMain = GameObject.Find("PetMain").GetComponent<M_PetMain>();
 		petMain.setAfterUnloadInfo();
 		petMain.petInfoRequest();

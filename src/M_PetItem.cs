@@ -141,9 +141,6 @@ public class M_PetItem : ModelBase
 		}
 		combineMark = false;
 		JSONNode data = e.Data as JSONNode;
-		if (data["code"].AsInt != 0) {
-			return;
-		}
 		_root.BagDataInc.analyseArrayDatas(data["content"]["itemlist"] as JSONArray);
 		SceneConfig.instance().show_systemTips("合成成功");
 		GameObject.Find("PetMain").GetComponent<M_PetMain>().petInfoRequest();

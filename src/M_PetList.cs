@@ -103,9 +103,6 @@ public class M_PetList : ModelBase
 
 	public void Php_26_2(EventData e)
 	{
-		if ((e.Data as JSONNode)["code"].AsInt != 0) {
-			return;
-		}
 		GameObject.Find("PetMain").GetComponent<M_PetMain>().petInfoRequest();
 		_root.MVCManagerInc.del_control("C_PetList");
 	}

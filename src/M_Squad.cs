@@ -326,23 +326,20 @@ public class M_Squad : ModelBase
 	/// </summary>
 	private void refreshSquad(EventData _v)
 	{
-		if (0 == (_v.Data as JSONNode)["code"].AsInt)
+		JSONNode content = (_v.Data as JSONNode)["content"];
+		if (null != content["itemlist"])
 		{
-			JSONNode content = (_v.Data as JSONNode)["content"];
-			if (null != content["itemlist"])
-			{
-				_root.BagDataInc.analyseArrayDatas(content["itemlist"] as JSONArray);
-			}
-			if (null != content["herolist"])
-			{
-				_root.heroService.updateHeroList(content);
-			}
-			if (null != content["userinfo"]["site"])
-			{
-				_root.UserInfo["site"] = content["userinfo"]["site"];
-			}
-			Show();
+			_root.BagDataInc.analyseArrayDatas(content["itemlist"] as JSONArray);
 		}
+		if (null != content["herolist"])
+		{
+			_root.heroService.updateHeroList(content);
+		}
+		if (null != content["userinfo"]["site"])
+		{
+			_root.UserInfo["site"] = content["userinfo"]["site"];
+		}
+		Show();
 	}
 
 	public void changeToSoulsView()

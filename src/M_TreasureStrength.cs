@@ -146,20 +146,18 @@ public class M_TreasureStrength : ModelBase
 	/// </summary>
 	public void Php_13_9(EventData _v)
 	{
-		if ((_v.Data as JSONNode)["code"].AsInt == 0) {
-			JSONNode datas = (_v.Data as JSONNode)["content"];
-			_root.BagDataInc.analyseArrayDatas(datas["itemlist"] as JSONArray);
-			_root.RefreshPurse(datas["purse"]);
-			selectIds.Clear();
-			setInfo(_root.BagDataInc.getGoodsById(goodInfo.getId()), markTag);
+		JSONNode datas = (_v.Data as JSONNode)["content"];
+		_root.BagDataInc.analyseArrayDatas(datas["itemlist"] as JSONArray);
+		_root.RefreshPurse(datas["purse"]);
+		selectIds.Clear();
+		setInfo(_root.BagDataInc.getGoodsById(goodInfo.getId()), markTag);
 
-			Transform success = Instantiate(Viewer.SuccessAnimator) as Transform;
-			success.parent = Viewer.SuccessPanleObj;
-			success.localPosition = Vector3.zero;
-			success.localScale = Vector3.one;
-			int up = goodInfo.getStrengthlevel() - latestLevel;
-			success.GetComponent<EquipStrengthSuccess>().init(up, 1 < up);
-		}
+		Transform success = Instantiate(Viewer.SuccessAnimator) as Transform;
+		success.parent = Viewer.SuccessPanleObj;
+		success.localPosition = Vector3.zero;
+		success.localScale = Vector3.one;
+		int up = goodInfo.getStrengthlevel() - latestLevel;
+		success.GetComponent<EquipStrengthSuccess>().init(up, 1 < up);
 		EventCenter.instance().asyn_send(this, "checkNextNode");
 	}
 

@@ -167,9 +167,6 @@ public class M_UpgradeFightSoul : ModelBase
 	public void Php_13_10(EventData e)
 	{
 		JSONNode data = e.Data as JSONNode;
-		if (data["code"].AsInt != 0) {
-			return;
-		}
 		JSONNode content = data["content"];
 		_root.BagDataInc.analyseArrayDatas(content["itemlist"] as JSONArray);
 		if (mode == 3) {

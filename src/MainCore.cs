@@ -74,8 +74,8 @@ public class MainCore : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A relay frame: id "P13-1" is the reply event Php_13_1, id "S10-3" the push Socket_10_3; a
-	/// non-zero code also fires the name + "_error" event.
+	/// A relay frame: id "P13-1" is the reply event Php_13_1, id "S10-3" the push Socket_10_3. A
+	/// refused one (non-zero code) shows the code's text and fires only the name + "_error" event.
 	/// </summary>
 	public void socket_in(string _MsgId, string _MsgStr) {
 		bool reply = _MsgId[0] == 'P';
@@ -83,9 +83,12 @@ public class MainCore : MonoBehaviour {
 		JSONNode data = JSONNode.Parse(_MsgStr);
 		if(reply)
 			SceneConfig.instance().hide_loading();
+		int code = data["code"].AsInt;
+		if(code != 0) {
+			SceneConfig.instance().show_systemTips(getLanguageByCode(code));
+			name += "_error";
+		}
 		EventCenter.instance().asyn_send(this, name, data);
-		if(data["code"].AsInt != 0)
-			EventCenter.instance().asyn_send(this, name + "_error", data);
 	}
 
 	/// <summary>

@@ -102,7 +102,8 @@ public class BattleTests
 			// A refused fight shows the error's text and plays nothing.
 			g.Server.SetReply("17-2", "{\"code\":1}");
 			g.Click("V_Duplicate/NormalCopy/PointBtns1");
-			g.See("^SystemTips\\(Clone\\)/Tips: 请求失败");
+			g.Tip("请求失败");
+			g.Settle();
 			Assert.DoesNotMatch("V_Battle", g.Screen);
 
 			g.Server.SetReply("17-2", Reply("17-2", "\"result\":true", "\"result\":false"));

@@ -59,7 +59,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void RelayFramesBecomeReplyErrorAndPushEvents()
+	public void RelayFramesBecomeReplyRefusalAndPushEvents()
 	{
 		using (Game g = new Game())
 		{
@@ -69,7 +69,9 @@ public class FrameworkTests
 			g.Root.socket_in("S10-3", "{\"code\":0,\"content\":[]}");
 			Assert.Empty(l.Got);
 			g.Frames(1);
-			Assert.Equal(new[] { "reply 1", "reply ", "error 1012", "push" }, l.Got);
+			// A refused reply reaches only the error handler, and the player reads the code's text.
+			Assert.Equal(new[] { "reply 1", "error 1012", "push" }, l.Got);
+			g.Tip("体力不足");
 		}
 	}
 

@@ -57,6 +57,29 @@ public class PvpTests
 			g.See("Tips: 兑换成功，获得1个\\[00ffff\\]强化石");
 			g.See("^V_Arena/ExchangePrestige: 1400");
 			g.Got("^SOCKET 28-3 .*\"shopid\":\"1\", \"nums\":\"1\"");
+
+			// A refused exchange tells why and leaves the list as it was.
+			g.Server.SetReply("28-3", "{\"code\":1,\"content\":\"\"}");
+			g.Click("V_Arena/Grid/ExchangeItem(Clone)/ExchangeBtn");
+			g.Click("ExchangeProp(Clone)/PropConfirmBtn");
+			g.Tip("请求失败");
+			g.Settle();
+			g.See("^V_Arena/Grid/ExchangeItem\\(Clone\\)\\[2\\]/LevelLimit: 65");
+			g.See("^V_Arena/ExchangePrestige: 1400");
+			Assert.Empty(EngineHost.Errors);
+		}
+	}
+
+	[Fact]
+	public void AnArenaFightShortOfEnduranceOffersTheEndurancePotion()
+	{
+		using (Game g = Activity("ArenaBtn"))
+		{
+			g.Server.SetReply("28-5", "{\"code\":1013,\"content\":\"\"}");
+			g.Click("V_Arena/Grid/ArenaItem(Clone)[1]/FightBtn");
+			g.Tip("耐力不足");
+			g.See("^V_NotEnoughTips/Name: 耐力药剂： \\+10");
+			Assert.DoesNotMatch("V_Battle", g.Screen);
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
