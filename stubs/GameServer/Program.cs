@@ -1,5 +1,6 @@
 // Stand-in for the game's login HTTP server and socket relay: console entry.
-// Usage: GameServer [repliesDir] [httpPort] [socketPort]  (env GAME_REPLIES, GAME_HTTP_PORT, GAME_SOCKET_PORT)
+// Usage: GameServer [repliesDir] [httpPort] [socketPort]  (env GAME_REPLIES, GAME_HTTP_PORT, GAME_SOCKET_PORT);
+// console: push CODE JSON
 using System;
 using System.IO;
 using System.Threading;
@@ -19,9 +20,14 @@ namespace GameServer {
 			StandInServer server = new StandInServer(dir, http, sock);
 			server.Start();
 			Console.WriteLine("GameServer: HTTP 127.0.0.1:" + http + ", socket 127.0.0.1:" + sock + ", replies " + dir);
-			// Stops on Ctrl+C; from a terminal also when stdin is closed (Ctrl+D).
+			// "push CODE JSON" sends a server push to the connected clients. Stops on Ctrl+C; from a terminal also
+			// when stdin is closed (Ctrl+D).
+			for (string line; (line = Console.ReadLine()) != null; ) {
+				string[] p = line.Trim().Split(new[] { ' ' }, 3);
+				if (p.Length == 3 && p[0] == "push") server.Push(p[1], p[2]);
+				else if (line.Trim().Length > 0) Console.WriteLine("commands: push CODE JSON");
+			}
 			if (Console.IsInputRedirected) Thread.Sleep(Timeout.Infinite);
-			while (Console.ReadLine() != null) { }
 			server.Stop();
 		}
 	}

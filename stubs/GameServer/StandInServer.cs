@@ -50,9 +50,11 @@ namespace GameServer {
 		// Sends the server push frame S<code> to every connected client.
 		public void Push(string code, string json) {
 			string body = OneLine(json);
+			int n = 0;
 			lock (_clients) foreach (StreamWriter w in _clients) {
-				try { Send(w, "S" + code, body); } catch (Exception) { }
+				try { Send(w, "S" + code, body); n++; } catch (Exception) { }
 			}
+			Log("PUSH " + code + " " + body + " (to " + n + " clients)", false);
 		}
 
 		void Log(string line, bool request) {

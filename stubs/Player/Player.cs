@@ -1,5 +1,5 @@
 // Stand-in for the engine's player and the device's screen and touch: it makes the start object carrying
-// MainCore, runs the frame loop, prints the text screen and takes typed input (click, type, wait, screen, quit).
+// MainCore, runs the frame loop, prints the text screen and takes typed input (click, drag, type, wait, screen, quit).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -51,7 +51,14 @@ public static class Player
 				GameObject target = Resolve(arg);
 				if (target == null) Console.WriteLine("no such object: " + arg);
 				else if (!EngineHost.Click(target)) Console.WriteLine("not clickable now: " + arg);
-				Run(1f);
+				Run(0.5f);
+				break;
+			case "drag":
+				string[] ends = (arg + " ").Split(' ');
+				GameObject item = Resolve(ends[0]), surface = Resolve(ends[1]);
+				if (item == null || surface == null) Console.WriteLine("no such object: " + (item == null ? ends[0] : ends[1]));
+				else if (!EngineHost.Drag(item, surface)) Console.WriteLine("not draggable now: " + ends[0]);
+				Run(0.5f);
 				break;
 			case "type":
 				int cut = arg.IndexOf(' ');
@@ -60,7 +67,7 @@ public static class Player
 				Run(0.2f);
 				break;
 			default:
-				Console.WriteLine("commands: click PATH | type PATH TEXT | wait SECONDS | screen | quit");
+				Console.WriteLine("commands: click PATH | drag PATH TARGET | type PATH TEXT | wait SECONDS | screen | quit");
 				return true;
 		}
 		Print();

@@ -28,7 +28,7 @@ public class BattleTests
 			g.Click("V_Battle/BackwardBt");
 			g.See("^SystemTips\\(Clone\\)/Tips: VIP等级达到8级并且主角等级达到40级或者通过该节点");
 			g.Click("V_Battle/SpeedUpBt");
-			g.See("^SystemTips\\(Clone\\)\\[1\\]/Tips: 主角等级达到5级，方可开启2倍加速");
+			g.Tip("主角等级达到5级，方可开启2倍加速");
 			Assert.Equal(1.3f, Time.timeScale, 3);
 
 			g.Click("V_Battle/V_Dialog/NextBt");

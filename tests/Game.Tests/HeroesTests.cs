@@ -164,12 +164,14 @@ public class HeroesTests
 			Assert.DoesNotContain("V_LineUp/", g.Screen);
 
 			g.Click("V_Squad/DoubtfulBtn");
-			// The Player cannot drag: the card is put where a drop on the empty slot 4 puts it.
-			Player.Resolve("V_LineUp/HeroLineupObj2/10003").transform.parent = Player.Resolve("V_LineUp/HeroLineupObj4").transform;
-			g.Server.SetReply("18-9", "{\"code\":0,\"content\":{\"userinfo\":{\"site\":[\"10001\",\"10002\",\"0\",\"0\",\"10003\",\"0\"]},\"herolist\":[{\"action\":\"update\",\"id\":\"103\",\"hero_id\":\"10003\",\"position\":\"4\"}]}}");
+			// A card dropped on the empty slot 4 moves there; one dropped on another card swaps with it.
+			g.See("^V_LineUp/HeroLineupObj0/10001/Name: ");
+			Assert.True(EngineHost.Drag(Player.Resolve("V_LineUp/HeroLineupObj2/10003"), Player.Resolve("V_LineUp/HeroLineupObj4")));
+			Assert.True(EngineHost.Drag(Player.Resolve("V_LineUp/HeroLineupObj0/10001"), Player.Resolve("V_LineUp/HeroLineupObj1/10002")));
+			g.Server.SetReply("18-9", "{\"code\":0,\"content\":{\"userinfo\":{\"site\":[\"10002\",\"10001\",\"0\",\"0\",\"10003\",\"0\"]},\"herolist\":[{\"action\":\"update\",\"id\":\"103\",\"hero_id\":\"10003\",\"position\":\"4\"}]}}");
 			g.Click("V_LineUp/CloseBtn");
 			g.See("换阵成功！");
-			g.Got("^SOCKET 18-9 .*\"site\":\\[ \"10001\", \"10002\", \"0\", \"0\", \"10003\", \"0\" \\]");
+			g.Got("^SOCKET 18-9 .*\"site\":\\[ \"10002\", \"10001\", \"0\", \"0\", \"10003\", \"0\" \\]");
 			g.Click(Icon + "[4]/Icon/IconBtn");
 			g.See("^V_Squad/HeroName: .*张飞");
 			Assert.Equal(1, g.Sent("^SOCKET 18-9 "));

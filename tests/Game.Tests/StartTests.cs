@@ -62,7 +62,7 @@ public class StartTests
 			g.Type("V_CreatRole/NickName", "关小羽");
 			g.Click("V_CreatRole/CreatBtn");
 			g.Click("V_InviteCode/ConfirmBtn");
-			g.See("^SystemTips\\(Clone\\)\\[1\\]/Tips: 请输入邀请码");
+			g.Tip("请输入邀请码");
 			g.Server.SetReply("account/registerarea", "{\"code\":0,\"content\":{\"user_id\":\"10002\"}}");
 			g.Type("V_InviteCode/InputCode", "ABC123");
 			g.Click("V_InviteCode/ConfirmBtn");

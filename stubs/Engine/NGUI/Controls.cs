@@ -67,9 +67,12 @@ public class UIPlaySound : MonoBehaviour { }
 
 public class UIDragObject : MonoBehaviour { }
 
+// Moves itself: a drag starts it from its parent, the release goes back there (no UIDragDropContainer is used).
 public class UIDragDropItem : MonoBehaviour {
 	protected Transform mTrans { get { return transform; } }
 	protected Transform mParent;
-	protected virtual void OnDragDropStart () { }
+	void OnDragStart () { OnDragDropStart(); }
+	void OnDragEnd () { OnDragDropRelease(EngineHost.Hovered); }
+	protected virtual void OnDragDropStart () { mParent = mTrans.parent; }
 	protected virtual void OnDragDropRelease (GameObject surface) { mTrans.parent = mParent; }
 }

@@ -59,7 +59,11 @@ public static class NGUIText {
 }
 
 public static class NGUITools {
-	public static float soundVolume = 1f;
+	// Kept in the PlayerPref "Sound", as in NGUI.
+	public static float soundVolume {
+		get { return PlayerPrefs.GetFloat("Sound", 1f); }
+		set { PlayerPrefs.SetFloat("Sound", value); }
+	}
 }
 
 public static class RealTime {

@@ -103,15 +103,39 @@ namespace UnityEngine
 			return list;
 		}
 
+		// The object under the touch when a drag ends (NGUI's UICamera.hoveredObject).
+		public static GameObject Hovered;
+
 		// The device's touch: OnClick on the enabled behaviours of an active object whose collider is not disabled.
 		public static bool Click(GameObject go)
 		{
+			if (!Touchable(go)) return false;
+			Message(go, "OnClick");
+			return true;
+		}
+
+		// Press on the item, drag, release over the surface (null where it can't be touched): OnDragStart, then OnDragEnd.
+		public static bool Drag(GameObject item, GameObject surface)
+		{
+			if (!Touchable(item)) return false;
+			Message(item, "OnDragStart");
+			Hovered = Touchable(surface) ? surface : null;
+			Message(item, "OnDragEnd");
+			Hovered = null;
+			return true;
+		}
+
+		static bool Touchable(GameObject go)
+		{
 			if (go == null || !go.activeInHierarchy) return false;
 			Collider col = go.Own(typeof(Collider)) as Collider;
-			if ((object)col != null && !col._enabled) return false;
+			return (object)col == null || col._enabled;
+		}
+
+		static void Message(GameObject go, string name)
+		{
 			foreach (Component c in go.comps.ToArray())
-				if (c is MonoBehaviour && ((MonoBehaviour)c)._enabled && !c.destroyed) Send(c, "OnClick");
-			return true;
+				if (c is MonoBehaviour && ((MonoBehaviour)c)._enabled && !c.destroyed) Send(c, name);
 		}
 
 		// What the object really holds, without the placeholder's adding (for the screen printout).
@@ -406,6 +430,18 @@ namespace UnityEngine
 					}
 		}
 
+		// "Class.Field.List: Method" lines: in the prefab, that event list of the field's object (e.g. a tween's onFinished) calls Method.
+		static void Bind(MonoBehaviour c)
+		{
+			foreach (KeyValuePair<string, string[]> kv in prefabs)
+			{
+				string[] key = kv.Key.Split('.');
+				if (key.Length != 3 || key[0] != c.GetType().Name) continue;
+				object o = c.GetType().GetField(key[1]).GetValue(c);
+				((IList)o.GetType().GetField(key[2]).GetValue(o)).Add(new EventDelegate(c, kv.Value[0]));
+			}
+		}
+
 		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
 		static Type Elem(Type t) { return t.IsArray ? t.GetElementType() : IsList(t) ? t.GetGenericArguments()[0] : null; }
 
@@ -503,6 +539,8 @@ namespace UnityEngine
 					foreach (FieldInfo f in k.GetFields(Any)) f.SetValue(kv.Value, CopyValue(f.GetValue(from), map, 0));
 				if (from is Behaviour) ((Behaviour)kv.Value)._enabled = ((Behaviour)from)._enabled;
 			}
+			foreach (KeyValuePair<object, object> kv in map)
+				if (kv.Key is MonoBehaviour && ((Component)kv.Key).go.asset && ((Component)kv.Key).go.placeholder) Bind((MonoBehaviour)kv.Value);
 			Wake(copy);
 			return (object)oc != null ? (Object)map[oc] : copy;
 		}

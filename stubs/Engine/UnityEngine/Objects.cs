@@ -118,11 +118,13 @@ namespace UnityEngine
 			if (value) EngineHost.Wake(this);
 		}
 
-		// On a blank placeholder a missing component is added, as the prefab would have held it.
+		// On a blank placeholder a missing component is added, as the prefab would have held it; not NGUI's drag
+		// scripts (UIDragObject, UIDragDropItem): the code tests a drop surface for them, prefabs.txt says who has them.
 		public Component GetComponent(Type type)
 		{
 			Component c = Own(type);
-			if ((object)c == null && placeholder && !destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+			if ((object)c == null && placeholder && !destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract
+				&& !typeof(UIDragObject).IsAssignableFrom(type) && !typeof(UIDragDropItem).IsAssignableFrom(type))
 				c = AddComponent(type);
 			return c;
 		}
