@@ -75,6 +75,8 @@ public class PvpTests
 	{
 		using (Game g = Activity("ArenaBtn"))
 		{
+			// The rival list comes with 28-5 too: the fight is refused once the list is there.
+			g.See("^V_Arena/Grid/ArenaItem\\(Clone\\)\\[1\\]/FightBtn");
 			g.Server.SetReply("28-5", "{\"code\":1013,\"content\":\"\"}");
 			g.Click("V_Arena/Grid/ArenaItem(Clone)[1]/FightBtn");
 			g.Tip("耐力不足");
