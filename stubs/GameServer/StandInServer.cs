@@ -31,7 +31,7 @@ namespace GameServer {
 		// Every request so far, as printed: "HTTP <route> <json>" or "SOCKET <code> <json>".
 		public List<string> Requests { get { lock (_requests) return new List<string>(_requests); } }
 
-		// Overrides the reply file for a socket code ("13-1") or an HTTP route ("account/login").
+		// Overrides the reply files for a socket code ("13-1", its per-field files too) or an HTTP route ("account/login").
 		public void SetReply(string key, string json) { lock (_replies) _replies[key.Trim('/')] = json; }
 
 		public void Start() {
@@ -64,6 +64,19 @@ namespace GameServer {
 			string r;
 			lock (_replies) if (_replies.TryGetValue(key, out r)) return r;
 			return File.Exists(file) ? File.ReadAllText(file) : Missing;
+		}
+
+		// A socket request: <code>.<field>=<value>.json where one matches a field of its data
+		// (a claim, an exchange...), else <code>.json; SetReply(code) goes before both.
+		string Reply(string code, JsonNode data) {
+			bool set;
+			lock (_replies) set = _replies.ContainsKey(code);
+			if (!set && data is JsonObject)
+				foreach (KeyValuePair<string, JsonNode> f in (JsonObject)data) {
+					string file = Path.Combine(_dir, code + "." + f.Key + "=" + f.Value + ".json");
+					if (f.Value is JsonValue && File.Exists(file)) return File.ReadAllText(file);
+				}
+			return Reply(code, Path.Combine(_dir, code + ".json"));
 		}
 
 		static string OneLine(string json) {
@@ -122,9 +135,10 @@ namespace GameServer {
 					if (id == "C") Log("SOCKET hello " + body, false);
 					else if (id == "P") {
 						string json = Data(body), code = "";
-						try { code = JsonNode.Parse(json)["code"].ToString(); } catch (Exception) { }
+						JsonNode data = null;
+						try { JsonNode req = JsonNode.Parse(json); code = req["code"].ToString(); data = req["data"]; } catch (Exception) { }
 						Log("SOCKET " + code + " " + json, true);
-						Send(w, "P" + code, OneLine(Reply(code, Path.Combine(_dir, code + ".json"))));
+						Send(w, "P" + code, OneLine(Reply(code, data)));
 					}
 				}
 			} catch (Exception e) { if (!(e is IOException || e is ObjectDisposedException)) Console.WriteLine("SOCKET error " + e.Message); }

@@ -251,18 +251,14 @@ public class GuildsocialTests : IDisposable
 		g.Click(j + "/Btns2");
 		g.See("^V_GuildMember/Grid/MemberItem\\(Clone\\)\\[2\\]/Post: 副团长");
 		Assert.Equal(1, g.Sent("^SOCKET 36-6 .*\"user_id\":\"10003\", \"type\":\"appoint\""));
-		g.Click("V_GuildMember/Grid/MemberItem(Clone)[1]/Btn");
-		g.See(jp + "/BtnLabels2: 职位罢免");
-		g.Click(j + "/Btns3");
-		g.Type("V_GuildPasswordValid/Input", "888888");
-		g.Click("V_GuildPasswordValid/ConfirmBtn");
-		g.Until(() => g.Sent("^SOCKET 36-6 .*\"user_id\":\"10002\", \"type\":\"transfer\", \"password\":\"21218cca77804d2ba1922c33e0151105\"") == 1, "transfer");
 		g.Click("V_GuildMember/Grid/MemberItem(Clone)[2]/Btn");
 		g.Click(j + "/Btns4");
 		g.See(jp + "/tipPanel\\(Clone\\)/Content: 是否要将关平踢出军团");
 		g.Click(j + "/tipPanel(Clone)/ConfirmBtn");
-		g.Until(() => g.Sent("^SOCKET 36-6 .*\"type\":\"remove\"") == 1, "remove");
+		g.See("^V_GuildMember/MemberNum: 2/20");
+		Assert.Equal(1, g.Sent("^SOCKET 36-6 .*\"user_id\":\"10003\", \"type\":\"remove\""));
 		g.Click("V_GuildMember/Grid/MemberItem(Clone)[1]/Btn");
+		g.See(jp + "/BtnLabels2: 职位罢免");
 		g.Click(j + "/Btns0");
 		g.See("^V_Battle/ResultTitle: 战斗胜利", 30);
 		Assert.Equal(1, g.Sent("^SOCKET 36-30 .*\"user_id\":\"10002\""));
@@ -274,6 +270,14 @@ public class GuildsocialTests : IDisposable
 		g.Until(() => !g.Screen.Contains("张苞"), "audit");
 		g.See("^V_GuildMember/Grid/AuditItem\\(Clone\\)\\[1\\]/Name: 马岱");
 		Assert.Equal(1, g.Sent("^SOCKET 36-8 .*\"user_id\":\"10004\", \"type\":\"agree\""));
+
+		g.Click("V_GuildMember/TabBtns0");
+		g.Click("V_GuildMember/Grid/MemberItem(Clone)[1]/Btn");
+		g.Click(j + "/Btns3");
+		g.Type("V_GuildPasswordValid/Input", "888888");
+		g.Click("V_GuildPasswordValid/ConfirmBtn");
+		g.See("^V_GuildMember/Grid/MemberItem\\(Clone\\)\\[1\\]/Post: 团长");
+		Assert.Equal(1, g.Sent("^SOCKET 36-6 .*\"user_id\":\"10002\", \"type\":\"transfer\", \"password\":\"21218cca77804d2ba1922c33e0151105\""));
 	}
 
 	[Fact]

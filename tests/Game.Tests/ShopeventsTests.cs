@@ -203,8 +203,6 @@ public class ShopeventsTests
 			g.Click(day + "[5]/Button");
 			Shows(g, "V_MonthSign/InsName", "经验药水");
 			Shows(g, "V_MonthSign/ConfirmBtnText", "领  取");
-			g.Server.SetReply("38-3", "{\"code\":0,\"content\":{\"month\":\"12\",\"signin\":\"6\",\"state\":\"false\",\"tag\":\"2\",\"vipstate\":\"false\",\"signinrewards\":[],"
-				+ "\"rewards\":{\"itemlist\":[{\"action\":\"insert\",\"id\":\"80010\",\"item_id\":\"6103\",\"type\":\"2\",\"count\":\"5\",\"quantity\":\"5\"}]}}}");
 			g.Click("V_MonthSign/ConfirmBtn");
 			Shows(g, "V_MonthSign/RewardMC(Clone)/Grid/icon/Nums", "5");
 			Shows(g, "V_MonthSign/SigninDay", "6");
@@ -221,8 +219,6 @@ public class ShopeventsTests
 		{
 			Shows(g, "V_VIPWelfare/VIPLevel", "VIP3  每日福利");
 			Shows(g, "V_VIPWelfare/ScrollView/Item(Clone)[2]/Name", ".*强化石");
-			g.Server.SetReply("38-2", "{\"code\":0,\"content\":{\"state\":\"false\",\"tag\":\"1\",\"purse\":{\"copper\":\"145000\"},"
-				+ "\"rewards\":{\"resource\":{\"final\":{\"copper\":\"145000\"},\"last\":{\"copper\":\"20000\"}}}}}");
 			g.Click("V_VIPWelfare/GetRewardBtn");
 			Shows(g, "V_VIPWelfare/text1", "已领取");
 			Shows(g, "V_VIPWelfare/RewardMC(Clone)/Grid/icon/Nums", "20000");
@@ -241,13 +237,10 @@ public class ShopeventsTests
 		using (Game g = Event(2))
 		{
 			Shows(g, "V_MysticalShop/refreshInfo", ".*免费刷新.*3.*");
-			string shop = Game.Reply("38-4");
-			g.Server.SetReply("38-4", shop.Replace("\"tag\":\"1\"", "\"tag\":\"2\"").Replace("\"max\":\"1\"", "\"max\":\"0\""));
 			g.Click("V_MysticalShop/Grid/0/ExchangeBtn");
 			Shows(g, "V_MysticalShop/Grid/0/text1", "已兑换");
 			Shows(g, "V_MysticalShop/RewardMC(Clone)/Grid/icon/Name", ".*关羽碎片");
 			Assert.Equal(1, g.Sent("^SOCKET 38-4 .*\"sl\":\"2\", \"index\":\"0\""));
-			g.Server.SetReply("38-4", shop);
 			g.Click("V_MysticalShop/RefineBtn");
 			g.Click("V_Refine/MysticShopBtn");
 			g.Until(() => g.Sent("^SOCKET 38-4 .*\"sl\":\"1\"") == 2, "shop again");
@@ -256,8 +249,6 @@ public class ShopeventsTests
 
 			g.Click(Icons + "Item(Clone)[3]/IconBtn");
 			Shows(g, "V_MysticalPeople/OpenJadesoul", "300");
-			g.Server.SetReply("38-5", Game.Reply("38-5")
-				.Replace("\"tag\":\"1\"", "\"tag\":\"3\"").Replace("\"max\":\"1\"", "\"max\":\"0\""));
 			g.Click("V_MysticalPeople/Grid/Item(Clone)/ChangeBtn");
 			Shows(g, "V_MysticalPeople/Grid/Item(Clone)/Max", "兑换次数:0");
 			Shows(g, "V_MysticalPeople/RewardMC(Clone)/Grid/icon/Name", ".*诸葛亮碎片");
@@ -293,8 +284,6 @@ public class ShopeventsTests
 			g.Click("V_MainScene/WonderfulActivityBtn");
 			g.Click(Icons + "Item(Clone)[4]/IconBtn");
 
-			g.Server.SetReply("38-7", "{\"code\":0,\"content\":{\"tag\":\"3\",\"status\":\"false\",\"iscard\":\"true\",\"purse\":{\"gold\":\"960\"},"
-				+ "\"rewards\":{\"resource\":{\"final\":{\"gold\":\"960\"},\"last\":{\"gold\":\"100\"}}}}}");
 			g.Click("V_MonthGift/RecieveBtn");
 			Shows(g, "V_MonthGift/RecieveBtn/text1", "已经领取");
 			Shows(g, "V_MonthGift/RewardMC(Clone)/Grid/icon/Nums", "100");
@@ -311,8 +300,6 @@ public class ShopeventsTests
 			string row = "V_WeekenShop/Grid2/Item2(Clone)";
 			Shows(g, row + "[2]/Name", "黄忠碎片");
 			Shows(g, row + "[1]/NeedType", "钻石：");
-			g.Server.SetReply("38-8", Game.Reply("38-8")
-				.Replace("\"tag\":\"1\"", "\"tag\":\"2\"").Replace("\"max\":\"1\"", "\"max\":\"0\""));
 			g.Click(row + "[2]/ChangeBtn");
 			Shows(g, "V_WeekenShop/RewardName", "黄忠碎片");
 			Shows(g, row + "[2]/Max", "兑换次数:0");
@@ -332,8 +319,6 @@ public class ShopeventsTests
 			Shows(g, "V_LimitHero/heroName", "关羽");
 			g.Click("V_LimitHero/NextBtn");
 			Shows(g, "V_LimitHero/heroName", "诸葛亮");
-			g.Server.SetReply("38-9", Game.Reply("38-9")
-				.Replace("\"tag\":\"1\"", "\"tag\":\"2\""));
 			g.Click("V_LimitHero/FreeGetBtn");
 			Shows(g, "V_LimitHero/rewardMC(Clone)/Grid/icon/Name", ".*关羽");
 			Assert.Equal(1, g.Sent("^SOCKET 38-9 .*\"type\":\"2\""));
@@ -349,8 +334,6 @@ public class ShopeventsTests
 			string row = "V_LimitExchange/ItemGrid/item0/";
 			Shows(g, row + "ItemParent/item0/Nums", "3/2");
 			Shows(g, "V_LimitExchange/ItemGrid/item1/ItemParent/item0/Nums", "3/3");
-			g.Server.SetReply("38-12", Game.Reply("38-12")
-				.Replace("\"count\":\"5\"", "\"count\":\"4\"").Replace("\"purse\"", "\"itemlist\":[{\"action\":\"update\",\"id\":\"61210\",\"count\":\"1\"}],\"purse\""));
 			g.Click(row + "ExchangeBtn");
 			Shows(g, "V_OnlineRewardPopup/Title", "兑换成功");
 			Shows(g, "V_OnlineRewardPopup/Grid/icon0/Name", ".*关羽");
@@ -373,8 +356,6 @@ public class ShopeventsTests
 			Shows(g, row + "/RecieveBtnText", "已领取");
 			Shows(g, row + "[3]/DayText", "登陆5天礼包");
 			Assert.DoesNotMatch("Item\\(Clone\\)(\\[3\\])?/RecieveBtn \\*", g.Screen);
-			g.Server.SetReply("38-14", "{\"code\":0,\"content\":{\"tag\":\"2\",\"logins\":\"3\",\"starttime\":\"1797000000\",\"endtime\":\"1797600000\","
-				+ "\"purse\":{\"herosoul\":\"600\"},\"rewards\":{\"resource\":{\"final\":{\"herosoul\":\"600\"},\"last\":{\"herosoul\":\"100\"}}}}}");
 			g.Click(row + "[1]/RecieveBtn");
 			Shows(g, row + "[1]/RecieveBtnText", "已领取");
 			Shows(g, "V_TotalLoginReward/rewardMC(Clone)/Grid/icon/Nums", "100");
@@ -388,7 +369,6 @@ public class ShopeventsTests
 	{
 		using (Game g = Event(10))
 		{
-			g.Server.SetReply("38-16", "{\"code\":0,\"content\":{\"status\":\"false\",\"purse\":{\"physical\":\"130\"}}}");
 			g.Click("V_AddPhysical/EatingBtn");
 			g.See("/Tips: 获得50点体力");
 			g.Until(() => !g.Screen.Contains("EatingBtn"), "meal gone");
@@ -400,13 +380,21 @@ public class ShopeventsTests
 	}
 
 	[Fact]
-	public void GrowthFundIsBoughtThenPaysReachedLevels()
+	public void GrowthFundPaysReachedLevelsAndIsBoughtWhenNotYet()
 	{
-		using (Game g = new Game())
+		using (Game g = new Game().Home())
 		{
-			g.Server.SetReply("38-17", "{\"code\":0,\"content\":{\"tag\":\"1\",\"isbuy\":\"false\",\"growthlist\":[{\"level\":\"30\",\"gold\":\"500\",\"candraw\":\"false\"},{\"level\":\"50\",\"gold\":\"800\",\"candraw\":\"false\"}]}}");
-			g.Home();
 			g.Click("V_MainScene/WonderfulActivityBtn");
+			g.Click(Icons + "Item(Clone)[11]/IconBtn");
+			Shows(g, "V_GrowthProject/Grid/0/ButtonText", "已领取");
+			Assert.DoesNotMatch("Grid/2/Button", g.Screen);
+			g.Click("V_GrowthProject/Grid/1/Button");
+			Shows(g, "V_GrowthProject/Grid/1/ButtonText", "已领取");
+			Shows(g, "V_GrowthProject/RewardMC(Clone)/Grid/icon/Nums", "800");
+			Assert.Equal(1, g.Sent("^SOCKET 38-17 .*\"type\":\"3\", \"index\":\"1\""));
+
+			g.Server.SetReply("38-17", "{\"code\":0,\"content\":{\"tag\":\"1\",\"isbuy\":\"false\",\"growthlist\":[{\"level\":\"30\",\"gold\":\"500\",\"candraw\":\"false\"},{\"level\":\"50\",\"gold\":\"800\",\"candraw\":\"false\"}]}}");
+			g.Click(Icons + "Item(Clone)[10]/IconBtn");
 			g.Click(Icons + "Item(Clone)[11]/IconBtn");
 			Shows(g, "V_GrowthProject/Grid/1/LevelText2", "达到50级可领取800钻石");
 			Assert.DoesNotMatch("Grid/\\d/(Button|ButtonText)", g.Screen);
@@ -416,18 +404,6 @@ public class ShopeventsTests
 			g.Click("TipPanel(Clone)/ConfirmBtn");
 			Shows(g, "V_GrowthProject/text1", "已购买");
 			Assert.DoesNotMatch("BuyBtn \\*", g.Screen);
-
-			g.Server.SetReply("38-17", Game.Reply("38-17"));
-			g.Click(Icons + "Item(Clone)[10]/IconBtn");
-			g.Click(Icons + "Item(Clone)[11]/IconBtn");
-			Shows(g, "V_GrowthProject/Grid/0/ButtonText", "已领取");
-			Assert.DoesNotMatch("Grid/2/Button", g.Screen);
-			g.Server.SetReply("38-17", "{\"code\":0,\"content\":{\"tag\":\"3\",\"isbuy\":\"true\",\"purse\":{\"gold\":\"800\"},\"growthlist\":[{\"candraw\":\"false\"},{\"candraw\":\"false\"},{\"candraw\":\"false\"}],"
-				+ "\"rewards\":{\"resource\":{\"final\":{\"gold\":\"800\"},\"last\":{\"gold\":\"800\"}}}}}");
-			g.Click("V_GrowthProject/Grid/1/Button");
-			Shows(g, "V_GrowthProject/Grid/1/ButtonText", "已领取");
-			Shows(g, "V_GrowthProject/RewardMC(Clone)/Grid/icon/Nums", "800");
-			Assert.Equal(1, g.Sent("^SOCKET 38-17 .*\"type\":\"3\", \"index\":\"1\""));
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
