@@ -13,12 +13,12 @@ public class BagTests
 			g.See("^V_UserInfo/Exp: 1200/74420$");
 			g.See("^V_UserInfo/JadeSoul: 300$");
 			g.Click("V_UserInfo/OpenChangeNameBtn");
-			g.Click("V_UserInfo/ChangeNameBtn");
+			g.Click("V_UserInfo/ChangeNameObj/ChangeNameBtn");
 			g.Tip("名字不能为空");
 			Assert.Equal(0, g.Sent("^SOCKET 11-2 "));
 
-			g.Type("V_UserInfo/ChangeName", "龙胆子龙");
-			g.Click("V_UserInfo/ChangeNameBtn");
+			g.Type("V_UserInfo/ChangeNameObj/ChangeName", "龙胆子龙");
+			g.Click("V_UserInfo/ChangeNameObj/ChangeNameBtn");
 			g.Tip("更名成功");
 			g.See("^V_UserInfo/Name: .*龙胆子龙$");
 			Assert.Equal(1, g.Sent("^SOCKET 11-2 .*\"nickname\":\"龙胆子龙\""));
@@ -67,8 +67,8 @@ public class BagTests
 			g.Click("V_MainScene/MenuBtn");
 			g.Click("V_Menu/ListBtn5");
 			// The code box starts empty, so it is not on the screen yet.
-			Assert.True(Player.Type(Player.Resolve("V_Menu/cardid"), "GIFT2026"));
-			g.Click("V_Menu/ExchangeBtn");
+			Assert.True(Player.Type(Player.Resolve("V_Menu/Star_Reward/cardid"), "GIFT2026"));
+			g.Click("V_Menu/Star_Reward/ExchangeBtn");
 			g.See("^V_Menu/SignInRewardMC\\(Clone\\)/Grid/icon\\[3\\]/Name: .*精炼石");
 			g.See("^V_Menu/SignInRewardMC\\(Clone\\)/Grid/icon\\[2\\]/Name: .*银币宝箱");
 			Assert.Equal(1, g.Sent("^SOCKET 11-3 .*\"cardid\":\"GIFT2026\""));
@@ -85,19 +85,21 @@ public class BagTests
 		{
 			g.Click("V_MainScene/MenuBtn");
 			g.Click("V_Menu/ListBtn3");
-			g.See("^V_Atlas/HeroText: 7/8");
-			g.See("^V_Atlas/EquipText: 3/4");
+			g.See("^V_Atlas/TypeGameObject0/HeroText: 7/8");
 			g.See("^V_Atlas/TotalText1: 7/9");
 			// An entry not owned is greyed and opens nothing.
-			g.See("^V_Atlas/HeroTable/ItemList\\(Clone\\)/Grid/Item\\(Clone\\)\\[2\\]/Name: 诸葛亮$");
+			g.See("^V_Atlas/TypeGameObject0/HeroTable/ItemList\\(Clone\\)/Grid/Item\\(Clone\\)\\[2\\]/Name: 诸葛亮$");
 			Assert.DoesNotMatch("HeroTable/ItemList\\(Clone\\)/Grid/Item\\(Clone\\)\\[2\\]/IconBtn", g.Screen);
 
-			g.Click("V_Atlas/EquipTypeBtn1");
-			g.See("^V_Atlas/EquipText: 1/1");
-			g.See("^V_Atlas/EquipTable/ItemList\\(Clone\\)/Grid/Item\\(Clone\\)/Name: .*玄铁头盔");
-			g.Click("V_Atlas/TreasureTypeBtn1");
-			g.See("^V_Atlas/TreasureText: 2/2");
-			g.Click("V_Atlas/TreasureTable/ItemList(Clone)/Grid/Item(Clone)/IconBtn");
+			g.Click("V_Atlas/TypeBtns1");
+			g.See("^V_Atlas/TypeGameObject1/EquipText: 3/4");
+			g.Click("V_Atlas/TypeGameObject1/EquipTypeBtn1");
+			g.See("^V_Atlas/TypeGameObject1/EquipText: 1/1");
+			g.See("^V_Atlas/TypeGameObject1/EquipTable/ItemList\\(Clone\\)/Grid/Item\\(Clone\\)/Name: .*玄铁头盔");
+			g.Click("V_Atlas/TypeBtns2");
+			g.Click("V_Atlas/TypeGameObject2/TreasureTypeBtn1");
+			g.See("^V_Atlas/TypeGameObject2/TreasureText: 2/2");
+			g.Click("V_Atlas/TypeGameObject2/TreasureTable/ItemList(Clone)/Grid/Item(Clone)/IconBtn");
 			g.See("^V_TreasureInfo/EquipName: 赤兔马");
 			Assert.Empty(EngineHost.Errors);
 		}

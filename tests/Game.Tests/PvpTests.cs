@@ -31,8 +31,8 @@ public class PvpTests
 			g.See("^V_Arena/Grid/ArenaItem\\(Clone\\)/Name: 夏侯惇");
 			Assert.DoesNotMatch("FightBtn", g.Screen);
 			g.Click("V_Arena/LuckyRankBtn");
-			g.See("^V_Arena/LastRankName1: 黄月英");
-			g.See("^V_Arena/NowRanking0: 7");
+			g.See("^V_Arena/LuckyRankObj/LastRankName1: 黄月英");
+			g.See("^V_Arena/LuckyRankObj/NowRanking0: 7");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -72,14 +72,15 @@ public class PvpTests
 			g.See("^V_Battle/ResultTitle: 战斗失败", 30);
 			g.Got("^SOCKET 39-5 .*\"type\":\"1\", \"user_id\":\"20011\"");
 			g.Click("V_Battle/ResultBt");
-			g.Click("V_Contest/EnemyGrid/EnemyItem(Clone)[1]/RevengeBtn");
+			g.Click("V_Contest/SwitchBtn1");
+			g.Click("V_Contest/EnemyPanel/EnemyGrid/EnemyItem(Clone)[1]/RevengeBtn");
 			g.See("^V_Battle/ResultTitle", 30);
 			g.Got("^SOCKET 39-5 .*\"type\":\"2\", \"user_id\":\"20014\"");
 			g.Click("V_Battle/ResultBt");
 
 			g.Click("V_Contest/RewardOpenBtn");
-			g.See("^V_Contest/RewardGrid/RewardItem\\(Clone\\)\\[1\\]/Ranking: 第2-10名");
-			g.Click("V_Contest/RewardCloseBtn");
+			g.See("^V_Contest/RewardPanel/RewardGrid/RewardItem\\(Clone\\)\\[1\\]/Ranking: 第2-10名");
+			g.Click("V_Contest/RewardPanel/RewardCloseBtn");
 			Assert.DoesNotMatch("RewardItem", g.Screen);
 
 			g.Server.SetReply("39-2", Game.Reply("39-1").Replace("\"remainchallengenums\":\"3\"", "\"remainchallengenums\":\"0\"").Replace("\"buynums\":\"0\"", "\"buynums\":\"1\""));
@@ -171,26 +172,26 @@ public class PvpTests
 		{
 			g.See("^V_Mineral/flyTime: 飞行时间");
 			g.Click("V_Mineral/scrollView/DragonItem(Clone)/button");
-			g.See("^V_Mineral/occupier_name: 庞统");
-			g.See("^V_Mineral/num: 2/2");
-			g.Click("V_Mineral/grabHelper");
-			g.See("^V_Mineral/ScrollView/Item\\(Clone\\)/nickname: 法正");
-			g.Click("V_Mineral/ScrollView/Item(Clone)/grabBtn");
+			g.See("^V_Mineral/DragonInfor/occupier_name: 庞统");
+			g.See("^V_Mineral/DragonInfor/num: 2/2");
+			g.Click("V_Mineral/DragonInfor/grabHelper");
+			g.See("^V_Mineral/grabWin/ScrollView/Item\\(Clone\\)/nickname: 法正");
+			g.Click("V_Mineral/grabWin/ScrollView/Item(Clone)/grabBtn");
 			g.Click("V_GrabFightLost/Comfirm");
 			g.Got("^SOCKET 29-9 .*\"flying_id\":\"50001\", \"location\":\"1\", \"send_user_id\":\"20018\"");
 			g.Frames(3);
 			Assert.DoesNotMatch("V_GrabFightLost|V_Battle", g.Screen);
 
 			g.Click("V_Mineral/scrollView/DragonItem(Clone)[1]/button");
-			g.See("^V_Mineral/occupier_name: 赵云飞");
-			g.Click("V_Mineral/button1");
-			g.Click("V_Mineral/button2");
-			g.Click("V_Mineral/certainCede");
+			g.See("^V_Mineral/DragonInfor/occupier_name: 赵云飞");
+			g.Click("V_Mineral/DragonInfor/button1Spr/button1");
+			g.Click("V_Mineral/DragonInfor/button2Spr/button2");
+			g.Click("V_Mineral/promot/certainCede");
 			g.Got("^SOCKET 29-5 .*\"flying_id\":\"50002\"");
 			g.Got("^SOCKET 29-7 .*\"flying_id\":\"50002\"");
 
 			g.Click("V_Mineral/journalBtn");
-			g.See("^V_Mineral/jourbalScro/1/des: 庞统抢夺了你的守护位置");
+			g.See("^V_Mineral/journal/jourbalScro/1/des: 庞统抢夺了你的守护位置");
 
 			// A finished dragon pushed by the server leaves the list.
 			g.Server.Push("29-1", "{\"code\":0,\"content\":{\"flying_id\":\"50001\",\"user_flying_id\":\"95001\"}}");
@@ -209,17 +210,17 @@ public class PvpTests
 			g.Click("V_Mineral/goldBtn");
 			g.Server.SetReply("29-6", Game.Reply("29-6").Replace("\"remainnums\":\"3\"", "\"remainnums\":\"0\""));
 			g.Click("V_Mineral/mineDragon");
-			g.See("^V_Mineral/reminedNum: 剩余数量：0");
-			g.Click("V_Mineral/button3");
+			g.See("^V_Mineral/DragonInfor/reminedNum: 剩余数量：0");
+			g.Click("V_Mineral/DragonInfor/button3Spr/button3");
 			g.See("Tips: 当前飞龙数量为0，请选择其它飞龙占领");
 			Assert.Equal(0, g.Sent("^SOCKET 29-2 "));
 
 			g.Server.SetReply("29-6", Game.Reply("29-6"));
-			g.Click("V_Mineral/closeBtn");
+			g.Click("V_Mineral/DragonInfor/closeBtn");
 			g.Click("V_Mineral/mineDragon");
-			g.See("^V_Mineral/reminedNum: 剩余数量：3");
-			g.See("^V_Mineral/profit: 预计获得11880金币");
-			g.Click("V_Mineral/button3");
+			g.See("^V_Mineral/DragonInfor/reminedNum: 剩余数量：3");
+			g.See("^V_Mineral/DragonInfor/profit: 预计获得11880金币");
+			g.Click("V_Mineral/DragonInfor/button3Spr/button3");
 			g.See("^V_OccupyFightWin/Comfirm");
 			g.Got("^SOCKET 29-2 .*\"flying_id\":\"50005\", \"send_user_id\":\"900005\"");
 			g.See("^V_Mineral/gold: 850");
@@ -307,7 +308,7 @@ public class PvpTests
 			g.Click("V_Mineral/goldBtn");
 			g.Settle();
 			g.Click("V_Mineral/scrollView/DragonItem(Clone)[1]/button");
-			g.Click("V_Mineral/grabHelper");
+			g.Click("V_Mineral/DragonInfor/grabHelper");
 			Assert.DoesNotMatch("不能抢夺", g.Screen);
 			Assert.Empty(EngineHost.Errors);
 		}

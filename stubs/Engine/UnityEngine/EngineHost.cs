@@ -364,15 +364,16 @@ namespace UnityEngine
 				}
 		}
 
-		// "Class/Parent > Fields" lines: the objects of these fields sit inside Parent's ("-Parent": it starts inactive).
+		// "Class/Parent > Fields" lines: the objects of these fields sit inside Parent's ("-Parent": it starts inactive); Parent is a field
+		// (itself inside its own Parent if it has one) or an element of an array field declared before these (Field0, Field1...).
 		static GameObject Holder(Component c, Type k, GameObject g, string field)
 		{
 			string[] p;
 			if (prefabs == null || !prefabs.TryGetValue(k.Name + ">" + field, out p)) return g;
-			string name = p[0].TrimStart('-');
+			string name = p[0].TrimStart('-'), array = name.TrimEnd("0123456789".ToCharArray());
 			FieldInfo f = k.GetField(name);
-			object v = f.GetValue(c);
-			if (v == null || v is Object && (Object)v == null) f.SetValue(c, v = Child(g, name, f.FieldType));
+			object v = f == null ? ((Array)k.GetField(array).GetValue(c)).GetValue(int.Parse(name.Substring(array.Length))) : f.GetValue(c);
+			if (v == null || v is Object && (Object)v == null) f.SetValue(c, v = Child(Holder(c, k, g, name), name, f.FieldType));
 			GameObject h = v is Component ? ((Component)v).gameObject : (GameObject)v;
 			if (p[0] != name) h.self = false;
 			return h;
@@ -384,6 +385,19 @@ namespace UnityEngine
 			if (prefabs.TryGetValue(key, out extra))
 				foreach (string cls in extra)
 				{
+					// "-Field": the prefab leaves that field of the classes carried before it empty (no object made for it).
+					if (cls[0] == '-')
+					{
+						foreach (Component o in g.comps.ToArray())
+						{
+							FieldInfo f = o.GetType().GetField(cls.Substring(1));
+							if (f == null) continue;
+							object v = f.GetValue(o);
+							f.SetValue(o, null);
+							if (v is Component || v is GameObject) Kill(v is Component ? ((Component)v).go : (GameObject)v, false);
+						}
+						continue;
+					}
 					Type k = TypeByName(cls);
 					if (k == null) Debug.Log("prefabs.txt: no component class named " + cls);
 					else if ((object)g.Own(k) == null) Add(g, k);
