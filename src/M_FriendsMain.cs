@@ -296,7 +296,7 @@ public class M_FriendsMain : ModelBase
 		if(FriendPage == 1)
 			friendList[0] = Result["friendlist"] as JSONArray;
 		else
-			friendList[0].Add(Result["friendlist"] as JSONArray);
+			foreach(JSONNode f in Result["friendlist"].Childs) friendList[0].Add(f);
 
 		FriendCount = Result["friendnums"].AsInt;
 		setFriendList(TabState);
@@ -351,7 +351,7 @@ public class M_FriendsMain : ModelBase
 		if(BlackPage == 1)
 			friendList[3] = Result["blacklist"] as JSONArray;
 		else
-			friendList[3].Add(Result["blacklist"] as JSONArray);
+			foreach(JSONNode f in Result["blacklist"].Childs) friendList[3].Add(f);
 
 		BlackCount = Result["blacknums"].AsInt;
 		setFriendList(TabState);
@@ -374,7 +374,7 @@ public class M_FriendsMain : ModelBase
 		if(PowerPage == 1)
 			friendList[2] = Result["endurancelist"] as JSONArray;
 		else
-			friendList[2].Add(Result["endurancelist"] as JSONArray);
+			foreach(JSONNode f in Result["endurancelist"].Childs) friendList[2].Add(f);
 
 
 

@@ -80,7 +80,7 @@ public class GrowthTests
 			g.Click("V_Squad/FightSoulT/Souls0/AddBtn");
 			g.See("^V_SoulList/SoulListGrid/item1/SoulName: 生命徽章");
 			g.Click("V_SoulList/SoulListGrid/item1/Upgrade");
-			g.See("^V_Squad/FightSoulT/Souls0/SoulName: .*生命徽章");
+			g.See("^V_Squad/FightSoulT/Souls0/SoulT/SoulName: .*生命徽章");
 			Assert.Equal(1, g.Sent("^SOCKET 18-10 .*\"user_hero_id\":\"101\", \"new_user_item_id\":\"24002\", \"old_user_item_id\":\"0\", \"position\":\"0\""));
 
 			g.Click("V_Squad/FightSoulT/Souls1/AddBtn");

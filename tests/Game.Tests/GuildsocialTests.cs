@@ -122,11 +122,25 @@ public class GuildsocialTests : IDisposable
 
 		g.Click("V_FriendsMain/TabBtns3");
 		g.See("^V_FriendsMain/BlackNum: 2/100");
-		g.See("^V_FriendsMain/BlackPanel/FriendItem\\(Clone\\)\\[1\\]/GreenBtnLabel: 解除");
+		g.See("^V_FriendsMain/BlackPanel/FriendItem\\(Clone\\)\\[1\\]/GreenBtn/GreenBtnLabel: 解除");
 		g.Click("V_FriendsMain/BlackPanel/FriendItem(Clone)[1]/GreenBtn");
 		g.Click("V_FriendsMain/BlackCancleComfirm");
 		g.See("Tips: 该玩家已被您移出黑名单！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-5 .*\"friend_user_id\":\"10005\""));
+	}
+
+	[Fact]
+	public void ASecondFriendsPageShowsItsFriendAfterTheFirstPages()
+	{
+		g.Server.SetReply("14-1", Game.Reply("14-1").Replace("\"friendnums\":\"2\"", "\"friendnums\":\"3\""));
+		g.Home().Click("V_MainScene/FriendBtn");
+		g.See("^V_FriendsMain/FriendNum: 3/100");
+		g.Server.SetReply("14-1", "{\"code\":0,\"content\":{\"friendlist\":[{\"id\":\"3\",\"user_id\":\"10001\",\"status\":\"friend\",\"isendurance\":\"0\",\"passseconds\":\"60\",\"frienduserinfo\":{\"user_id\":\"10005\",\"nickname\":\"小乔\",\"gender\":\"1\",\"level\":\"40\",\"strength\":\"9000\",\"hero_id\":\"10001\",\"vip\":\"0\",\"socketid\":\"1\"}}],\"friendnums\":\"3\"}}");
+		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)[2]/MoreFriend");
+		g.See("^V_FriendsMain/FriendPanel/FriendItem\\(Clone\\)\\[2\\]/Name: 小乔");
+		g.See("^V_FriendsMain/FriendPanel/FriendItem\\(Clone\\)\\[1\\]/Name: 典韦");
+		Assert.Equal(1, g.Sent("^SOCKET 14-1 .*\"page\":\"2\""));
+		Assert.DoesNotMatch("FriendItem\\(Clone\\)\\[3\\]", g.Screen);
 	}
 
 	[Fact]

@@ -193,32 +193,32 @@ public class PveTests
 		{
 			g.Click("V_GameMenu/ActivityBtn");
 			g.Click("V_Activity/AttackOnMonsterBtn");
-			g.See("^V_BossFight/BossHp: 4500000/6000000");
-			g.See("^V_BossFight/FightScore: 120000\\(2.00%\\)");
-			g.Click("V_BossFight/FightAutoBtn");
+			g.See("^V_BossFight/DuringFight/BossHp: 4500000/6000000");
+			g.See("^V_BossFight/DuringFight/FightScore: 120000\\(2.00%\\)");
+			g.Click("V_BossFight/DuringFight/FightAutoBtn");
 			g.Tip("达到Vip5才能自动攻击！");
-			g.Click("V_BossFight/CoinBtn");
+			g.Click("V_BossFight/DuringFight/CoinBtn");
 			g.Tip("鼓舞成功，攻击加成5%！");
 			g.See("^V_BossFight/PlayerCoins: 120000");
 			Assert.Equal(1, g.Sent("^SOCKET 35-3 .*\"type\":\"copper\""));
-			g.Click("V_BossFight/ReliveBtn");
+			g.Click("V_BossFight/DuringFight/ReliveBtn");
 			g.See("^V_BossFight/PlayerGold: 830");
 
 			g.Server.Push("35-2", "{\"code\":0,\"content\":{\"damage\":\"8800\",\"nickname\":\"李浩然\",\"currenthp\":\"4371200\"}}");
-			g.See("^V_BossFight/BossHp: 4371200/6000000");
+			g.See("^V_BossFight/DuringFight/BossHp: 4371200/6000000");
 			g.See("/BossDamage: -8800");
-			g.Click("V_BossFight/FightBtn");
-			g.See("^V_BossFight/FightCount: 4");
-			g.See("^V_BossFight/FightBtnText: 00:00:[23]\\d");
+			g.Click("V_BossFight/DuringFight/FightBtn");
+			g.See("^V_BossFight/DuringFight/FightCount: 4");
+			g.See("^V_BossFight/DuringFight/FightBtnText: 00:00:[23]\\d");
 			Assert.Equal(1, g.Sent("^SOCKET 35-2 .*\"bossfight_id\":\"12\""));
 			Result(g);
 
 			g.Server.SetReply("35-6", "{\"code\":0,\"content\":{\"bossinfo\":{\"status\":\"finished\"},\"rewarddata\":\"1|0|50000,1|7|200\",\"userbossfight\":{\"attacks\":\"4\",\"damages\":\"126500\",\"ranking\":\"4\",\"remainseconds\":\"0\",\"buffremainseconds\":\"0\",\"damagebuff\":\"10\",\"revivegolds\":\"20\"}}}");
 			g.Server.Push("35-1", "{\"code\":0,\"content\":{\"bossinfo\":{\"status\":\"finished\",\"lastfight\":[\"10002\",\"李浩然\"]}}}");
-			g.See("^V_BossFight/FinishName: 李浩然击杀了魔神");
-			g.See("^V_BossFight/FinishRank: 第4名");
-			g.See("^V_BossFight/FinishCoins: 50000");
-			g.Click("V_BossFight/FinishComfirm");
+			g.See("^V_BossFight/FinishPanel/FinishName: 李浩然击杀了魔神");
+			g.See("^V_BossFight/FinishPanel/FinishRank: 第4名");
+			g.See("^V_BossFight/FinishPanel/FinishCoins: 50000");
+			g.Click("V_BossFight/FinishPanel/FinishComfirm");
 			g.See("^V_Activity/AttackOnMonsterBtn \\*");
 			Assert.Empty(EngineHost.Errors);
 		}

@@ -37,8 +37,8 @@ public class ShopeventsTests
 		using (Game g = new Game().Home())
 		{
 			g.Click("V_GameMenu/ShopBtn");
-			Shows(g, "V_Shop/MidCardPrice", "280");
-			g.Click("V_Shop/CardBtns0");
+			Shows(g, "V_Shop/CardObj/MidCardPrice", "280");
+			g.Click("V_Shop/CardObj/CardBtns0");
 			Shows(g, "V_ShopCard/HeroName", ".*赵云");
 			Assert.Equal(1, g.Sent("^SOCKET 12-2 .*\"store_id\":\"1\", \"count\":\"1\""));
 			Shows(g, "V_Shop/Gold", "740");
@@ -47,11 +47,11 @@ public class ShopeventsTests
 			g.Click("V_HeroInfo/CloseBtn");
 			g.Click("V_ShopCard/CloseBtn");
 
-			g.Click("V_Shop/CardBtns2");
-			Shows(g, "V_Shop/TenGodPrice", "26800");
+			g.Click("V_Shop/CardObj/CardBtns2");
+			Shows(g, "V_Shop/GodCardObj/TenGodPrice", "26800");
 			g.Server.SetReply("12-2", Game.Reply("12-2")
 				.Replace("]}}}", ",{\"action\":\"insert\",\"id\":\"90005\",\"hero_id\":\"10007\",\"quantity\":\"1\"}]}}}"));
-			g.Click("V_Shop/TenGodCard");
+			g.Click("V_Shop/GodCardObj/TenGodCard");
 			Shows(g, "V_ShopCard/MupParent/HeroCard(Clone)[1]/Name", ".*诸葛亮");
 			Shows(g, "V_ShopCard/Price", "26800");
 			Assert.Equal(1, g.Sent("^SOCKET 12-2 .*\"store_id\":\"3\", \"count\":\"10\""));
@@ -65,7 +65,7 @@ public class ShopeventsTests
 		using (Game g = new Game().Home())
 		{
 			g.Click("V_GameMenu/ShopBtn");
-			Shows(g, "V_Shop/MidCardPrice", "280");
+			Shows(g, "V_Shop/CardObj/MidCardPrice", "280");
 			g.Click("V_Shop/Btns1");
 			g.Click("V_Shop/Grid/0/BuyBtn");
 			string d = "V_Shop/BuyPropItemParent/BuyPropItem(Clone)/";
@@ -90,8 +90,8 @@ public class ShopeventsTests
 			Shows(g, "V_GiftPreview/Grid/icon1/Name", ".*强化石");
 			g.Click("V_GiftPreview/CloseBtn");
 			g.Click("V_Shop/Grid/0/BuyBtn");
-			Shows(g, "V_Shop/GiftName", "新手礼包");
-			g.Click("V_Shop/GiftConfirmBtn");
+			Shows(g, "V_Shop/BuyGiftObj/GiftName", "新手礼包");
+			g.Click("V_Shop/BuyGiftObj/GiftConfirmBtn");
 			Shows(g, "V_Shop/Grid/0/BuyBtnLabel", "已售罄");
 			Assert.DoesNotMatch("RedTips2", g.Screen);
 			Shows(g, "V_Shop/Copper", "145000");

@@ -381,8 +381,11 @@ namespace UnityEngine
 					int i = line.IndexOf(':'), n = line.IndexOf('>'), s = line.IndexOf('/');
 					if (line.TrimStart().StartsWith("#")) continue;
 					if (n > s && s > 0)
+					{
 						foreach (string f in line.Substring(n + 1).Split(sep, StringSplitOptions.RemoveEmptyEntries))
 							prefabs[line.Substring(0, s) + ">" + f] = new[] { line.Substring(s + 1, n - s - 1).Trim() };
+						if (line[s + 1] == '-') prefabs[line.Substring(0, n).Trim().Replace('/', '>')] = new string[0];
+					}
 					else if (i > 0)
 						prefabs[line.Substring(0, i).Trim()] = line.Substring(i + 1).Split(sep, StringSplitOptions.RemoveEmptyEntries);
 				}
@@ -477,6 +480,8 @@ namespace UnityEngine
 					if (Fillable(ft))
 					{
 						if (v == null || v is Object && (Object)v == null) f.SetValue(c, Child(h, f.Name, ft));
+						// "Class/-Field >" lines: that field's object starts inactive (with or without fields inside).
+						if (prefabs != null && prefabs.ContainsKey(k.Name + ">-" + f.Name)) { object o = f.GetValue(c); (o as GameObject ?? ((Component)o).go).self = false; }
 					}
 					else if (ft.IsArray && Fillable(et))
 					{
