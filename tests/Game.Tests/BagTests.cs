@@ -40,7 +40,7 @@ public class BagTests
 			g.See("^rewardMC\\(Clone\\)/Grid/icon/Nums: 5000");
 			g.See("^rewardMC\\(Clone\\)/Grid/icon\\[1\\]/Name: .*精炼石");
 			g.See("^V_PeopleInfo/Coin: 130000");
-			g.See("^V_PeopleInfo/LeftTime: 00:(10:00|09:5\\d)");
+			g.See("^V_PeopleInfo/OnlineRewardBtn/LeftTime: 00:(10:00|09:5\\d)");
 			Assert.Equal(1, g.Sent("^SOCKET 37-2 .*\"id\":\"1\""));
 
 			// The next gift is not due yet; its hero and pet icons open their detail pop-ups.

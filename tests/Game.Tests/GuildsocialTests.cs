@@ -29,9 +29,9 @@ public class GuildsocialTests : IDisposable
 		g.Home().Click("V_MainScene/ChatBtn");
 		g.See("^V_Chat/Scrollview/ChatItemLeft\\(Clone\\)/Content: 有人一起刷副本吗？");
 		g.See("^V_Chat/Scrollview/ChatItemRight\\(Clone\\)/Vip: VIP3");
-		g.Type("V_Chat/SendMsg", "大家好");
-		g.Click("V_Chat/SendBtn");
-		g.See("^V_Chat/SendMsg: \\[input\\] $");
+		g.Type("V_Chat/SendObj/SendMsg", "大家好");
+		g.Click("V_Chat/SendObj/SendBtn");
+		g.See("^V_Chat/SendObj/SendMsg: \\[input\\] $");
 		Assert.Equal(1, g.Sent("^SOCKET 15-2 .*\"type\":\"world\", \"nickname\":\"\", \"content\":\"大家好\""));
 		g.Server.Push("15-2", "{\"code\":0,\"content\":[{\"type\":\"world\",\"user_id\":\"10001\",\"content\":\"大家好\",\"userinfo\":{\"nickname\":\"赵云飞\",\"gender\":\"1\",\"hero_id\":\"10001\",\"vip\":\"3\"}}]}");
 		g.See("^V_Chat/Scrollview/ChatItemRight\\(Clone\\)\\[1\\]/Content: 大家好");
@@ -46,14 +46,14 @@ public class GuildsocialTests : IDisposable
 	{
 		g.Home().Click("V_MainScene/ChatBtn");
 		g.Click("V_Chat/TabBtns3");
-		g.Click("V_Chat/FeedTypeBtn2");
-		g.Type("V_Chat/InputContent", "卡在登录界面");
-		g.Click("V_Chat/FeedSend");
-		g.See("^V_Chat/InputContent: \\[input\\] $");
+		g.Click("V_Chat/TabObjs3/FeedTypeBtn2");
+		g.Type("V_Chat/TabObjs3/InputContent", "卡在登录界面");
+		g.Click("V_Chat/TabObjs3/FeedSend");
+		g.See("^V_Chat/TabObjs3/InputContent: \\[input\\] $");
 		Assert.Equal(1, g.Sent("^HTTP feedback/create .*\"content\":\"卡在登录界面\", \"type\":\"complaint\""));
-		g.Click("V_Chat/FeedTabBtn1");
-		g.See("^V_Chat/FeedScrollview/FeedItem\\(Clone\\)\\[1\\]/Content: 您好，奖励已通过邮件补发，请查收。");
-		g.See("^V_Chat/FeedScrollview/FeedItem\\(Clone\\)\\[3\\]/Content: 亲爱的玩家您好");
+		g.Click("V_Chat/TabObjs3/FeedTabBtn1");
+		g.See("^V_Chat/TabObjs3/FeedTabObjs1/FeedScrollview/FeedItem\\(Clone\\)\\[1\\]/Content: 您好，奖励已通过邮件补发，请查收。");
+		g.See("^V_Chat/TabObjs3/FeedTabObjs1/FeedScrollview/FeedItem\\(Clone\\)\\[3\\]/Content: 亲爱的玩家您好");
 	}
 
 	[Fact]
@@ -68,17 +68,17 @@ public class GuildsocialTests : IDisposable
 		g.Click("V_IconInfo/AddBlackBtn");
 		g.See("Tips: 该玩家已被您加入黑名单！");
 		g.Click("V_IconInfo/LeaverMsgBtn");
-		g.Click("V_IconInfo/LeaveMsgSendBtn");
+		g.Click("V_IconInfo/LeaveMsgObj/LeaveMsgSendBtn");
 		g.See("Tips: 留言不能为空");
-		g.Type("V_IconInfo/LeaveMsgInput", "明天一起打副本");
-		g.Click("V_IconInfo/LeaveMsgSendBtn");
+		g.Type("V_IconInfo/LeaveMsgObj/LeaveMsgInput", "明天一起打副本");
+		g.Click("V_IconInfo/LeaveMsgObj/LeaveMsgSendBtn");
 		g.See("Tips: 发送留言成功");
-		g.See("^V_IconInfo/LeaveMsgInput: \\[input\\] $");
+		Assert.DoesNotMatch("V_IconInfo/LeaveMsgObj", g.Screen);
 		Assert.Equal(1, g.Sent("^SOCKET 14-2 .*\"friend_user_id\":\"10002\""));
 		Assert.Equal(1, g.Sent("^SOCKET 14-4 .*\"friend_user_id\":\"10002\""));
 		Assert.Equal(1, g.Sent("^SOCKET 21-3 .*\"user_id\":\"10002\", \"title\":\"好友留言\", \"content\":\"明天一起打副本\""));
 		g.Click("V_IconInfo/ChatBtn");
-		g.See("^V_Chat/SendName: \\[input\\] 孙尚香");
+		g.See("^V_Chat/SendObj/SendName: \\[input\\] 孙尚香");
 		g.See("^V_Chat/Scrollview/ChatItemRight\\(Clone\\)/Content: 收到。");
 		Assert.DoesNotMatch("V_IconInfo", g.Screen);
 	}
@@ -91,13 +91,13 @@ public class GuildsocialTests : IDisposable
 		g.See("^V_FriendsMain/FriendPanel/FriendItem\\(Clone\\)\\[1\\]/Name: 典韦");
 		g.See("^V_FriendsMain/FriendPanel/FriendItem\\(Clone\\)/State: 在线");
 		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)/GreenBtn");
-		g.See("^V_FriendsMain/FriendComName: 孙尚香");
-		g.Click("V_FriendsMain/FriendBtn3");
-		g.See("^V_FriendsMain/DelectNam: 孙尚香");
-		g.Click("V_FriendsMain/DelectComfirm");
+		g.See("^V_FriendsMain/FriendCom/FriendComName: 孙尚香");
+		g.Click("V_FriendsMain/FriendCom/FriendBtn3");
+		g.See("^V_FriendsMain/DelectFriend/DelectNam: 孙尚香");
+		g.Click("V_FriendsMain/DelectFriend/DelectComfirm");
 		g.See("Tips: 删除好友成功！");
 		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)[1]/GreenBtn");
-		g.Click("V_FriendsMain/FriendBtn4");
+		g.Click("V_FriendsMain/FriendCom/FriendBtn4");
 		g.See("Tips: 该玩家已被您加入黑名单！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-3 .*\"friend_user_id\":\"10002\""));
 		Assert.Equal(1, g.Sent("^SOCKET 14-4 .*\"friend_user_id\":\"10003\""));
@@ -106,8 +106,8 @@ public class GuildsocialTests : IDisposable
 
 		g.Click("V_FriendsMain/TabBtns1");
 		g.Click("V_FriendsMain/NewFriendPanel/FriendItem(Clone)[1]/GreenBtn");
-		g.Type("V_FriendsMain/AddWords", "交个朋友");
-		g.Click("V_FriendsMain/AddConfirm");
+		g.Type("V_FriendsMain/AddFriendPanel/AddWords", "交个朋友");
+		g.Click("V_FriendsMain/AddFriendPanel/AddConfirm");
 		g.See("Tips: 邀请已发出请等待对方确认！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-2 .*\"friend_user_id\":\"10005\", \"content\":\"交个朋友\""));
 		g.Type("V_FriendsMain/SearchName", "小乔");
@@ -124,7 +124,7 @@ public class GuildsocialTests : IDisposable
 		g.See("^V_FriendsMain/BlackNum: 2/100");
 		g.See("^V_FriendsMain/BlackPanel/FriendItem\\(Clone\\)\\[1\\]/GreenBtn/GreenBtnLabel: 解除");
 		g.Click("V_FriendsMain/BlackPanel/FriendItem(Clone)[1]/GreenBtn");
-		g.Click("V_FriendsMain/BlackCancleComfirm");
+		g.Click("V_FriendsMain/BlackAlert/BlackCancleComfirm");
 		g.See("Tips: 该玩家已被您移出黑名单！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-5 .*\"friend_user_id\":\"10005\""));
 	}
@@ -147,7 +147,7 @@ public class GuildsocialTests : IDisposable
 	public void StaminaIsSentOnlyWhereAllowedAndReceivedGiftsAreClaimed()
 	{
 		g.Home().Click("V_MainScene/FriendBtn");
-		g.See("^V_FriendsMain/RedPotNum: 2");
+		g.See("^V_FriendsMain/RedPot/RedPotNum: 2");
 		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)[1]/BlueBtn");
 		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)/BlueBtn");
 		g.See("Tips: 成功赠送1点体力！");
@@ -173,10 +173,10 @@ public class GuildsocialTests : IDisposable
 	{
 		g.Home().Click("V_MainScene/FriendBtn");
 		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)[1]/GreenBtn");
-		g.Click("V_FriendsMain/FriendBtn2");
-		g.See("^V_FriendsMain/FriendRemain: 3");
-		g.See("^V_FriendsMain/CanChallenge: 5");
-		g.Click("V_FriendsMain/ChallengeComfirm");
+		g.Click("V_FriendsMain/FriendCom/FriendBtn2");
+		g.See("^V_FriendsMain/FriendChallenge/FriendRemain: 3");
+		g.See("^V_FriendsMain/FriendChallenge/CanChallenge: 5");
+		g.Click("V_FriendsMain/FriendChallenge/ChallengeComfirm");
 		g.See("^V_Battle/ResultTitle: 战斗胜利", 30);
 		Assert.Equal(1, g.Sent("^SOCKET 14-14 .*\"friend_user_id\":\"10003\""));
 		Assert.Equal(1, g.Sent("^SOCKET 14-15 .*\"round\":\"1\", \"friend_user_id\":\"10003\""));
@@ -191,7 +191,7 @@ public class GuildsocialTests : IDisposable
 		g.See("^V_Mail/Grid/item0/Grid/icon0/Nums: 20000");
 		g.See("^V_Mail/Grid/item1/Btn1Label: 已领取");
 		g.Click("V_Mail/Grid/item0/Btn2");
-		g.See("^V_Mail/text: 恭喜你在竞技场中获得第12名，奖励已附上。");
+		g.See("^V_Mail/RewardWindow/text: 恭喜你在竞技场中获得第12名，奖励已附上。");
 		g.Click("V_Mail/Grid/item0/Btn1");
 		g.See("^V_Mail/SignInRewardMC\\(Clone\\)/Grid/icon\\[2\\]/Nums: 2");
 		Assert.Equal(1, g.Sent("^SOCKET 21-7 .*\"user_mail_id\":\"301\""));
@@ -419,7 +419,7 @@ public class GuildsocialTests : IDisposable
 		g.Click("V_GuildMember/Grid/MemberItem(Clone)[1]/Btn");
 		g.See("^V_GuildMember/JunwuPanel\\(Clone\\)/BtnLabels2: 私聊");
 		g.Click("V_GuildMember/JunwuPanel(Clone)/Btns2");
-		g.See("^V_Chat/SendName: \\[input\\] 孙尚香");
+		g.See("^V_Chat/SendObj/SendName: \\[input\\] 孙尚香");
 	}
 
 	[Fact]
@@ -427,8 +427,8 @@ public class GuildsocialTests : IDisposable
 	{
 		g.Home().Click("V_MainScene/FriendBtn");
 		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)/GreenBtn");
-		g.Click("V_FriendsMain/FriendBtn3");
-		g.Click("V_FriendsMain/DelectComfirm");
+		g.Click("V_FriendsMain/FriendCom/FriendBtn3");
+		g.Click("V_FriendsMain/DelectFriend/DelectComfirm");
 		g.See("Tips: 删除好友成功！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-3 .*\"force\":\"True\""));
 	}

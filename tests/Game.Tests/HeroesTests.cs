@@ -212,7 +212,7 @@ public class HeroesTests
 		{
 			g.Click("V_MainScene/FriendBtn");
 			g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)/GreenBtn");
-			g.Click("V_FriendsMain/FriendBtn1");
+			g.Click("V_FriendsMain/FriendCom/FriendBtn1");
 			g.See("^V_ViewOtherSquad/OtherUserName: .*孙策");
 			g.Got("^SOCKET 18-20 ");
 			g.Click("V_ViewOtherSquad/IconGroup/IconCopyObj(Clone)[1]/Icon/IconBtn");
