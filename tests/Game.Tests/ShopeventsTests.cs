@@ -39,7 +39,7 @@ public class ShopeventsTests
 			g.Click("V_GameMenu/ShopBtn");
 			Shows(g, "V_Shop/CardObj/MidCardPrice", "280");
 			g.Click("V_Shop/CardObj/CardBtns0");
-			Shows(g, "V_ShopCard/HeroName", ".*赵云");
+			Shows(g, "V_ShopCard/OneRewardObj/OneCard/HeroName", ".*赵云");
 			Assert.Equal(1, g.Sent("^SOCKET 12-2 .*\"store_id\":\"1\", \"count\":\"1\""));
 			Shows(g, "V_Shop/Gold", "740");
 			g.Click("V_ShopCard/ViewHeroBtn");
@@ -215,12 +215,12 @@ public class ShopeventsTests
 		{
 			string day = "V_MonthSign/ItemGrid/item(Clone)";
 			g.Click(day + "[6]/Button");
-			Shows(g, "V_MonthSign/ConfirmBtnText", "确  定");
-			g.Click("V_MonthSign/ConfirmBtn");
+			Shows(g, "V_MonthSign/InstructionPanel/ConfirmBtnText", "确  定");
+			g.Click("V_MonthSign/InstructionPanel/ConfirmBtn");
 			g.Click(day + "[5]/Button");
-			Shows(g, "V_MonthSign/InsName", "经验药水");
-			Shows(g, "V_MonthSign/ConfirmBtnText", "领  取");
-			g.Click("V_MonthSign/ConfirmBtn");
+			Shows(g, "V_MonthSign/InstructionPanel/InsName", "经验药水");
+			Shows(g, "V_MonthSign/InstructionPanel/ConfirmBtnText", "领  取");
+			g.Click("V_MonthSign/InstructionPanel/ConfirmBtn");
 			Shows(g, "V_MonthSign/RewardMC(Clone)/Grid/icon/Nums", "5");
 			Shows(g, "V_MonthSign/SigninDay", "6");
 			Assert.Equal(1, g.Sent("^SOCKET 38-3 .*\"day\":\"6\""));
@@ -265,12 +265,12 @@ public class ShopeventsTests
 			Assert.Equal(1, g.Sent("^SOCKET 38-3 "));
 
 			g.Click(Icons + "Item(Clone)[3]/IconBtn");
-			Shows(g, "V_MysticalPeople/OpenJadesoul", "300");
-			g.Click("V_MysticalPeople/Grid/Item(Clone)/ChangeBtn");
-			Shows(g, "V_MysticalPeople/Grid/Item(Clone)/Max", "兑换次数:0");
+			Shows(g, "V_MysticalPeople/HasOpenPanel/OpenJadesoul", "300");
+			g.Click("V_MysticalPeople/HasOpenPanel/Grid/Item(Clone)/ChangeBtn");
+			Shows(g, "V_MysticalPeople/HasOpenPanel/Grid/Item(Clone)/Max", "兑换次数:0");
 			Shows(g, "V_MysticalPeople/RewardMC(Clone)/Grid/icon/Name", ".*诸葛亮碎片");
 			Assert.DoesNotMatch("Item\\(Clone\\)/ChangeBtn", g.Screen);
-			g.Click("V_MysticalPeople/BuyForeverBtn");
+			g.Click("V_MysticalPeople/HasOpenPanel/BuyForeverBtn");
 			Shows(g, "TipPanel(Clone)/Content", "你确定要花费2000钻石购买永久召唤吗\\?");
 			g.Click("TipPanel(Clone)/ConfirmBtn");
 			g.Got("^SOCKET 38-5 .*\"type\":\"2\"");
@@ -290,7 +290,7 @@ public class ShopeventsTests
 			try
 			{
 				g.Click("V_MonthGift/BuyBtn");
-				g.Click("V_MonthGift/BuyConfirmBtn");
+				g.Click("V_MonthGift/BuyWindow/BuyConfirmBtn");
 				g.Until(() => log.ToString().Contains("_buyEldaRaSDK({\"id\":\"20261213000001\""), "billing call");
 			}
 			finally { System.Console.SetError(err); }
@@ -314,11 +314,11 @@ public class ShopeventsTests
 	{
 		using (Game g = Event(5))
 		{
-			string row = "V_WeekenShop/Grid2/Item2(Clone)";
+			string row = "V_WeekenShop/HasOpenPanel/Grid2/Item2(Clone)";
 			Shows(g, row + "[2]/Name", "黄忠碎片");
 			Shows(g, row + "[1]/NeedType", "钻石：");
 			g.Click(row + "[2]/ChangeBtn");
-			Shows(g, "V_WeekenShop/RewardName", "黄忠碎片");
+			Shows(g, "V_WeekenShop/RewardPanel/RewardName", "黄忠碎片");
 			Shows(g, row + "[2]/Max", "兑换次数:0");
 			Assert.DoesNotMatch("Item2\\(Clone\\)\\[2\\]/ChangeBtn", g.Screen);
 			Assert.Equal(1, g.Sent("^SOCKET 38-8 .*\"type\":\"2\", \"index\":\"2\""));
@@ -359,7 +359,7 @@ public class ShopeventsTests
 			Assert.Equal(1, g.Sent("^SOCKET 38-12 .*\"type\":\"3\", \"exchangetype\":\"herosoul\", \"index\":\"0\""));
 			g.Click("V_OnlineRewardPopup/ConfirmBtn");
 			g.Click("V_LimitExchange/PreviewBtn");
-			Shows(g, "V_LimitExchange/TreasureGrid/treasure1/Name", ".*精良宝箱");
+			Shows(g, "V_LimitExchange/RewardPreview/TreasureGrid/treasure1/Name", ".*精良宝箱");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -444,7 +444,7 @@ public class ShopeventsTests
 	{
 		using (Game g = Event(3))
 		{
-			Shows(g, "V_MysticalPeople/OpenJadesoul", "300");
+			Shows(g, "V_MysticalPeople/HasOpenPanel/OpenJadesoul", "300");
 			Assert.Equal(1, g.Sent("^SOCKET 38-5 .*\"type\":\"1\""));
 		}
 	}
