@@ -11,31 +11,31 @@ public class GrowthTests
 		{
 			g.Server.SetReply("24-3", Game.Reply("24-3").Replace("85000", "50000"));
 			g.Click("V_MainScene/FightSoulBtn");
-			g.See("^V_HunterSoul/HunterCostCopper: 40000");
-			g.Click("V_HunterSoul/HunterSoulBtn");
+			g.See("^V_HunterSoul/Hunt/HunterCostCopper: 40000");
+			g.Click("V_HunterSoul/Hunt/HunterSoulBtn");
 			g.Tip("恭喜您获得战魂：\\\\n\\[00ffff\\]物防徽章");
-			g.See("^V_HunterSoul/HunterTypeName: 崭新宝盒");
-			g.See("^V_HunterSoul/FightSoulGrid/item5/name: 经验徽章");
+			g.See("^V_HunterSoul/Hunt/HunterTypeName: 崭新宝盒");
+			g.See("^V_HunterSoul/Hunt/FightSoulGrid/item5/name: 经验徽章");
 			Assert.Equal(1, g.Sent("^SOCKET 24-3 .*\"huntsoul_id\":\"1\", \"count\":\"1\""));
 
 			// The next box costs 80000 and 50000 are left.
-			g.Click("V_HunterSoul/HunterSoulBtn");
+			g.Click("V_HunterSoul/Hunt/HunterSoulBtn");
 			g.Tip("金币不足");
 			// Fifty at once needs VIP 5 or level 70.
-			g.Click("V_HunterSoul/QuickHuntSoul");
-			g.Click("V_HunterSoul/QuickHuntFiftyTimes");
+			g.Click("V_HunterSoul/Hunt/QuickHuntSoul");
+			g.Click("V_HunterSoul/QuickHunt/QuickHuntFiftyTimes");
 			g.Tip("等级不足，无法抽取50次");
 			Assert.Equal(1, g.Sent("^SOCKET 24-3 "));
 
-			g.Click("V_HunterSoul/CallDragonBall");
-			g.See("^V_HunterSoul/ShenlonglingNum: 12");
-			g.Click("V_HunterSoul/CallOneTime");
-			g.See("^V_HunterSoul/HunterTypeName: 辉煌宝盒");
+			g.Click("V_HunterSoul/Hunt/CallDragonBall");
+			g.See("^V_HunterSoul/CallDragon/ShenlonglingNum: 12");
+			g.Click("V_HunterSoul/CallDragon/CallOneTime");
+			g.See("^V_HunterSoul/Hunt/HunterTypeName: 辉煌宝盒");
 			g.See("^V_HunterSoul/Coin: 810");
 			Assert.Equal(1, g.Sent("^SOCKET 24-4 .*\"data\":\\{\\}"));
 			// The fourth box is past the dragon's reach.
-			g.Click("V_HunterSoul/CallDragonBall");
-			g.Click("V_HunterSoul/CallOneTime");
+			g.Click("V_HunterSoul/Hunt/CallDragonBall");
+			g.Click("V_HunterSoul/CallDragon/CallOneTime");
 			g.Tip("当前场景，不可召唤神龙！");
 			Assert.Equal(1, g.Sent("^SOCKET 24-4 "));
 			Assert.Empty(EngineHost.Errors);
@@ -49,8 +49,8 @@ public class GrowthTests
 		{
 			g.Click("V_MainScene/FightSoulBtn");
 			g.Click("V_HunterSoul/ChooseFightSoul");
-			g.See("^V_HunterSoul/BagContent: 4/150");
-			g.Click("V_HunterSoul/FightSoulListGrid/item0/Upgrade");
+			g.See("^V_HunterSoul/Fight/BagContent: 4/150");
+			g.Click("V_HunterSoul/Fight/FightSoulListGrid/item0/Upgrade");
 			g.See("^V_UpgradeFightSoul/SoulLevel: 2/35");
 			g.Click("V_UpgradeFightSoul/UpgradeBtn");
 			g.Tip("请选择要吞噬的徽章");
@@ -64,8 +64,8 @@ public class GrowthTests
 			Assert.DoesNotMatch("SoulGrid/item[23]/", g.Screen);
 
 			g.Click("V_UpgradeFightSoul/CloseBtn");
-			g.See("^V_HunterSoul/BagContent: 2/150");
-			g.See("^V_HunterSoul/FightSoulListGrid/item0/Des: 攻击\\+45");
+			g.See("^V_HunterSoul/Fight/BagContent: 2/150");
+			g.See("^V_HunterSoul/Fight/FightSoulListGrid/item0/Des: 攻击\\+45");
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
@@ -77,13 +77,13 @@ public class GrowthTests
 		{
 			g.Click("V_MainScene/FightSoulBtn");
 			g.Click("V_HunterSoul/EquipFightSoul");
-			g.Click("V_Squad/FightSoulT/Souls0/AddBtn");
+			g.Click("V_Squad/MainPanel/FightSoulT/Souls0/AddBtn");
 			g.See("^V_SoulList/SoulListGrid/item1/SoulName: 生命徽章");
 			g.Click("V_SoulList/SoulListGrid/item1/Upgrade");
-			g.See("^V_Squad/FightSoulT/Souls0/SoulT/SoulName: .*生命徽章");
+			g.See("^V_Squad/MainPanel/FightSoulT/Souls0/SoulT/SoulName: .*生命徽章");
 			Assert.Equal(1, g.Sent("^SOCKET 18-10 .*\"user_hero_id\":\"101\", \"new_user_item_id\":\"24002\", \"old_user_item_id\":\"0\", \"position\":\"0\""));
 
-			g.Click("V_Squad/FightSoulT/Souls1/AddBtn");
+			g.Click("V_Squad/MainPanel/FightSoulT/Souls1/AddBtn");
 			g.See("^V_SoulList/SoulListGrid/item1/EquippedOn: 装备于少年英雄");
 			g.Click("V_SoulList/SoulListGrid/item1/Upgrade");
 			g.Tip("同类型徽章只能装备一个");
@@ -99,14 +99,14 @@ public class GrowthTests
 		{
 			g.Click("V_MainScene/DestinyBtn");
 			g.See("^V_Destiny/NeededStar: 需       X30");
-			g.See("^V_Destiny/DestinyMiddleName: 天璇");
+			g.See("^V_Destiny/DestinyMiddle/DestinyMiddleName: 天璇");
 			g.Server.SetReply("24-1", "{\"code\":0,\"content\":{\"destiny_id\":\"3\",\"destinystars\":\"6\",\"buffdata\":[]}}");
-			g.Click("V_Destiny/DestinyMiddleClick");
+			g.Click("V_Destiny/DestinyMiddle/DestinyMiddleClick");
 			g.See("^V_Destiny/Life: \\+1800");
-			g.See("^V_Destiny/DestinyMiddleName: 天玑", 15);
+			g.See("^V_Destiny/DestinyMiddle/DestinyMiddleName: 天玑", 15);
 			g.See("^V_Destiny/Copper: 115000");
-			g.See("^V_Destiny/DestinyMiddleClick \\*", 15);
-			g.Click("V_Destiny/DestinyMiddleClick");
+			g.See("^V_Destiny/DestinyMiddle/DestinyMiddleClick \\*", 15);
+			g.Click("V_Destiny/DestinyMiddle/DestinyMiddleClick");
 			g.Tip("副本星数不足，无法点亮");
 			Assert.Equal(1, g.Sent("^SOCKET 24-2 "));
 			Assert.Empty(EngineHost.Errors);
@@ -222,8 +222,8 @@ public class GrowthTests
 			g.Got("^SOCKET " + "26-12 ");
 
 			g.Click("V_PetMain/PetBagBtn");
-			g.See("^V_PetBag/PetListGrid/item3/PetName: 冰霜狐");
-			g.Click("V_PetBag/PetListGrid/item0/IconBtn");
+			g.See("^V_PetBag/BagT/PetListGrid/item3/PetName: 冰霜狐");
+			g.Click("V_PetBag/BagT/PetListGrid/item0/IconBtn");
 			g.See("^V_PetDetailInfo/PetLevel: 5");
 			g.See("^V_PetDetailInfo/SkillGrid/item1/SkillName: 强攻");
 			Assert.DoesNotContain("V_PetDetailInfo/UnloadBtn", g.Screen);
@@ -231,9 +231,10 @@ public class GrowthTests
 			g.Click("V_PetBag/ExpandBtn");
 			g.Click("TipsPanelT(Clone)/ConfirmBtn");
 			g.See("^V_PetBag/BagContent: 4/25");
-			g.Click("V_PetBag/PatchListGrid/item1/CombineBtn");
+			g.Click("V_PetBag/PatchBtn");
+			g.Click("V_PetBag/PatchT/PatchListGrid/item1/CombineBtn");
 			g.Tip("碎片数量不足");
-			g.Click("V_PetBag/PatchListGrid/item0/CombineBtn");
+			g.Click("V_PetBag/PatchT/PatchListGrid/item0/CombineBtn");
 			g.Tip("合成成功");
 			Assert.Equal(1, g.Sent("^SOCKET 26-8 .*\"user_item_id\":\"26003\""));
 			Assert.Equal(0, g.Sent("^SOCKET 26-8 .*26004"));
@@ -277,30 +278,30 @@ public class GrowthTests
 		using (Game g = new Game().Home())
 		{
 			g.Click("V_MainScene/RefineBtn");
-			g.Click("V_Refine/RefineBtn");
+			g.Click("V_Refine/TabObjs0/RefineBtn");
 			g.Tip("请选择需要炼化的精灵、装备或宝物");
-			g.Click("V_Refine/TypeAddBtns1");
-			g.See("^V_Refine/IconLabels2: .*玄铁头盔");
-			g.Click("V_Refine/IconBtns0");
+			g.Click("V_Refine/TabObjs0/TypeAddBtns1");
+			g.See("^V_Refine/TabObjs0/IconLabels2: .*玄铁头盔");
+			g.Click("V_Refine/TabObjs0/IconBtns0");
 			g.See("^V_RefineChoose/SelectNums: 3/5");
 			g.Click("V_RefineChoose/Grid/GoodItem(Clone)[1]/Check");
 			g.See("^V_RefineChoose/SelectNums: 2/5");
 			g.Click("V_RefineChoose/ConfirmBtn");
-			g.Click("V_Refine/RefineBtn");
+			g.Click("V_Refine/TabObjs0/RefineBtn");
 			g.See("^RewardMC\\(Clone\\)/Title: 炼化成功");
 			g.See("^V_Refine/Copper: 131000");
 			Assert.Equal(1, g.Sent("^SOCKET 25-1 .*\"type\":\"1\", \"ids\":\\[ \"1001\", \"1002\" \\]"));
 
 			g.Click("RewardMC(Clone)/ConfirmBtn");
 			g.Click("V_Refine/TabBtns1");
-			g.Click("V_Refine/RebornAddBtn");
+			g.Click("V_Refine/TabObjs1/RebornAddBtn");
 			g.Click("V_RefineChoose/TabBtns0");
 			g.Click("V_RefineChoose/Grid/HeroItem(Clone)/Check");
 			g.See("^V_RefineChoose/SelectNums: 1/1");
 			g.Click("V_RefineChoose/ConfirmBtn");
-			g.See("^V_Refine/RebornName: .*赵云");
-			g.See("^V_Refine/RebornCost: 10");
-			g.Click("V_Refine/RebornBtn");
+			g.See("^V_Refine/TabObjs1/RebornIconObj/RebornName: .*赵云");
+			g.See("^V_Refine/TabObjs1/RebornCost: 10");
+			g.Click("V_Refine/TabObjs1/RebornBtn");
 			g.See("^RewardMC\\(Clone\\)/Title: 重生成功");
 			Assert.Equal(1, g.Sent("^SOCKET 25-2 .*\"type\":\"0\", \"id\":\"104\""));
 			Assert.Empty(EngineHost.Errors);

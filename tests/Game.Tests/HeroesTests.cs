@@ -62,7 +62,7 @@ public class HeroesTests
 			g.Click("V_Generals/Grid/4/LvUpBtn");
 			g.See("^V_GeneralsAdvanced/CostMoney: 5000");
 			g.See("^V_GeneralsAdvanced/ItemNums0: .*5/2");
-			g.Click("V_GeneralsAdvanced/AdvancedBtn");
+			g.Click("V_GeneralsAdvanced/RightBody/AdvancedBtn");
 			g.See("^V_GeneralsAdvanced/AdvanceSuccessPanel\\(Clone\\)/ForwardLevel: \\+1");
 			g.Got("^SOCKET 18-2 ");
 			g.Got("\"user_hero_id\":\"104\"");
@@ -114,12 +114,12 @@ public class HeroesTests
 		{
 			g.Click("V_GameMenu/BattleArrayBtn");
 			g.Click(Icon + "[2]/Icon/IconBtn");
-			g.See("^V_Squad/HeroName: .*张飞");
-			g.Click("V_Squad/HeroInfoBtn");
+			g.See("^V_Squad/MainPanel/HeroName: .*张飞");
+			g.Click("V_Squad/MainPanel/HeroInfoBtn");
 			g.Click("V_HeroInfo/ReplaceBtn");
 			g.See("^V_ChangeHero/ItemGroup/0/Name: .*赵云");
 			g.Click("V_ChangeHero/ItemGroup/0/UpBtn");
-			g.See("^V_Squad/HeroName: .*赵云");
+			g.See("^V_Squad/MainPanel/HeroName: .*赵云");
 			g.Got("^SOCKET 18-9 .*\"site\":\\[ \"10001\", \"10002\", \"10004\", \"0\", \"0\", \"0\" \\]");
 
 			g.Click(Icon + "[3]/AddObj/AddBtn");
@@ -173,7 +173,7 @@ public class HeroesTests
 			g.See("换阵成功！");
 			g.Got("^SOCKET 18-9 .*\"site\":\\[ \"10002\", \"10001\", \"0\", \"0\", \"10003\", \"0\" \\]");
 			g.Click(Icon + "[4]/Icon/IconBtn");
-			g.See("^V_Squad/HeroName: .*张飞");
+			g.See("^V_Squad/MainPanel/HeroName: .*张飞");
 			Assert.Equal(1, g.Sent("^SOCKET 18-9 "));
 			Assert.Empty(EngineHost.Errors);
 		}
@@ -185,19 +185,19 @@ public class HeroesTests
 		using (Game g = new Game().Home())
 		{
 			g.Click("V_GameMenu/BattleArrayBtn");
-			g.Click("V_Squad/EquipT/Equips4/AddBtn");
+			g.Click("V_Squad/MainPanel/EquipT/Equips4/AddBtn");
 			g.See("^V_ChangeEquip/Title: 更换精灵宝物");
 			g.Click("V_ChangeEquip/ReturnBtn");
-			g.Click("V_Squad/EquipT/Equips0/IconBtn");
+			g.Click("V_Squad/MainPanel/EquipT/Equips0/IconBtn");
 			g.Click("V_EquipInfo/ReplaceBtn");
 			g.See("^V_ChangeEquip/Title: 更换精灵装备");
 			g.See("^V_ChangeEquip/Grid/2/Name: .*铁剑");
 			g.Click("V_ChangeEquip/Grid/2/Btns2");
-			g.See("^V_Squad/EquipT/Equips0/Icon/Name: .*铁剑");
+			g.See("^V_Squad/MainPanel/EquipT/Equips0/Icon/Name: .*铁剑");
 			g.Got("^SOCKET 18-6 .*\"user_hero_id\":\"101\", \"new_user_item_id\":\"203\", \"old_user_item_id\":\"201\"");
 
 			g.Server.SetReply("18-6", "{\"code\":0,\"content\":{\"herolist\":[{\"action\":\"update\",\"id\":\"101\",\"hero_id\":\"10001\",\"position\":\"0\",\"equipdata\":[],\"treasuredata\":[[\"170301\",\"301\",\"2\"]],\"forwardlevel\":\"1\",\"strengthlevel\":\"30\"}],\"itemlist\":[{\"action\":\"update\",\"id\":\"203\",\"item_id\":\"170203\",\"type\":\"1\",\"hero_id\":\"0\",\"count\":\"1\"}]}}");
-			g.Click("V_Squad/EquipT/Equips0/IconBtn");
+			g.Click("V_Squad/MainPanel/EquipT/Equips0/IconBtn");
 			g.Click("V_EquipInfo/UnloadBtn");
 			g.Until(() => !g.Screen.Contains("Equips0/Icon/"), "unload");
 			g.Got("\"new_user_item_id\":\"\", \"old_user_item_id\":\"203\"");
@@ -216,9 +216,9 @@ public class HeroesTests
 			g.See("^V_ViewOtherSquad/OtherUserName: .*孙策");
 			g.Got("^SOCKET 18-20 ");
 			g.Click("V_ViewOtherSquad/IconGroup/IconCopyObj(Clone)[1]/Icon/IconBtn");
-			g.See("^V_ViewOtherSquad/HeroName: .*关羽");
-			g.See("^V_ViewOtherSquad/EquipT/Equips0/Icon/StrengthLv: 8");
-			g.Click("V_ViewOtherSquad/EquipT/Equips0/IconBtn");
+			g.See("^V_ViewOtherSquad/MainPanel/HeroName: .*关羽");
+			g.See("^V_ViewOtherSquad/MainPanel/EquipT/Equips0/Icon/StrengthLv: 8");
+			g.Click("V_ViewOtherSquad/MainPanel/EquipT/Equips0/IconBtn");
 			g.See("^V_EquipInfo/StrengthLv: 等级:8/80");
 			Assert.DoesNotContain("V_EquipInfo/ReplaceBtn", g.Screen);
 			g.Click("V_EquipInfo/ConfirmBtn");
