@@ -141,10 +141,10 @@ public class PveTests
 			g.Until(() => g.Sent("^SOCKET 33-9 ") == 1, "33-9");
 			Assert.Equal(1, g.Sent("^SOCKET 33-2 "));
 
-			g.Click("V_TrialTower/MysteryLayerBtn");
-			g.See("^V_TrialTower/MysteryLayerGrid/MysteryLayerItem\\(Clone\\)\\[1\\]/challengeTimes: 2");
-			g.Click("V_TrialTower/MysteryLayerGrid/MysteryLayerItem(Clone)/challengeBtn");
-			g.See("^V_TrialTower/MysteryLayerCount: 1");
+			g.Click("V_TrialTower/MysteryLayer/MysteryLayerBtn");
+			g.See("^V_TrialTower/MysteryLayerPanel/MysteryLayerGrid/MysteryLayerItem\\(Clone\\)\\[1\\]/challengeTimes: 2");
+			g.Click("V_TrialTower/MysteryLayerPanel/MysteryLayerGrid/MysteryLayerItem(Clone)/challengeBtn");
+			g.See("^V_TrialTower/MysteryLayer/MysteryLayerCount: 1");
 			Assert.Equal(1, g.Sent("^SOCKET 33-7 .*\"name\":\"神秘守卫\""));
 			Assert.DoesNotMatch("MysteryLayerItem", g.Screen);
 			Result(g);
@@ -161,8 +161,8 @@ public class PveTests
 			g.Click("V_Activity/BloodyPalaceBtn");
 			g.See("^V_TrialTower/CurrentLayer: 第6层");
 			g.Click("V_TrialTower/SweepBtn");
-			g.See("^V_TrialTower/SweepMaxLayer: 12");
-			g.Click("V_TrialTower/SweepConfirmBtn");
+			g.See("^V_TrialTower/SweepPanel/SweepMaxLayer: 12");
+			g.Click("V_TrialTower/SweepPanel/SweepConfirmBtn");
 			g.See("^V_TrialTower/SweepCoolTime: 00:0[23]:");
 			Assert.Equal(1, g.Sent("^SOCKET 33-3 .*\"max_tower_id\":\"12\""));
 			g.Click("V_TrialTower/CancelSweepBtn");

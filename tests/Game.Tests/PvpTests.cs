@@ -198,18 +198,18 @@ public class PvpTests
 		{
 			g.See("^V_Mineral/flyTime: 飞行时间");
 			g.Click("V_Mineral/scrollView/DragonItem(Clone)/button");
-			g.See("^V_Mineral/DragonInfor/occupier_name: 庞统");
-			g.See("^V_Mineral/DragonInfor/num: 2/2");
+			g.See("^V_Mineral/DragonInfor/owner/occupier_name: 庞统");
+			g.See("^V_Mineral/DragonInfor/assit/num: 2/2");
 			g.Click("V_Mineral/DragonInfor/grabHelper");
 			g.See("^V_Mineral/grabWin/ScrollView/Item\\(Clone\\)/nickname: 法正");
 			g.Click("V_Mineral/grabWin/ScrollView/Item(Clone)/grabBtn");
-			g.Click("V_GrabFightLost/Comfirm");
+			g.Click("V_GrabFightLost/Self/Comfirm");
 			g.Got("^SOCKET 29-9 .*\"flying_id\":\"50001\", \"location\":\"1\", \"send_user_id\":\"20018\"");
 			g.Frames(3);
 			Assert.DoesNotMatch("V_GrabFightLost|V_Battle", g.Screen);
 
 			g.Click("V_Mineral/scrollView/DragonItem(Clone)[1]/button");
-			g.See("^V_Mineral/DragonInfor/occupier_name: 赵云飞");
+			g.See("^V_Mineral/DragonInfor/owner/occupier_name: 赵云飞");
 			g.Click("V_Mineral/DragonInfor/button1Spr/button1");
 			g.Click("V_Mineral/DragonInfor/button2Spr/button2");
 			g.Click("V_Mineral/promot/certainCede");
@@ -247,10 +247,10 @@ public class PvpTests
 			g.See("^V_Mineral/DragonInfor/reminedNum: 剩余数量：3");
 			g.See("^V_Mineral/DragonInfor/profit: 预计获得11880金币");
 			g.Click("V_Mineral/DragonInfor/button3Spr/button3");
-			g.See("^V_OccupyFightWin/Comfirm");
+			g.See("^V_OccupyFightWin/Self/Comfirm");
 			g.Got("^SOCKET 29-2 .*\"flying_id\":\"50005\", \"send_user_id\":\"900005\"");
 			g.See("^V_Mineral/gold: 850");
-			g.Click("V_OccupyFightWin/Comfirm");
+			g.Click("V_OccupyFightWin/Self/Comfirm");
 			g.Frames(3);
 			Assert.DoesNotMatch("V_OccupyFightWin", g.Screen);
 			Assert.Empty(EngineHost.Errors);

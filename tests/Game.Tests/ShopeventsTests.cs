@@ -109,18 +109,18 @@ public class ShopeventsTests
 			Shows(g, "V_Task/ScrollView/TaskItem(Clone)[1]/Progress", "进度：1/2");
 			Shows(g, "V_Task/CurScore", "40/");
 			g.Click("V_Task/BoxBtn1");
-			Shows(g, "V_Task/NeedIntegral", "达到60积分可以领取");
-			g.Click("V_Task/RewardBtn");
+			Shows(g, "V_Task/RewardObj/NeedIntegral", "达到60积分可以领取");
+			g.Click("V_Task/RewardObj/RewardBtn");
 			g.Click("V_Task/BoxBtn0");
-			Shows(g, "V_Task/parentItem/item(Clone)[1]/Name", ".*刷新令");
+			Shows(g, "V_Task/RewardObj/parentItem/item(Clone)[1]/Name", ".*刷新令");
 			g.Server.SetReply("16-1", Game.Reply("16-1")
 				.Replace("\"completed\"", "\"finished\""));
-			g.Click("V_Task/RewardBtn");
-			Shows(g, "V_Task/ItemIcon/Item(Clone)/Nums", "10000");
+			g.Click("V_Task/RewardObj/RewardBtn");
+			Shows(g, "V_Task/RewardObj2/ItemIcon/Item(Clone)/Nums", "10000");
 			g.Until(() => g.Sent("^SOCKET 16-1 ") == 2, "list again");
 			Settle(g);
 			g.Click("V_Task/BoxBtn0");
-			Shows(g, "V_Task/comStatu", "已领取");
+			Shows(g, "V_Task/RewardObj/comStatu", "已领取");
 			Assert.Equal(1, g.Sent("^SOCKET 16-2 .*\"dailyscore_id\":\"1\""));
 			Assert.Equal(1, g.Sent("^SOCKET 16-2 "));
 
