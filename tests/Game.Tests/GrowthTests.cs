@@ -101,12 +101,12 @@ public class GrowthTests
 			g.See("^V_Destiny/NeededStar: 需       X30");
 			g.See("^V_Destiny/DestinyMiddle/DestinyMiddleName: 天璇");
 			g.Server.SetReply("24-1", "{\"code\":0,\"content\":{\"destiny_id\":\"3\",\"destinystars\":\"6\",\"buffdata\":[]}}");
-			g.Click("V_Destiny/DestinyMiddle/DestinyMiddleClick");
+			g.Click("V_Destiny/DestinyMiddle");
 			g.See("^V_Destiny/Life: \\+1800");
 			g.See("^V_Destiny/DestinyMiddle/DestinyMiddleName: 天玑", 15);
 			g.See("^V_Destiny/Copper: 115000");
-			g.See("^V_Destiny/DestinyMiddle/DestinyMiddleClick \\*", 15);
-			g.Click("V_Destiny/DestinyMiddle/DestinyMiddleClick");
+			g.See("^V_Destiny/DestinyMiddle \\*", 15);
+			g.Click("V_Destiny/DestinyMiddle");
 			g.Tip("副本星数不足，无法点亮");
 			Assert.Equal(1, g.Sent("^SOCKET 24-2 "));
 			Assert.Empty(EngineHost.Errors);
@@ -281,7 +281,7 @@ public class GrowthTests
 			g.Click("V_Refine/TabObjs0/RefineBtn");
 			g.Tip("请选择需要炼化的精灵、装备或宝物");
 			g.Click("V_Refine/TabObjs0/TypeAddBtns1");
-			g.See("^V_Refine/TabObjs0/IconLabels2: .*玄铁头盔");
+			g.See("^V_Refine/TabObjs0/IconObjs2/IconLabels2: .*玄铁头盔");
 			g.Click("V_Refine/TabObjs0/IconBtns0");
 			g.See("^V_RefineChoose/SelectNums: 3/5");
 			g.Click("V_RefineChoose/Grid/GoodItem(Clone)[1]/Check");

@@ -46,10 +46,10 @@ public class GuildsocialTests : IDisposable
 	{
 		g.Home().Click("V_MainScene/ChatBtn");
 		g.Click("V_Chat/TabBtns3");
-		g.Click("V_Chat/TabObjs3/FeedTypeBtn2");
-		g.Type("V_Chat/TabObjs3/InputContent", "卡在登录界面");
-		g.Click("V_Chat/TabObjs3/FeedSend");
-		g.See("^V_Chat/TabObjs3/InputContent: \\[input\\] $");
+		g.Click("V_Chat/TabObjs3/FeedTabObjs0/FeedTypeBtn2");
+		g.Type("V_Chat/TabObjs3/FeedTabObjs0/InputContent", "卡在登录界面");
+		g.Click("V_Chat/TabObjs3/FeedTabObjs0/FeedSend");
+		g.See("^V_Chat/TabObjs3/FeedTabObjs0/InputContent: \\[input\\] $");
 		Assert.Equal(1, g.Sent("^HTTP feedback/create .*\"content\":\"卡在登录界面\", \"type\":\"complaint\""));
 		g.Click("V_Chat/TabObjs3/FeedTabBtn1");
 		g.See("^V_Chat/TabObjs3/FeedTabObjs1/FeedScrollview/FeedItem\\(Clone\\)\\[1\\]/Content: 您好，奖励已通过邮件补发，请查收。");
@@ -87,16 +87,16 @@ public class GuildsocialTests : IDisposable
 	public void FriendsAreListedDeletedBlockedInvitedSearchedAndUnblocked()
 	{
 		g.Home().Click("V_MainScene/FriendBtn");
-		g.See("^V_FriendsMain/FriendNum: 2/100");
-		g.See("^V_FriendsMain/FriendPanel/FriendItem\\(Clone\\)\\[1\\]/Name: 典韦");
-		g.See("^V_FriendsMain/FriendPanel/FriendItem\\(Clone\\)/State: 在线");
-		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)/GreenBtn");
+		g.See("^V_FriendsMain/Panels0/FriendNum: 2/100");
+		g.See("^V_FriendsMain/Panels0/FriendPanel/FriendItem\\(Clone\\)\\[1\\]/Name: 典韦");
+		g.See("^V_FriendsMain/Panels0/FriendPanel/FriendItem\\(Clone\\)/State: 在线");
+		g.Click("V_FriendsMain/Panels0/FriendPanel/FriendItem(Clone)/GreenBtn");
 		g.See("^V_FriendsMain/FriendCom/FriendComName: 孙尚香");
 		g.Click("V_FriendsMain/FriendCom/FriendBtn3");
 		g.See("^V_FriendsMain/DelectFriend/DelectNam: 孙尚香");
 		g.Click("V_FriendsMain/DelectFriend/DelectComfirm");
 		g.See("Tips: 删除好友成功！");
-		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)[1]/GreenBtn");
+		g.Click("V_FriendsMain/Panels0/FriendPanel/FriendItem(Clone)[1]/GreenBtn");
 		g.Click("V_FriendsMain/FriendCom/FriendBtn4");
 		g.See("Tips: 该玩家已被您加入黑名单！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-3 .*\"friend_user_id\":\"10002\""));
@@ -105,25 +105,25 @@ public class GuildsocialTests : IDisposable
 		g.Settle();
 
 		g.Click("V_FriendsMain/TabBtns1");
-		g.Click("V_FriendsMain/NewFriendPanel/FriendItem(Clone)[1]/GreenBtn");
+		g.Click("V_FriendsMain/Panels1/NewFriendPanel/FriendItem(Clone)[1]/GreenBtn");
 		g.Type("V_FriendsMain/AddFriendPanel/AddWords", "交个朋友");
 		g.Click("V_FriendsMain/AddFriendPanel/AddConfirm");
 		g.See("Tips: 邀请已发出请等待对方确认！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-2 .*\"friend_user_id\":\"10005\", \"content\":\"交个朋友\""));
-		g.Type("V_FriendsMain/SearchName", "小乔");
-		g.Click("V_FriendsMain/SearchFriend");
+		g.Type("V_FriendsMain/Panels1/SearchName", "小乔");
+		g.Click("V_FriendsMain/Panels1/SearchFriend");
 		g.Until(() => g.Sent("^SOCKET 14-7 .*\"keyword\":\"小乔\"") == 1, "search");
 		// An empty page keeps the rows and says so.
 		g.Server.SetReply("14-7", "{\"code\":0,\"content\":{\"recommendlist\":[]}}");
-		g.Click("V_FriendsMain/RefreshRecommend");
+		g.Click("V_FriendsMain/Panels1/RefreshRecommend");
 		g.See("Tips: 没有更多好友可以显示！");
-		g.See("^V_FriendsMain/NewFriendPanel/FriendItem\\(Clone\\)/Name: 小乔");
+		g.See("^V_FriendsMain/Panels1/NewFriendPanel/FriendItem\\(Clone\\)/Name: 小乔");
 		Assert.Equal(1, g.Sent("^SOCKET 14-7 .*\"keyword\":\"小乔\", \"page\":\"2\""));
 
 		g.Click("V_FriendsMain/TabBtns3");
-		g.See("^V_FriendsMain/BlackNum: 2/100");
-		g.See("^V_FriendsMain/BlackPanel/FriendItem\\(Clone\\)\\[1\\]/GreenBtn/GreenBtnLabel: 解除");
-		g.Click("V_FriendsMain/BlackPanel/FriendItem(Clone)[1]/GreenBtn");
+		g.See("^V_FriendsMain/Panels3/BlackNum: 2/100");
+		g.See("^V_FriendsMain/Panels3/BlackPanel/FriendItem\\(Clone\\)\\[1\\]/GreenBtn/GreenBtnLabel: 解除");
+		g.Click("V_FriendsMain/Panels3/BlackPanel/FriendItem(Clone)[1]/GreenBtn");
 		g.Click("V_FriendsMain/BlackAlert/BlackCancleComfirm");
 		g.See("Tips: 该玩家已被您移出黑名单！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-5 .*\"friend_user_id\":\"10005\""));
@@ -134,11 +134,11 @@ public class GuildsocialTests : IDisposable
 	{
 		g.Server.SetReply("14-1", Game.Reply("14-1").Replace("\"friendnums\":\"2\"", "\"friendnums\":\"3\""));
 		g.Home().Click("V_MainScene/FriendBtn");
-		g.See("^V_FriendsMain/FriendNum: 3/100");
+		g.See("^V_FriendsMain/Panels0/FriendNum: 3/100");
 		g.Server.SetReply("14-1", "{\"code\":0,\"content\":{\"friendlist\":[{\"id\":\"3\",\"user_id\":\"10001\",\"status\":\"friend\",\"isendurance\":\"0\",\"passseconds\":\"60\",\"frienduserinfo\":{\"user_id\":\"10005\",\"nickname\":\"小乔\",\"gender\":\"1\",\"level\":\"40\",\"strength\":\"9000\",\"hero_id\":\"10001\",\"vip\":\"0\",\"socketid\":\"1\"}}],\"friendnums\":\"3\"}}");
-		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)[2]/MoreFriend");
-		g.See("^V_FriendsMain/FriendPanel/FriendItem\\(Clone\\)\\[2\\]/Name: 小乔");
-		g.See("^V_FriendsMain/FriendPanel/FriendItem\\(Clone\\)\\[1\\]/Name: 典韦");
+		g.Click("V_FriendsMain/Panels0/FriendPanel/FriendItem(Clone)[2]/MoreFriend");
+		g.See("^V_FriendsMain/Panels0/FriendPanel/FriendItem\\(Clone\\)\\[2\\]/Name: 小乔");
+		g.See("^V_FriendsMain/Panels0/FriendPanel/FriendItem\\(Clone\\)\\[1\\]/Name: 典韦");
 		Assert.Equal(1, g.Sent("^SOCKET 14-1 .*\"page\":\"2\""));
 		Assert.DoesNotMatch("FriendItem\\(Clone\\)\\[3\\]", g.Screen);
 	}
@@ -148,21 +148,21 @@ public class GuildsocialTests : IDisposable
 	{
 		g.Home().Click("V_MainScene/FriendBtn");
 		g.See("^V_FriendsMain/RedPot/RedPotNum: 2");
-		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)[1]/BlueBtn");
-		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)/BlueBtn");
+		g.Click("V_FriendsMain/Panels0/FriendPanel/FriendItem(Clone)[1]/BlueBtn");
+		g.Click("V_FriendsMain/Panels0/FriendPanel/FriendItem(Clone)/BlueBtn");
 		g.See("Tips: 成功赠送1点体力！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-11 "));
 		Assert.Equal(1, g.Sent("^SOCKET 14-11 .*\"friend_user_id\":\"10002\""));
 		g.Click("V_FriendsMain/TabBtns2");
-		g.See("^V_FriendsMain/GetPowerRemain: 8");
-		g.See("^V_FriendsMain/PowerScroll/FriendItem\\(Clone\\)/State: 今天");
-		g.See("^V_FriendsMain/PowerScroll/FriendItem\\(Clone\\)\\[1\\]/State: 昨天");
-		g.Click("V_FriendsMain/PowerScroll/FriendItem(Clone)[1]/OtherBtn");
+		g.See("^V_FriendsMain/Panels2/GetPowerRemain: 8");
+		g.See("^V_FriendsMain/Panels2/PowerScroll/FriendItem\\(Clone\\)/State: 今天");
+		g.See("^V_FriendsMain/Panels2/PowerScroll/FriendItem\\(Clone\\)\\[1\\]/State: 昨天");
+		g.Click("V_FriendsMain/Panels2/PowerScroll/FriendItem(Clone)[1]/OtherBtn");
 		g.See("Tips: 成功领取1点体力！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-12 .*\"user_endurance_id\":\"502\""));
 		g.Settle();
 		int lists = g.Sent("^SOCKET 14-10 ");
-		g.Click("V_FriendsMain/GetAllPower");
+		g.Click("V_FriendsMain/Panels2/GetAllPower");
 		g.Tip("一键领取成功！");
 		Assert.Equal(1, g.Sent("^SOCKET 14-13 "));
 		g.Until(() => g.Sent("^SOCKET 14-10 .*\"page\":\"1\"") == lists + 1, "the list from page 1");
@@ -172,7 +172,7 @@ public class GuildsocialTests : IDisposable
 	public void AFriendIsChallengedAfterTheCountsAreShown()
 	{
 		g.Home().Click("V_MainScene/FriendBtn");
-		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)[1]/GreenBtn");
+		g.Click("V_FriendsMain/Panels0/FriendPanel/FriendItem(Clone)[1]/GreenBtn");
 		g.Click("V_FriendsMain/FriendCom/FriendBtn2");
 		g.See("^V_FriendsMain/FriendChallenge/FriendRemain: 3");
 		g.See("^V_FriendsMain/FriendChallenge/CanChallenge: 5");
@@ -181,7 +181,7 @@ public class GuildsocialTests : IDisposable
 		Assert.Equal(1, g.Sent("^SOCKET 14-14 .*\"friend_user_id\":\"10003\""));
 		Assert.Equal(1, g.Sent("^SOCKET 14-15 .*\"round\":\"1\", \"friend_user_id\":\"10003\""));
 		g.Click("V_Battle/ResultBt");
-		g.See("^V_FriendsMain/FriendNum: 2/100");
+		g.See("^V_FriendsMain/Panels0/FriendNum: 2/100");
 	}
 
 	[Fact]
@@ -426,7 +426,7 @@ public class GuildsocialTests : IDisposable
 	public void DeletingAFriendSendsTheForceField()
 	{
 		g.Home().Click("V_MainScene/FriendBtn");
-		g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)/GreenBtn");
+		g.Click("V_FriendsMain/Panels0/FriendPanel/FriendItem(Clone)/GreenBtn");
 		g.Click("V_FriendsMain/FriendCom/FriendBtn3");
 		g.Click("V_FriendsMain/DelectFriend/DelectComfirm");
 		g.See("Tips: 删除好友成功！");

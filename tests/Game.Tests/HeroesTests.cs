@@ -61,7 +61,7 @@ public class HeroesTests
 			g.See("^SystemTips\\(Clone\\)/Tips: 4星精灵开启进阶");
 			g.Click("V_Generals/Grid/4/LvUpBtn");
 			g.See("^V_GeneralsAdvanced/CostMoney: 5000");
-			g.See("^V_GeneralsAdvanced/ItemNums0: .*5/2");
+			g.See("^V_GeneralsAdvanced/Items0/ItemNums0: .*5/2");
 			g.Click("V_GeneralsAdvanced/RightBody/AdvancedBtn");
 			g.See("^V_GeneralsAdvanced/AdvanceSuccessPanel\\(Clone\\)/ForwardLevel: \\+1");
 			g.Got("^SOCKET 18-2 ");
@@ -211,7 +211,7 @@ public class HeroesTests
 		using (Game g = new Game().Home())
 		{
 			g.Click("V_MainScene/FriendBtn");
-			g.Click("V_FriendsMain/FriendPanel/FriendItem(Clone)/GreenBtn");
+			g.Click("V_FriendsMain/Panels0/FriendPanel/FriendItem(Clone)/GreenBtn");
 			g.Click("V_FriendsMain/FriendCom/FriendBtn1");
 			g.See("^V_ViewOtherSquad/OtherUserName: .*孙策");
 			g.Got("^SOCKET 18-20 ");

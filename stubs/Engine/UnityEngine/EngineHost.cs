@@ -392,18 +392,34 @@ namespace UnityEngine
 		}
 
 		// "Class/Parent > Fields" lines: the objects of these fields sit inside Parent's ("-Parent": it starts inactive); Parent is a field
-		// (itself inside its own Parent if it has one) or an element of an array field declared before these (Field0, Field1...).
-		static GameObject Holder(Component c, Type k, GameObject g, string field)
+		// (itself inside its own Parent if it has one) or an element of an array field (Field0, Field1...); for an array Parent and array
+		// Fields, element i of each sits in Parent's element i; a Field such as Name1 is element 1 of array Name alone.
+		static GameObject Holder(Component c, Type k, GameObject g, string field, int i = -1)
 		{
 			string[] p;
+			if (i >= 0 && prefabs != null && prefabs.ContainsKey(k.Name + ">" + field + i)) field += i;
 			if (prefabs == null || !prefabs.TryGetValue(k.Name + ">" + field, out p)) return g;
 			string name = p[0].TrimStart('-'), array = name.TrimEnd("0123456789".ToCharArray());
 			FieldInfo f = k.GetField(name);
-			object v = f == null ? ((Array)k.GetField(array).GetValue(c)).GetValue(int.Parse(name.Substring(array.Length))) : f.GetValue(c);
+			if (f != null && f.FieldType.IsArray) { name += i; f = null; }
+			object v = f == null ? Made(c, k, k.GetField(array), g).GetValue(int.Parse(name.Substring(array.Length))) : f.GetValue(c);
 			if (v == null || v is Object && (Object)v == null) f.SetValue(c, v = Child(Holder(c, k, g, name), name, f.FieldType));
 			GameObject h = v is Component ? ((Component)v).gameObject : (GameObject)v;
-			if (p[0] != name) h.self = false;
+			if (p[0][0] == '-') h.self = false;
 			return h;
+		}
+
+		// An array field's objects: N of them ("Class.Field: N" lines, else the default), each inside its holder.
+		static Array Made(Component c, Type k, FieldInfo f, GameObject g)
+		{
+			string[] n;
+			int size;
+			if (prefabs == null || !prefabs.TryGetValue(k.Name + "." + f.Name, out n) || !int.TryParse(n[0], out size)) size = PlaceholderArraySize;
+			Array a = (Array)f.GetValue(c) ?? Array.CreateInstance(f.FieldType.GetElementType(), size);
+			f.SetValue(c, a);
+			for (int i = 0; i < a.Length; i++)
+				if (a.GetValue(i) == null) a.SetValue(Child(Holder(c, k, g, f.Name, i), f.Name + i, f.FieldType.GetElementType()), i);
+			return a;
 		}
 
 		static void Carry(GameObject g, string key)
@@ -476,26 +492,17 @@ namespace UnityEngine
 				{
 					Type ft = f.FieldType, et = Elem(ft);
 					object v = f.GetValue(c);
-					GameObject h = Holder(c, k, g, f.Name);
 					if (Fillable(ft))
 					{
-						if (v == null || v is Object && (Object)v == null) f.SetValue(c, Child(h, f.Name, ft));
+						if (v == null || v is Object && (Object)v == null) f.SetValue(c, Child(Holder(c, k, g, f.Name), f.Name, ft));
 						// "Class/-Field >" lines: that field's object starts inactive (with or without fields inside).
 						if (prefabs != null && prefabs.ContainsKey(k.Name + ">-" + f.Name)) { object o = f.GetValue(c); (o as GameObject ?? ((Component)o).go).self = false; }
 					}
-					else if (ft.IsArray && Fillable(et))
-					{
-						string[] n;
-						int size;
-						if (prefabs == null || !prefabs.TryGetValue(k.Name + "." + f.Name, out n) || !int.TryParse(n[0], out size)) size = PlaceholderArraySize;
-						Array a = (Array)v ?? Array.CreateInstance(et, size);
-						for (int i = 0; i < a.Length; i++) if (a.GetValue(i) == null) a.SetValue(Child(h, f.Name + i, et), i);
-						f.SetValue(c, a);
-					}
+					else if (ft.IsArray && Fillable(et)) Made(c, k, f, g);
 					else if (IsList(ft) && Fillable(et))
 					{
 						IList l = (IList)v ?? (IList)Activator.CreateInstance(ft);
-						for (int i = l.Count; i < PlaceholderArraySize; i++) l.Add(Child(h, f.Name + i, et));
+						for (int i = l.Count; i < PlaceholderArraySize; i++) l.Add(Child(Holder(c, k, g, f.Name), f.Name + i, et));
 						f.SetValue(c, l);
 					}
 				}
