@@ -183,7 +183,7 @@ public class GrowthTests
 			g.Click("V_PetMain/EatExecuteBtn");
 			g.Tip("请选择要喂养的宠物！");
 			g.Click("V_PetMain/AddSacrifctBtn");
-			g.Click("V_PetList/PetListGrid/item2/ChooseBtn");
+			g.Click("V_PetList/PetListGrid/item2/SelectStateT/ChooseBtn");
 			g.See("^V_PetList/GotSkillPoint: 3");
 			g.Click("V_PetList/ConfirmBtn");
 			g.See("^V_PetMain/EatSkillPoint: 3");
@@ -209,9 +209,9 @@ public class GrowthTests
 			g.Click("V_MainScene/PetBtn");
 			g.See("^V_PetMain/PetName: 火焰狐");
 			g.Click("V_PetMain/AddPets0");
-			g.Click("V_PetList/PetListGrid/item2/ChooseBtn");
+			g.Click("V_PetList/PetListGrid/item2/SelectStateT/ChooseBtn");
 			g.Tip("同类宠物只能上阵一只");
-			g.Click("V_PetList/PetListGrid/item3/ChooseBtn");
+			g.Click("V_PetList/PetListGrid/item3/SelectStateT/ChooseBtn");
 			g.Got("^SOCKET " + "26-2 .*\"user_pet_id\":\"2604\", \"position\":\"0\"");
 			g.Click("V_PetMain/AddPets6");
 			g.Click("V_PetDetailInfo/UnloadBtn");
@@ -232,9 +232,9 @@ public class GrowthTests
 			g.Click("TipsPanelT(Clone)/ConfirmBtn");
 			g.See("^V_PetBag/BagContent: 4/25");
 			g.Click("V_PetBag/PatchBtn");
-			g.Click("V_PetBag/PatchT/PatchListGrid/item1/CombineBtn");
+			g.Click("V_PetBag/PatchT/PatchListGrid/item1/PatchT/CombineBtn");
 			g.Tip("碎片数量不足");
-			g.Click("V_PetBag/PatchT/PatchListGrid/item0/CombineBtn");
+			g.Click("V_PetBag/PatchT/PatchListGrid/item0/PatchT/CombineBtn");
 			g.Tip("合成成功");
 			Assert.Equal(1, g.Sent("^SOCKET 26-8 .*\"user_item_id\":\"26003\""));
 			Assert.Equal(0, g.Sent("^SOCKET 26-8 .*26004"));
