@@ -187,10 +187,10 @@ INSERT INTO sg_destiny VALUES
  (4, '天权', 20000, '50', '9|80', 3, 5),
  (5, '玉衡', 25000, '60', '5|30,7|300', 4, 0);
 INSERT INTO sg_aster VALUES (1, 'aster_1'), (2, 'aster_2'), (3, 'aster_3'), (4, 'aster_4'), (5, 'aster_5'), (6, 'aster_6'), (7, 'aster_7'), (8, 'aster_8');
-INSERT INTO sg_hero (id, name, intro, headpic, stars, type, gender, quality, color, nation) VALUES
- (190001, '关羽', '义薄云天的名将', 'head_guanyu', 5, 0, 1, 18, 5, 1),
- (190002, '张飞', '勇猛无双的名将', 'head_zhangfei', 4, 0, 1, 15, 4, 1),
- (190003, '赵云', '一身是胆的名将', 'head_zhaoyun', 5, 0, 1, 18, 5, 1);
+INSERT INTO sg_hero (id, name, intro, headpic, stars, type, gender, quality, color, nation, normal_skill_id, angry_skill_id) VALUES
+ (190001, '关羽', '义薄云天的名将', 'head_guanyu', 5, 0, 1, 18, 5, 1, 17001, 17002),
+ (190002, '张飞', '勇猛无双的名将', 'head_zhangfei', 4, 0, 1, 15, 4, 1, 17001, 17002),
+ (190003, '赵云', '一身是胆的名将', 'head_zhaoyun', 5, 0, 1, 18, 5, 1, 17001, 17002);
 INSERT INTO sg_star VALUES
  (190001, 1901, '01|1|50,02|1|30,03|1|30,04|1|100,01|1|80,02|1|50,03|1|50,04|1|200,01|1|120,02|1|80', 'guanyu'),
  (190002, 1901, '04|1|100,01|1|50,02|1|30,03|1|30,04|1|200,01|1|80,02|1|50,03|1|50,04|1|300,01|1|120', 'zhangfei'),
