@@ -22,7 +22,16 @@ public sealed class Game : IDisposable
 
 	public Game(bool start = true)
 	{
-		int http = FreePort(), socket = FreePort();
+		int http, socket;
+		// A port found free can be taken again before the server binds it: then try other ones.
+		for (int tries = 0; ; tries++)
+		{
+			http = FreePort();
+			socket = FreePort();
+			Server = new StandInServer(Path.Combine(Repo, "stubs", "GameServer", "replies"), http, socket);
+			try { Server.Start(); break; }
+			catch (Exception) when (tries < 5) { Server.Stop(); }
+		}
 		string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		foreach (string f in Directory.GetFiles(Path.Combine(Repo, "StreamingAssets")))
@@ -34,8 +43,6 @@ public sealed class Game : IDisposable
 		}
 		Environment.SetEnvironmentVariable("GAME_STREAMING_ASSETS", dir);
 		Environment.SetEnvironmentVariable("GAME_PERSISTENT_DATA", Path.Combine(dir, "persistent"));
-		Server = new StandInServer(Path.Combine(Repo, "stubs", "GameServer", "replies"), http, socket);
-		Server.Start();
 		EngineHost.Reset();
 		EngineHost.FixedDelta = 0.05f;
 		if (start) Root = new GameObject("MainCore").AddComponent(typeof(MainCore)) as MainCore;
