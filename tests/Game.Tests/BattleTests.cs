@@ -16,9 +16,9 @@ public class BattleTests
 		using (Game g = new Game())
 		{
 			g.Server.SetReply("11-1", Reply("11-1", "\"level\":\"60\"", "\"level\":\"1\""));
-			g.Type("V_SelfLogin/LoginName", "zhaoyun");
-			g.Type("V_SelfLogin/LoginPassword", "123456");
-			g.Click("V_SelfLogin/LoginBtn");
+			g.Type("V_SelfLogin/LoginObj/LoginName", "zhaoyun");
+			g.Type("V_SelfLogin/LoginObj/LoginPassword", "123456");
+			g.Click("V_SelfLogin/LoginObj/LoginBtn");
 			g.Click("V_Login/EnterBtn");
 			g.See("^V_Battle/V_Dialog/Content: 此路是我开，留下买路财！");
 			Assert.Equal(1, g.Sent("^SOCKET 17-2 .*\"round\":\"1\", \"copy_id\":\"1\", \"point_id\":\"1001\", \"difficulty\":\"-1\""));

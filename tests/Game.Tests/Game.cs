@@ -121,9 +121,9 @@ public sealed class Game : IDisposable
 	/// <summary>Logs in with a name and password and enters the last server (it has a role): Home.</summary>
 	public Game Home()
 	{
-		Type("V_SelfLogin/LoginName", "zhaoyun");
-		Type("V_SelfLogin/LoginPassword", "123456");
-		Click("V_SelfLogin/LoginBtn");
+		Type("V_SelfLogin/LoginObj/LoginName", "zhaoyun");
+		Type("V_SelfLogin/LoginObj/LoginPassword", "123456");
+		Click("V_SelfLogin/LoginObj/LoginBtn");
 		Click("V_Login/EnterBtn");
 		See("^V_MainScene/GeneralsBtn \\*");
 		return this;

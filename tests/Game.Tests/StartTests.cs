@@ -8,7 +8,7 @@ public class StartTests
 	{
 		using (Game g = new Game())
 		{
-			g.Click("V_SelfLogin/LoginBtn");
+			g.Click("V_SelfLogin/LoginObj/LoginBtn");
 			g.See("^V_SelfLogin/TipsLabel: 用户名或密码不能为空");
 			Assert.Equal(0, g.Sent("account/login"));
 
@@ -29,10 +29,10 @@ public class StartTests
 	{
 		using (Game g = new Game())
 		{
-			g.Click("V_SelfLogin/QuickRegisterBtn");
-			g.See("^V_SelfLogin/RegisterName: \\[input\\] guest52031");
-			g.See("^V_SelfLogin/RegisterPassword: \\[input\\] k7q2m9");
-			g.Click("V_SelfLogin/RegisterBtn");
+			g.Click("V_SelfLogin/LoginObj/QuickRegisterBtn");
+			g.See("^V_SelfLogin/RegisterObj/RegisterName: \\[input\\] guest52031");
+			g.See("^V_SelfLogin/RegisterObj/RegisterPassword: \\[input\\] k7q2m9");
+			g.Click("V_SelfLogin/RegisterObj/RegisterBtn");
 			g.See("^V_Login/Grid/0/AreaName: 一区 桃园");
 			Assert.Equal(1, g.Sent("^HTTP account/register .*guest52031"));
 			Assert.Equal(1, g.Sent("^HTTP account/step2 .*\"Uin\":\"9002\""));
@@ -45,9 +45,9 @@ public class StartTests
 		using (Game g = new Game())
 		{
 			g.Server.SetReply("account/registerarea", "{\"code\":2,\"content\":{\"beatcode\":true}}");
-			g.Type("V_SelfLogin/LoginName", "zhaoyun");
-			g.Type("V_SelfLogin/LoginPassword", "123456");
-			g.Click("V_SelfLogin/LoginBtn");
+			g.Type("V_SelfLogin/LoginObj/LoginName", "zhaoyun");
+			g.Type("V_SelfLogin/LoginObj/LoginPassword", "123456");
+			g.Click("V_SelfLogin/LoginObj/LoginBtn");
 			g.Click("V_Login/Grid/0/BgBtn");
 			g.See("^V_Login/LastAreaName: 一区 桃园");
 			g.Click("V_Login/EnterBtn");
