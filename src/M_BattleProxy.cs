@@ -152,7 +152,7 @@ public class M_BattleProxy : ModelBase {
 
 	/// <summary>
 	/// Closes the battle. The first fight of a new player goes on to the home screen; a copy fight
-	/// shows the copy screen again, a tower or snatch fight its screen.
+	/// shows the copy screen again, a tower, contest or snatch fight its screen.
 	/// </summary>
 	private void back() {
 		_root.MVCManagerInc.del_control("C_Battle");
@@ -168,6 +168,11 @@ public class M_BattleProxy : ModelBase {
 			_root.MVCManagerInc.del_control("C_TrialTower");
 			_root.MVCManagerInc.add_control("C_TrialTower", new C_TrialTower());
 			(_root.MVCManagerInc.get_model("C_TrialTower") as M_TrialTower).isBattleReturn = Won;
+		}
+		else if (NowCode == "39-5") {
+			// The contest screen is built again, so its counts come from a new 39-1.
+			_root.MVCManagerInc.del_control("C_Contest");
+			_root.MVCManagerInc.add_control("C_Contest", new C_Contest());
 		}
 		else if (NowCode == "27-3") {
 			// The raid list closes and the snatch screen shows again on the fight's tab, its pieces counted anew.

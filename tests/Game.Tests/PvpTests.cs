@@ -97,21 +97,19 @@ public class PvpTests
 			g.See("^V_Battle/ResultTitle: 战斗失败", 30);
 			g.Got("^SOCKET 39-5 .*\"type\":\"1\", \"user_id\":\"20011\"");
 			g.Click("V_Battle/ResultBt");
-			g.Click("V_Contest/SwitchBtn1");
-			g.Click("V_Contest/EnemyPanel/EnemyGrid/EnemyItem(Clone)[1]/RevengeBtn");
-			g.See("^V_Battle/ResultTitle", 30);
-			g.Got("^SOCKET 39-5 .*\"type\":\"2\", \"user_id\":\"20014\"");
-			g.Click("V_Battle/ResultBt");
-
 			g.Click("V_Contest/RewardOpenBtn");
 			g.See("^V_Contest/RewardPanel/RewardGrid/RewardItem\\(Clone\\)\\[1\\]/Ranking: 第2-10名");
 			g.Click("V_Contest/RewardPanel/RewardCloseBtn");
 			Assert.DoesNotMatch("RewardItem", g.Screen);
 
+			g.Click("V_Contest/SwitchBtn1");
+			g.Click("V_Contest/EnemyPanel/EnemyGrid/EnemyItem(Clone)[1]/RevengeBtn");
+			g.See("^V_Battle/ResultTitle", 30);
+			g.Got("^SOCKET 39-5 .*\"type\":\"2\", \"user_id\":\"20014\"");
+			// Back from the fight, the screen shows the counts of a new 39-1.
 			g.Server.SetReply("39-2", Game.Reply("39-1").Replace("\"remainchallengenums\":\"3\"", "\"remainchallengenums\":\"0\"").Replace("\"buynums\":\"0\"", "\"buynums\":\"1\""));
 			g.Server.SetReply("39-1", Game.Reply("39-1").Replace("\"remainchallengenums\":\"3\"", "\"remainchallengenums\":\"0\"").Replace("\"buynums\":\"0\"", "\"buynums\":\"1\""));
-			g.Click("V_Contest/ReturnBtn");
-			g.Click("V_Activity/FightingBtn");
+			g.Click("V_Battle/ResultBt");
 			g.See("^V_Contest/FreeChalengeTimes: 0/2");
 			g.Click("V_Contest/PlayerFightingBtn2");
 			g.See("^TipPanel\\(Clone\\)/Content: 你需要花费20\\[00ff00\\]钻石购买挑战次数");
