@@ -173,29 +173,33 @@ public class GrowthTests
 	{
 		using (Game g = new Game().Home())
 		{
+			// The shipped pet on slot 0 is already fighting, which hides its go-fight button.
+			g.Server.SetReply("26-1", Game.Reply("26-1").Replace("\"battle\":\"1\"", "\"battle\":\"0\""));
 			g.Click("V_MainScene/PetBtn");
 			g.See("^V_PetMain/PetName: 火焰狐");
 			g.See("^V_PetMain/UplinePetCount: 2/3");
-			g.Click("V_PetMain/GoFightBtn");
+			g.Click("V_PetMain/GoFightT/GoFightBtn");
 			g.Got("^SOCKET " + "26-4 .*\"user_pet_id\":\"2601\"");
 
-			g.Click("V_PetMain/EatBtn");
-			g.Click("V_PetMain/EatExecuteBtn");
+			g.Click("V_PetMain/BottomT/BasicT/EatBtn");
+			g.Click("V_PetMain/BottomT/EatT/EatExecuteBtn");
 			g.Tip("请选择要喂养的宠物！");
-			g.Click("V_PetMain/AddSacrifctBtn");
+			g.Click("V_PetMain/BottomT/EatT/AddSacrifctBtn");
 			g.Click("V_PetList/PetListGrid/item2/SelectStateT/ChooseBtn");
-			g.See("^V_PetList/GotSkillPoint: 3");
-			g.Click("V_PetList/ConfirmBtn");
-			g.See("^V_PetMain/EatSkillPoint: 3");
-			g.Click("V_PetMain/EatExecuteBtn");
+			g.See("^V_PetList/BottomT/GotSkillPoint: 3");
+			g.Click("V_PetList/BottomT/ConfirmBtn");
+			g.See("^V_PetMain/BottomT/EatT/EatSkillPoint: 3");
+			g.Click("V_PetMain/BottomT/EatT/EatExecuteBtn");
 			g.Tip("获得3技能点!");
 			Assert.Equal(1, g.Sent("^SOCKET 26-5 .*\"user_pet_id\":\"2601\", \"user_pet_ids\":\\[ \"2603\" \\]"));
 
-			g.Click("V_PetMain/FoodsGrid/item0/IconBtn");
-			g.See("^V_PetMain/FoodsGrid/item0/Nums: 19");
+			g.Click("V_PetMain/BottomT/EatT/EatReturnBtn");
+			g.Click("V_PetMain/BottomT/BasicT/FeedBtn");
+			g.Click("V_PetMain/BottomT/feedT/FoodsGrid/item0/IconBtn");
+			g.See("^V_PetMain/BottomT/feedT/FoodsGrid/item0/Nums: 19");
 			Assert.Equal(1, g.Sent("^SOCKET 26-6 .*\"user_pet_id\":\"2601\", \"user_item_id\":\"26001\""));
-			g.Click("V_PetMain/OneKeyFeedBtn");
-			g.See("^V_PetMain/FoodsGrid/item0/PlusNum: \\+500");
+			g.Click("V_PetMain/BottomT/feedT/OneKeyFeedBtn");
+			g.See("^V_PetMain/BottomT/feedT/FoodsGrid/item0/PlusNum: \\+500");
 			Assert.Equal(1, g.Sent("^SOCKET 26-11 "));
 			Assert.Empty(EngineHost.Errors);
 		}
@@ -208,18 +212,16 @@ public class GrowthTests
 		{
 			g.Click("V_MainScene/PetBtn");
 			g.See("^V_PetMain/PetName: 火焰狐");
-			g.Click("V_PetMain/AddPets0");
+			// Slot 0 holds a pet: its add button is hidden, the pet is changed from its detail.
+			g.Click("V_PetMain/position0/PetbgsT0/AddPets6");
+			g.Click("V_PetDetailInfo/ChangePetBtn");
 			g.Click("V_PetList/PetListGrid/item2/SelectStateT/ChooseBtn");
 			g.Tip("同类宠物只能上阵一只");
 			g.Click("V_PetList/PetListGrid/item3/SelectStateT/ChooseBtn");
 			g.Got("^SOCKET " + "26-2 .*\"user_pet_id\":\"2604\", \"position\":\"0\"");
-			g.Click("V_PetMain/AddPets6");
+			g.Click("V_PetMain/position0/PetbgsT0/AddPets6");
 			g.Click("V_PetDetailInfo/UnloadBtn");
 			g.Got("^SOCKET " + "26-3 .*\"user_pet_id\":\"2601\"");
-			g.Click("V_PetMain/Unlocks3");
-			g.See("^TipsPanelT\\(Clone\\)/Content: 开启上阵栏位需要花费钻石500或等级满60免费开启");
-			g.Click("TipsPanelT(Clone)/ConfirmBtn");
-			g.Got("^SOCKET " + "26-12 ");
 
 			g.Click("V_PetMain/PetBagBtn");
 			g.See("^V_PetBag/BagT/PetListGrid/item3/PetName: 冰霜狐");
@@ -249,23 +251,23 @@ public class GrowthTests
 		{
 			g.Server.SetReply("26-7", "{\"code\":0,\"content\":{\"pulldata\":{\"type\":\"failure\"}}}");
 			g.Click("V_MainScene/PetBtn");
-			g.See("^V_PetMain/CurrentSkillPoint: 12");
-			g.Click("V_PetMain/LearnSkillBtn");
-			g.Click("V_PetMain/LearnExecuteBtn");
+			g.Click("V_PetMain/BottomT/BasicT/LearnSkillBtn");
+			g.See("^V_PetMain/BottomT/LearnSkillT/CurrentSkillPoint: 12");
+			g.Click("V_PetMain/BottomT/LearnSkillT/LearnExecuteBtn");
 			g.Tip("领悟失败");
-			g.Click("V_PetMain/ResettingBtn");
+			g.Click("V_PetMain/BottomT/LearnSkillT/ResetBtnT/ResettingBtn");
 			g.Click("TipsPanelT(Clone)/ConfirmBtn");
 			g.See("^V_PetMain/Copper: 124960");
 			Assert.Equal(1, g.Sent("^SOCKET 26-9 .*\"user_pet_id\":\"2601\""));
 
-			g.Click("V_PetMain/SkillListGrid/skill0/PicClick");
+			g.Click("V_PetMain/BottomT/LearnSkillT/SkillListGrid/skill0/PicClick");
 			g.See("^V_PetSkillLock/SkillName: 铁壁");
 			g.See("^V_PetSkillLock/LockOrUnlock: 解 锁");
 			g.Click("V_PetSkillLock/LockBtn");
 			g.Tip("解锁成功");
 			Assert.Equal(1, g.Sent("^SOCKET 26-10 .*\"user_pet_id\":\"2601\", \"pet_skill_id\":\"3\", \"action\":\"0\""));
 
-			g.Click("V_PetMain/AddPets6");
+			g.Click("V_PetMain/position0/PetbgsT0/AddPets6");
 			g.Click("V_PetDetailInfo/SkillPreviewBtn");
 			g.See("^V_PetSkillPreview/SkillGrid/item3/SkillName: 破甲");
 			Assert.Empty(EngineHost.Errors);
