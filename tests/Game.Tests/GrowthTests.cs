@@ -213,15 +213,21 @@ public class GrowthTests
 			g.Click("V_MainScene/PetBtn");
 			g.See("^V_PetMain/PetName: 火焰狐");
 			// Slot 0 holds a pet: its add button is hidden, the pet is changed from its detail.
-			g.Click("V_PetMain/position0/PetbgsT0/AddPets6");
+			g.Click("V_PetMain/PetPageGrid/position0/PetbgsT0/AddPets6");
 			g.Click("V_PetDetailInfo/ChangePetBtn");
 			g.Click("V_PetList/PetListGrid/item2/SelectStateT/ChooseBtn");
 			g.Tip("同类宠物只能上阵一只");
 			g.Click("V_PetList/PetListGrid/item3/SelectStateT/ChooseBtn");
 			g.Got("^SOCKET " + "26-2 .*\"user_pet_id\":\"2604\", \"position\":\"0\"");
-			g.Click("V_PetMain/position0/PetbgsT0/AddPets6");
+			g.Click("V_PetMain/PetPageGrid/position0/PetbgsT0/AddPets6");
 			g.Click("V_PetDetailInfo/UnloadBtn");
 			g.Got("^SOCKET " + "26-3 .*\"user_pet_id\":\"2601\"");
+			// The locked slot's page is swiped to the middle, where it offers the unlock.
+			Assert.True(EngineHost.Drag(Player.Resolve("V_PetMain/PetPageGrid/position3"), Player.Resolve("V_PetMain/PetPageGrid/position0")));
+			g.Click("V_PetMain/PetPageGrid/position3/PageOpensT3/Unlocks3");
+			g.See("^TipsPanelT\\(Clone\\)/Content: 开启上阵栏位需要花费钻石500或等级满60免费开启");
+			g.Click("TipsPanelT(Clone)/ConfirmBtn");
+			g.Got("^SOCKET " + "26-12 ");
 
 			g.Click("V_PetMain/PetBagBtn");
 			g.See("^V_PetBag/BagT/PetListGrid/item3/PetName: 冰霜狐");
@@ -267,7 +273,7 @@ public class GrowthTests
 			g.Tip("解锁成功");
 			Assert.Equal(1, g.Sent("^SOCKET 26-10 .*\"user_pet_id\":\"2601\", \"pet_skill_id\":\"3\", \"action\":\"0\""));
 
-			g.Click("V_PetMain/position0/PetbgsT0/AddPets6");
+			g.Click("V_PetMain/PetPageGrid/position0/PetbgsT0/AddPets6");
 			g.Click("V_PetDetailInfo/SkillPreviewBtn");
 			g.See("^V_PetSkillPreview/SkillGrid/item3/SkillName: 破甲");
 			Assert.Empty(EngineHost.Errors);

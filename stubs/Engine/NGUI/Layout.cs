@@ -102,6 +102,17 @@ public class UICenterOnChild : MonoBehaviour {
 	}
 }
 
+// On a page of a UICenterOnChild: a drag of the page ends with that page centred (NGUI drags the scroll view, and
+// the centring on release picks the page brought to the middle).
+public class UIDragScrollView : MonoBehaviour {
+	void OnDragEnd () {
+		for (Transform t = transform.parent; t != null; t = t.parent) {
+			UICenterOnChild c = t.GetComponent<UICenterOnChild>();
+			if (c != null) { c.CenterOn(transform); return; }
+		}
+	}
+}
+
 // Moves its object's localPosition towards target, faster with higher strength.
 public class SpringPanel : MonoBehaviour {
 	public Vector3 target;
