@@ -120,23 +120,23 @@ public class GrowthTests
 		{
 			g.Click("V_MainScene/AstrologyBtn");
 			g.See("^V_Astrology/AstrologyNum: 今日占卜次数:3/16");
-			g.See("^V_Astrology/ScrollView/Item\\(Clone\\)\\[1\\]/Name: .*火焰狐");
 			// Another constellation can still be lit, so this one asks first.
 			g.Click("V_Astrology/asterBtn1");
-			g.See("^V_Astrology/tankuang5label: 有可以被点亮的星座,确定要占此星座吗？");
-			g.Click("V_Astrology/tankuang5certain");
+			g.See("^V_Astrology/tankuang5/tankuang5label: 有可以被点亮的星座,确定要占此星座吗？");
+			g.Click("V_Astrology/tankuang5/tankuang5certain");
 			g.See("^V_Astrology/AstrologyNum: 今日占卜次数:4/16");
-			g.See("^V_Astrology/curStars: 当前星数：38");
 			Assert.Equal(1, g.Sent("^SOCKET 22-2 .*\"id\":\"5\""));
 
 			g.Click("V_Astrology/RewardBtn");
-			g.Click("V_Astrology/acceptBtn");
-			g.Click("V_Astrology/accept");
+			g.See("^V_Astrology/RewardPanel/curStars: 当前星数：38");
+			g.Click("V_Astrology/RewardPanel/acceptBtn");
+			g.See("^V_Astrology/body/ScrollView/Item\\(Clone\\)\\[1\\]/Name: .*火焰狐");
+			g.Click("V_Astrology/body/accept");
 			g.Got("^SOCKET " + "22-4 ");
-			g.Click("V_Astrology/rewardrefreshBtn");
-			g.Click("V_Astrology/tankuang4certain");
-			g.See("^V_Astrology/remainNum: 剩余刷新次数：1");
-			g.See("^V_Astrology/reward_name3: .*雷霆狼");
+			g.Click("V_Astrology/RewardPanel/refreshObj/rewardrefreshBtn");
+			g.Click("V_Astrology/tankuang4/tankuang4certain");
+			g.See("^V_Astrology/RewardPanel/refreshObj/remainNum: 剩余刷新次数：1");
+			g.See("^V_Astrology/RewardPanel/reward_name3: .*雷霆狼");
 			g.See("^V_Astrology/Gold: 840");
 			Assert.Equal(1, g.Sent("^SOCKET 22-5 "));
 			Assert.Empty(EngineHost.Errors);

@@ -242,12 +242,12 @@ public class GuildsocialTests : IDisposable
 		Assert.Equal(1, g.Sent("^SOCKET 36-1 .*\"keyword\":\"虎啸\", \"page\":\"1\""));
 
 		g.Click("V_GuildCreate/CreateBtn");
-		g.Type("V_GuildCreate/GuildInputName", "   ");
-		g.Click("V_GuildCreate/GoldCreateBtn");
+		g.Type("V_GuildCreate/CreateObj/GuildInputName", "   ");
+		g.Click("V_GuildCreate/CreateObj/GoldCreateBtn");
 		g.See("Tips: 联盟名不能为空");
 		Assert.Equal(0, g.Sent("^SOCKET 36-3 "));
-		g.Type("V_GuildCreate/GuildInputName", "龙腾四海");
-		g.Click("V_GuildCreate/CoinCreateBtn");
+		g.Type("V_GuildCreate/CreateObj/GuildInputName", "龙腾四海");
+		g.Click("V_GuildCreate/CreateObj/CoinCreateBtn");
 		g.See("Tips: 创建成功");
 		g.See("^V_GuildMain/GuildExp: 1500/3000");
 		g.See("^V_GuildMain/Post: 团长");

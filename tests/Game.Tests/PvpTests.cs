@@ -138,7 +138,7 @@ public class PvpTests
 			g.See("^V_Battle/ResultTitle: 战斗胜利");
 			g.Got("^SOCKET 27-3 .*\"item_id\":\"27111\", \"army_id\":\"900101\".*\"isnpc\":\"1\"");
 			g.Click("V_Battle/ResultBt");
-			g.See("^V_Treasure/ContentGrid/TreasureMC\\(Clone\\)\\[1\\]/IconMC/IconMC\\(Clone\\)/Num: 1");
+			g.See("^V_Treasure/ContentGrid/TreasureMC\\(Clone\\)\\[1\\]/IconMC/IconMC\\(Clone\\)/NumBg/Num: 1");
 			Assert.DoesNotContain("V_TreasureRobList", g.Screen);
 
 			g.Click("V_Treasure/IconGrid/IconMC(Clone)[1]/IconBtn");
@@ -148,8 +148,9 @@ public class PvpTests
 			g.Click("V_Treasure/IconGrid/IconMC(Clone)/IconBtn");
 			g.Click("V_Treasure/CombineBtn");
 			g.See("Tips: 合成成功，获得\\[00ffff\\]青龙偃月刀");
-			g.See("^V_Treasure/IconGrid/IconMC\\(Clone\\)/Num: 1");
-			g.See("^V_Treasure/ContentGrid/TreasureMC\\(Clone\\)/IconMC/IconMC\\(Clone\\)/Num: 0");
+			g.See("^V_Treasure/IconGrid/IconMC\\(Clone\\)/NumBg/Num: 1");
+			// None held: the piece's count badge is hidden.
+			Assert.DoesNotMatch("V_Treasure/ContentGrid/TreasureMC\\(Clone\\)/IconMC/IconMC\\(Clone\\)/NumBg", g.Screen);
 
 			g.Click("V_Treasure/AvoidWarBtn");
 			g.See("^V_Treasure/AvoidWarMC\\(Clone\\)/PropNum: 2");
