@@ -265,7 +265,7 @@ public class GuildsocialTests : IDisposable
 		g.See("Tips: 团长不能退出军团，请先转让军团长");
 		string j = "V_GuildMember/JunwuPanel(Clone)", jp = "^V_GuildMember/JunwuPanel\\(Clone\\)";
 		g.Click("V_GuildMember/Grid/MemberItem(Clone)[2]/Btn");
-		g.See(jp + "/BtnLabels2: 任命副团长");
+		g.See(jp + "/Btns2/BtnLabels2: 任命副团长");
 		g.Click(j + "/Btns2");
 		g.See("^V_GuildMember/Grid/MemberItem\\(Clone\\)\\[2\\]/Post: 副团长");
 		Assert.Equal(1, g.Sent("^SOCKET 36-6 .*\"user_id\":\"10003\", \"type\":\"appoint\""));
@@ -276,7 +276,7 @@ public class GuildsocialTests : IDisposable
 		g.See("^V_GuildMember/MemberNum: 2/20");
 		Assert.Equal(1, g.Sent("^SOCKET 36-6 .*\"user_id\":\"10003\", \"type\":\"remove\""));
 		g.Click("V_GuildMember/Grid/MemberItem(Clone)[1]/Btn");
-		g.See(jp + "/BtnLabels2: 职位罢免");
+		g.See(jp + "/Btns2/BtnLabels2: 职位罢免");
 		g.Click(j + "/Btns0");
 		g.See("^V_Battle/ResultTitle: 战斗胜利", 30);
 		Assert.Equal(1, g.Sent("^SOCKET 36-30 .*\"user_id\":\"10002\""));
@@ -309,7 +309,7 @@ public class GuildsocialTests : IDisposable
 		g.See("Tips: 只有团长和副团长才能审核");
 		Assert.Equal(0, g.Sent("^SOCKET 36-7 "));
 		g.Click("V_GuildMember/Grid/MemberItem(Clone)/Btn");
-		g.See("^V_GuildMember/JunwuPanel\\(Clone\\)/BtnLabels0: 退出军团");
+		g.See("^V_GuildMember/JunwuPanel\\(Clone\\)/Btns0/BtnLabels0: 退出军团");
 		g.Click("V_GuildMember/JunwuPanel(Clone)/Btns0");
 		g.See("Tips: 已退出军团");
 		g.Click("V_MainScene/GuildBtn");
@@ -417,7 +417,7 @@ public class GuildsocialTests : IDisposable
 		InGuild("1");
 		g.Click("V_GuildMain/BtnMenu/MembersBtn");
 		g.Click("V_GuildMember/Grid/MemberItem(Clone)[1]/Btn");
-		g.See("^V_GuildMember/JunwuPanel\\(Clone\\)/BtnLabels2: 私聊");
+		g.See("^V_GuildMember/JunwuPanel\\(Clone\\)/Btns2/BtnLabels2: 私聊");
 		g.Click("V_GuildMember/JunwuPanel(Clone)/Btns2");
 		g.See("^V_Chat/SendObj/SendName: \\[input\\] 孙尚香");
 	}
