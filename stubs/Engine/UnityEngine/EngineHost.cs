@@ -403,10 +403,8 @@ namespace UnityEngine
 			FieldInfo f = k.GetField(name);
 			if (f != null && f.FieldType.IsArray) { name += i; f = null; }
 			object v = f == null ? Made(c, k, k.GetField(array), g).GetValue(int.Parse(name.Substring(array.Length))) : f.GetValue(c);
-			if (v == null || v is Object && (Object)v == null) f.SetValue(c, v = Child(Holder(c, k, g, name), name, f.FieldType));
-			GameObject h = v is Component ? ((Component)v).gameObject : (GameObject)v;
-			if (p[0][0] == '-') h.self = false;
-			return h;
+			if (v == null || v is Object && (Object)v == null) { f.SetValue(c, v = Child(Holder(c, k, g, name), name, f.FieldType)); StartOff(k, name, v); }
+			return v is Component ? ((Component)v).gameObject : (GameObject)v;
 		}
 
 		// An array field's objects: N of them ("Class.Field: N" lines, else the default), each inside its holder.
@@ -418,8 +416,19 @@ namespace UnityEngine
 			Array a = (Array)f.GetValue(c) ?? Array.CreateInstance(f.FieldType.GetElementType(), size);
 			f.SetValue(c, a);
 			for (int i = 0; i < a.Length; i++)
-				if (a.GetValue(i) == null) a.SetValue(Child(Holder(c, k, g, f.Name, i), f.Name + i, f.FieldType.GetElementType()), i);
+				if (a.GetValue(i) == null)
+				{
+					a.SetValue(Child(Holder(c, k, g, f.Name, i), f.Name + i, f.FieldType.GetElementType()), i);
+					StartOff(k, f.Name, a.GetValue(i));
+					StartOff(k, f.Name + i, a.GetValue(i));
+				}
 			return a;
+		}
+
+		// "Class/-Field >" lines (with or without fields inside): that field's object, an array's elements or FieldN alone, starts inactive.
+		static void StartOff(Type k, string name, object o)
+		{
+			if (prefabs != null && prefabs.ContainsKey(k.Name + ">-" + name)) (o as GameObject ?? ((Component)o).go).self = false;
 		}
 
 		static void Carry(GameObject g, string key)
@@ -494,9 +503,7 @@ namespace UnityEngine
 					object v = f.GetValue(c);
 					if (Fillable(ft))
 					{
-						if (v == null || v is Object && (Object)v == null) f.SetValue(c, Child(Holder(c, k, g, f.Name), f.Name, ft));
-						// "Class/-Field >" lines: that field's object starts inactive (with or without fields inside).
-						if (prefabs != null && prefabs.ContainsKey(k.Name + ">-" + f.Name)) { object o = f.GetValue(c); (o as GameObject ?? ((Component)o).go).self = false; }
+						if (v == null || v is Object && (Object)v == null) { f.SetValue(c, v = Child(Holder(c, k, g, f.Name), f.Name, ft)); StartOff(k, f.Name, v); }
 					}
 					else if (ft.IsArray && Fillable(et)) Made(c, k, f, g);
 					else if (IsList(ft) && Fillable(et))
