@@ -291,8 +291,8 @@ public class M_FriendsMain : ModelBase
 		JSONNode Result = (e.Data as JSONNode)["content"];
 
 		// Page 1 replaces the cached list and later pages append to it. Paging therefore depends
-		// on FriendPage being reset to 1 before any full refresh, as the delete handler and tab
-		// switch do.
+		// on FriendPage being reset to 1 before any full refresh, as the delete, block and unblock
+		// handlers and the tab switch do.
 		if(FriendPage == 1)
 			friendList[0] = Result["friendlist"] as JSONArray;
 		else
@@ -323,6 +323,7 @@ public class M_FriendsMain : ModelBase
 	public void Php_14_5(EventData e)
 	{
 		SceneConfig.instance().show_systemTips("该玩家已被您移出黑名单！");
+		BlackPage = 1;
 		getBlack();
 	}
 
@@ -582,6 +583,7 @@ public class M_FriendsMain : ModelBase
 			// The remove and the refetch are sent back to back, so the friend list may load before
 			// the server has applied the removal. The blacklist itself refreshes in the Php_14_5
 			// handler.
+			FriendPage = 1;
 			getFriend();
 		}
 
@@ -609,6 +611,7 @@ public class M_FriendsMain : ModelBase
 			// The blacklist request and the friend refetch are sent one right after the other. The
 			// list shown then depends on which reply the server answers first.
 			blackEnter();
+			FriendPage = 1;
 			getFriend();
 		}
 		if(e.Data+"" == "Delete")

@@ -141,6 +141,13 @@ public class GuildsocialTests : IDisposable
 		g.See("^V_FriendsMain/Panels0/FriendPanel/FriendItem\\(Clone\\)\\[1\\]/Name: 典韦");
 		Assert.Equal(1, g.Sent("^SOCKET 14-1 .*\"page\":\"2\""));
 		Assert.DoesNotMatch("FriendItem\\(Clone\\)\\[3\\]", g.Screen);
+		string first = Game.Reply("14-1");
+		g.Server.SetReply("14-1", first.Substring(0, first.IndexOf(",{\"id\":\"2\"")) + "],\"friendnums\":\"1\"}}");
+		g.Click("V_FriendsMain/Panels0/FriendPanel/FriendItem(Clone)[1]/GreenBtn");
+		g.Click("V_FriendsMain/FriendCom/FriendBtn4");
+		g.Until(() => g.Sent("^SOCKET 14-1 .*\"page\":\"1\"") == 2, "page 1 after the block");
+		g.Until(() => !g.Screen.Contains("FriendItem(Clone)[1]/Name"), "the blocked friend gone");
+		g.See("^V_FriendsMain/Panels0/FriendPanel/FriendItem\\(Clone\\)/Name: 孙尚香");
 	}
 
 	[Fact]
