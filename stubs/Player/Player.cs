@@ -74,14 +74,16 @@ public static class Player
 		return true;
 	}
 
-	// Typing goes into an input box, or into the label that stands for one.
+	// Typing goes into an input box, or into the label that stands for one, or chooses it in a drop-down list.
 	public static bool Type(GameObject field, string text)
 	{
 		UIInput box = field == null ? null : EngineHost.Peek<UIInput>(field);
 		UILabel label = field == null ? null : EngineHost.Peek<UILabel>(field);
-		if (box != null) box.value = text;
+		UIPopupList list = field == null ? null : EngineHost.Peek<UIPopupList>(field);
+		if (list != null) list.value = text;
+		else if (box != null) box.value = text;
 		else if (label != null) label.text = text;
-		return box != null || label != null;
+		return box != null || label != null || list != null;
 	}
 
 	// Runs the frames of the given number of seconds, in real time.
