@@ -70,12 +70,13 @@ public class M_MysticalPeople : ModelBase {
 			_refreshTime = int.Parse(jsonNode ["content"] ["refrenshtime"]);
 			switch (tag) {
 			case "1":
-				// Each repeat reply adds another CountTimer invoke without cancelling the previous
-				// one, so the countdown can speed up.
+				// A repeat reply cancels the running CountTimer first, so the countdown keeps one tick a second.
+				CancelInvoke("CountTimer");
 				InvokeRepeating("CountTimer",0,1.0f);
 				setItemList (_itemArray);
 				break;
 			case "2":
+				CancelInvoke("CountTimer");
 				InvokeRepeating("CountTimer",0,1.0f);
 				setItemList (_itemArray);
 				break;
