@@ -254,11 +254,9 @@ public class BagTests
 	{
 		using (Game g = new Game())
 		{
-			g.Server.SetReply("11-1", Game.Reply("11-1")
-				.Replace("\"endurancedata\":[\"0\", \"0\"", "\"endurancedata\":[\"0\", \"100\""));
 			g.Home();
 			g.Click("V_PeopleInfo/BgClick");
-			g.See("^V_UserInfo/EnduranceFullTime: 00:01:");
+			g.See("^V_UserInfo/EnduranceFullTime: 04:34:");
 		}
 	}
 
@@ -268,7 +266,8 @@ public class BagTests
 		using (Game g = new Game())
 		{
 			g.Server.SetReply("11-1", Game.Reply("11-1")
-				.Replace("\"endurancedata\":[\"0\", \"0\"", "\"endurancedata\":[\"0\", \"2\""));
+				.Replace("\"physicaldata\":[\"120\", \"6960\"", "\"physicaldata\":[\"0\", \"0\"")
+				.Replace("\"endurancedata\":[\"300\", \"16500\"", "\"endurancedata\":[\"0\", \"2\""));
 			g.Home();
 			g.Frames(100);
 			Assert.True(System.Threading.SpinWait.SpinUntil(() => g.Sent("^SOCKET 11-1 ") > 1, 5000), "the profile is asked for again when endurance is full");
