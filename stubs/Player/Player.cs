@@ -133,7 +133,7 @@ public static class Player
 		Console.Write("----- screen -----\n" + Screen());
 	}
 
-	// The active objects under the UI root that show something; "*" marks the clickable ones.
+	// The active objects under the UI root that show something (a label, an input, a views' *Red badge); "*" marks the clickable ones.
 	public static string Screen()
 	{
 		var sb = new StringBuilder();
@@ -167,6 +167,7 @@ public static class Player
 		if (input != null) text = "[input] " + input.value;
 		else if (label != null && !string.IsNullOrEmpty(label.text)) text = label.text;
 		bool click = Clickable(go);
+		if (text == null && !click && go.name.EndsWith("Red")) return " (red dot)";
 		if (text == null && !click) return null;
 		return (click ? " *" : "") + (text != null ? ": " + text.Replace("\n", "\\n") : "");
 	}

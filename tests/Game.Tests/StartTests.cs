@@ -72,4 +72,17 @@ public class StartTests
 			Assert.Equal(1, g.Sent("^HTTP account/loginarea .*\"user_id\":\"10002\""));
 		}
 	}
+
+	[Fact]
+	public void ARedDotPushShowsAndHidesTheHomeBadges()
+	{
+		using (Game g = new Game().Home())
+		{
+			g.See("^V_MainScene/MailRed \\(red dot\\)");
+			Assert.DoesNotMatch("ChatRed", g.Screen);
+			g.Server.Push("11-4", "{\"code\":0,\"content\":{\"update\":{\"mail\":0,\"chat\":1}}}");
+			g.See("^V_MainScene/ChatRed \\(red dot\\)");
+			Assert.DoesNotMatch("MailRed", g.Screen);
+		}
+	}
 }
