@@ -55,6 +55,26 @@ INSERT INTO sg_switch VALUES (19, 35, 'xx级开放', 1, '争霸赛', '与全服�
 INSERT INTO sg_switch VALUES (20, 38, 'xx级开放', 1, '讨伐魔王', '与全服玩家一起讨伐魔王', 'system_bossfight');
 INSERT INTO sg_switch VALUES (21, 40, 'xx级开放', 1, '占星', '占卜星座，获得奖励', 'system_astral');
 INSERT INTO sg_switch VALUES (22, 45, 'xx级开放', 1, '猎魂', '猎取战魂，强化精灵', 'system_warsoul');
+-- Tutorial guides (SceneConfig.checkGuide): a system's first row has mainid = its sg_switch id; the rows after it,
+-- in consecutive ids, are its steps, each shown on the next checkNextNode, and endtag 2 ends the chain.
+INSERT INTO sg_guide VALUES
+ (1, 8, 0, '竞技场已开启，点击【玩法】', 0, 1, 160, 50, 110, 110, 'bottom', 'topRight', 1),
+ (2, 0, 0, '点击【竞技场】', 0, 1, -200, 60, 160, 160, 'center', 'bottomRight', 1),
+ (3, 0, 2, '挑战其他玩家，赢取声望', 1, 0, 0, 0, 0, 0, 'center', '', 1),
+ (4, 9, 0, '精英副本已开启，点击【玩法】', 0, 1, 160, 50, 110, 110, 'bottom', 'topRight', 1),
+ (5, 0, 0, '点击【精英副本】', 0, 1, 200, 60, 160, 160, 'center', 'bottomLeft', 1),
+ (6, 0, 2, '挑战精英关卡，获得稀有材料', 1, 0, 0, 0, 0, 0, 'center', '', 1),
+ (7, 11, 0, '夺宝已开启，点击【夺宝】', 0, 1, 0, 60, 160, 160, 'center', 'bottomRight', 1),
+ (8, 0, 2, '抢夺宝物碎片，合成宝物', 1, 0, 0, 0, 0, 0, 'center', '', 1),
+ (9, 13, 0, '炼化已开启，点击【炼化】', 0, 1, 300, 120, 110, 110, 'top', 'bottomLeft', 1),
+ (10, 0, 2, '炼化精灵与装备，返还材料', 1, 0, 0, 0, 0, 0, 'center', '', 1),
+ (11, 15, 0, '名将已开启，点击【名将】', 0, 1, -300, 120, 110, 110, 'top', 'bottomRight', 1),
+ (12, 0, 2, '提升名将好感，获得属性加成', 1, 0, 0, 0, 0, 0, 'center', '', 1),
+ (13, 17, 0, '资源矿已开启，点击【玩法】', 0, 1, 160, 50, 110, 110, 'bottom', 'topRight', 1),
+ (14, 0, 0, '点击【资源矿】', 0, 1, 200, -120, 160, 160, 'center', 'topLeft', 1),
+ (15, 0, 2, '占领矿点，获取资源', 1, 0, 0, 0, 0, 0, 'center', '', 1),
+ (16, 18, 0, '军团已开启，点击【军团】', 0, 1, 100, 120, 110, 110, 'top', 'bottomRight', 1),
+ (17, 0, 2, '加入军团，与团友并肩作战', 1, 0, 0, 0, 0, 0, 'center', '', 1);
 INSERT INTO sg_createrolestring VALUES ('surname', '["李", "王", "张", "刘", "陈", "杨", "赵", "周", "吴", "孙"]');
 INSERT INTO sg_createrolestring VALUES ('male_name', '["子轩", "浩然", "明远", "俊杰", "天宇", "文博", "志强", "一鸣"]');
 INSERT INTO sg_createrolestring VALUES ('female_name', '["雨桐", "思琪", "梦瑶", "欣怡", "若曦", "婉清", "静怡", "晓雪"]');

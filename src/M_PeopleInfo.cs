@@ -192,6 +192,7 @@ public class M_PeopleInfo : ModelBase {
         userinfo["maxexp"] = max.ToString();
 
         _root.UserInfo = userinfo;
+        _root.checkLevelUp();
     }
 
     public void RefreshUserInfo(EventData e) {

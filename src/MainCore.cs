@@ -131,6 +131,20 @@ public class MainCore : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// When the top bar takes new user info: a level above lastLevel takes the main hero with it, notes the system
+	/// it opens and shows the level-up screen (which reads lastLevel), then keeps the new level.
+	/// </summary>
+	public void checkLevelUp() {
+		int level = UserInfo["level"].AsInt;
+		if(level <= lastLevel)
+			return;
+		heroService.RoleLevelUp(level);
+		SceneConfig.instance().checkNewSystem(level, lastLevel);
+		MVCManagerInc.add_control("C_LevelUp", new C_LevelUp());
+		lastLevel = level;
+	}
+
+	/// <summary>
 	/// Colour tag for a star level (1-5); 4 and 5 are also the male and female name colours.
 	/// </summary>
 	public string getTextColorByStars(int stars) {

@@ -85,4 +85,27 @@ public class StartTests
 			Assert.DoesNotMatch("MailRed", g.Screen);
 		}
 	}
+
+	[Fact]
+	public void ALevelUpShowsTheSystemItOpensAndItsGuide()
+	{
+		using (Game g = new Game())
+		{
+			g.Server.SetReply("11-1", Game.Reply("11-1").Replace("\"level\":\"60\"", "\"level\":\"9\""));
+			g.Home();
+			Assert.DoesNotMatch("V_LevelUp", g.Screen);
+			g.Server.Push("11-1", "{\"code\":0,\"content\":{\"userinfo\":{\"level\":\"10\"}}}");
+			g.See("^V_LevelUp/Level: 10");
+			g.Click("V_LevelUp/ConfirmBtn");
+			g.See("^V_NewSystem/TitleTips: .*【竞技场】");
+			g.Click("V_NewSystem/GotoBtn");
+			g.See("^V_Guide/Dialog: 竞技场已开启");
+			g.Click("V_GameMenu/ActivityBtn");
+			g.See("^V_Guide/Dialog: 点击【竞技场】");
+			g.Click("V_Activity/ArenaBtn");
+			g.Click("V_Guide/BgBtn");
+			g.Until(() => !g.Screen.Contains("V_Guide"), "the guide closes");
+			g.See("^V_Arena/");
+		}
+	}
 }
