@@ -70,7 +70,8 @@ public class M_MysticalPeople : ModelBase {
 			_refreshTime = int.Parse(jsonNode ["content"] ["refrenshtime"]);
 			switch (tag) {
 			case "1":
-				// A repeat reply cancels the running CountTimer first, so the countdown keeps one tick a second.
+				// A repeat reply cancels the running CountTimer first, so the countdown keeps one tick
+				// a second.
 				CancelInvoke("CountTimer");
 				InvokeRepeating("CountTimer",0,1.0f);
 				setItemList (_itemArray);

@@ -131,8 +131,9 @@ public class MainCore : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// When the top bar takes new user info: a level above lastLevel takes the main hero with it, notes the system
-	/// it opens and shows the level-up screen (which reads lastLevel), then keeps the new level.
+	/// When the top bar takes new user info: a level above lastLevel takes the main hero with it,
+	/// notes the system it opens and shows the level-up screen (which reads lastLevel), then keeps
+	/// the new level.
 	/// </summary>
 	public void checkLevelUp() {
 		int level = UserInfo["level"].AsInt;

@@ -133,7 +133,7 @@ public static class Player
 		Console.Write("----- screen -----\n" + Screen());
 	}
 
-	// The active objects under the UI root that show something (a label, an input, a views' *Red badge); "*" marks the clickable ones.
+	// The active objects under the UI root that show something (a label, an input, a view's *Red badge); "*" marks the clickable ones.
 	public static string Screen()
 	{
 		var sb = new StringBuilder();
