@@ -301,10 +301,12 @@ public class PvpTests
 	{
 		using (Game g = new Game().Home())
 		{
-			g.Server.SetReply("34-1", Game.Reply("34-1").Replace("\"final32\"", "\"final16\""));
+			g.Server.SetReply("34-1", Game.Reply("34-1").Replace("\"final32\"", "\"final08\""));
 			g.Click("V_GameMenu/ActivityBtn");
 			g.Click("V_Activity/LeiTaiPKBtn");
-			g.See("^V_PKDetail/CompeteNow: 16强晋级赛");
+			g.See("^V_PKDetail/CompeteNow: 8强晋级赛");
+			// Only the rounds already played offer their replay: the round of 8 (button 4) not yet.
+			Assert.DoesNotMatch("SeeFightDetails4 \\*", g.Screen);
 			g.Click("V_PKDetail/TeamsBtn1");
 			g.See("^V_PKDetail/PlayersName0: 陆逊");
 			g.Click("V_PKDetail/SeeFightDetails1");

@@ -464,6 +464,8 @@ namespace UnityEngine
 				foreach (FieldInfo f in c.GetType().GetFields())
 					if (prefabs.TryGetValue(c.GetType().Name + "." + f.Name, out p) && !char.IsDigit(p[0][0]))
 					{
+						// "Class.Field: -BoxCollider": the field's objects start with their collider off (the code turns it on).
+						if (p[0] == "-BoxCollider") { foreach (Component e in f.FieldType.IsArray ? (Array)f.GetValue(c) : new[] { f.GetValue(c) }) ((BoxCollider)e.GetComponent(typeof(BoxCollider))).enabled = false; continue; }
 						FieldInfo h = c.GetType().GetField(p[0]);
 						if (h == null) { int i = 0; foreach (Component e in (Array)f.GetValue(c)) e.go.name = p[0] + i++; continue; }
 						object v = h.GetValue(c);
