@@ -27,7 +27,7 @@ namespace SimpleJSON {
 		public JSONArray AsArray { get { return this as JSONArray; } }
 
 		public static implicit operator JSONNode (string s) { return new JSONData(s); }
-		public static implicit operator string (JSONNode d) { return ReferenceEquals(d, null) ? null : d.Value; }
+		public static implicit operator string (JSONNode d) { return d == null ? null : d.Value; }
 		public static bool operator == (JSONNode a, object b) {
 			if (ReferenceEquals(a, b)) return true;
 			if (ReferenceEquals(b, null)) return a.IsMissing;
