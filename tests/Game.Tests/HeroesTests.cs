@@ -213,13 +213,13 @@ public class HeroesTests
 			g.Click("V_MainScene/FriendBtn");
 			g.Click("V_FriendsMain/Panels0/FriendPanel/FriendItem(Clone)/GreenBtn");
 			g.Click("V_FriendsMain/FriendCom/FriendBtn1");
-			g.See("^V_ViewOtherSquad/OtherUserName: .*孙策");
+			g.See("^V_ViewOtherSquad/OtherUserName: .*孙尚香");
 			g.Got("^SOCKET 18-20 ");
 			g.Click("V_ViewOtherSquad/IconGroup/IconCopyObj(Clone)[1]/Icon/IconBtn");
 			g.See("^V_ViewOtherSquad/MainPanel/HeroName: .*关羽");
 			g.See("^V_ViewOtherSquad/MainPanel/EquipT/Equips0/Icon/StrengthLv: 8");
 			g.Click("V_ViewOtherSquad/MainPanel/EquipT/Equips0/IconBtn");
-			g.See("^V_EquipInfo/StrengthLv: 等级:8/80");
+			g.See("^V_EquipInfo/StrengthLv: 等级:8/96");
 			Assert.DoesNotContain("V_EquipInfo/ReplaceBtn", g.Screen);
 			g.Click("V_EquipInfo/ConfirmBtn");
 			g.Click("V_ViewOtherSquad/DoubtfulBtn");
