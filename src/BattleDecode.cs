@@ -856,7 +856,6 @@ public partial class BattleDecode {
 			if(hitnum == 1) {
 				effect = "bloodeffect";
 			}
-			hitnum = 1;
 			for(int i=0;i<hitnum;i++) {
 				rStr = rStr + "fx add "+effect+";\n"; 
 				rStr+="fx location "+cardStr+" "+cardSite+";\n";
