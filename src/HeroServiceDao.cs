@@ -441,6 +441,7 @@ public class HeroServiceDao
 			data["normalskillname"] = query.GetString("name");//技能名
 			data["normalskillintro"] = query.GetString("intro");//技能简介
 		}
+		query.Release();
 		querySql = "SELECT * FROM sg_skill WHERE id = " + hero.getAngryskill();
 		query = new SQLiteQuery(this.root.ConnDBInc.DB, querySql);
 		if(query.Step())
@@ -448,6 +449,7 @@ public class HeroServiceDao
 			data["angryskillname"] = query.GetString("name");//技能名
 			data["angryskillintro"] = query.GetString("intro");//技能简介
 		}
+		query.Release();
 
 		//天赋
 		string talentIntro = string.Empty;
@@ -477,6 +479,7 @@ public class HeroServiceDao
 						talentIntro = talentIntro + System.Convert.ToString("[718caf]") + query.GetString("intro") + "\n";//技能简介
 					}
 				}
+				query.Release();
 			}
 		}
 		if (string.Empty == talentIntro){
