@@ -35,7 +35,7 @@ public class JibanIconItem : MonoBehaviour {
     {
         // Locked slots open no info; the info screen opens with mark 5, which shows the replace
         // and put down buttons.
-        if (!JiesuoObj.activeSelf)
+        if (!JiesuoObj.activeSelf && heroinfo != null)
         {
             C_HeroInfo C_hi = new C_HeroInfo();
             _root.MVCManagerInc.add_control("C_HeroInfo", C_hi);
@@ -53,6 +53,7 @@ public class JibanIconItem : MonoBehaviour {
             JiesuoObj.SetActive(false);
         }
         else { 
+            heroinfo = null;
             HeroName.text = string.Empty;
             HeroIcon.spriteName = "--";
             // flag true means the slot is locked; otherwise it is empty and can be filled.
