@@ -269,7 +269,7 @@ public class M_Battle : ModelBase {
 		for (int i = 0; i < CardList.Count; i ++) {
 			// keep_ids is searched for Id followed by a comma, so every kept id must end with a
 			// comma: "3,7," keeps the own cards with Id 3 and 7 and removes the rest.
-			if (CardList[i].CardType == "own" && keep_ids.IndexOf(CardList[i].Id +",")==-1) {
+			if (CardList[i].CardType == "own" && ("," + keep_ids).IndexOf("," + CardList[i].Id +",")==-1) {
 				CardList[i].Controler.Destroy();
 				
 				CardList.RemoveAt(i);
