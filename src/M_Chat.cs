@@ -22,6 +22,7 @@ public class M_Chat : ModelBase {
     private int feedCurrentTab;
     private int feedType;
     private string[] feedTypeStr;
+    private List<Transform> feedItemList = new List<Transform>();
 
 	public void init()
 	{
@@ -386,6 +387,11 @@ public class M_Chat : ModelBase {
 
         int total_offset = 0;
         Transform parentMc = Viewer.FeedScrollview.transform;
+        for (int i = 0; i < feedItemList.Count; i++)
+        {
+            UnityEngine.Object.Destroy(feedItemList[i].gameObject);
+        }
+        feedItemList.Clear();
         for (int i = 0; i < leng; i++)
         {
            // Each feedback entry is followed by a reply row, and the stock GM text is used when
@@ -410,6 +416,7 @@ public class M_Chat : ModelBase {
 
         FeedQuestItem item = tempasset.GetComponent("FeedQuestItem") as FeedQuestItem;
         int height = item.setInfo(title, content);
+        feedItemList.Add(tempasset);
         return height;
     }
 }
