@@ -41,8 +41,7 @@ public class M_CommonIcon : ModelBase {
 	public void on_click(){
 		
 		// Branch order matters: type 4 is tested before itemType, and itemType keeps its last
-		// value when setUIInfo gets no mInfo, so a later icon can still match an earlier item's
-		// branch.
+		// value when setUIInfo gets no mInfo, so the item branches also require type 3.
 		if(type == 4)//武将
 		{
 			C_HeroInfo heroInfoControler = new C_HeroInfo();
@@ -50,7 +49,7 @@ public class M_CommonIcon : ModelBase {
 			Hero hero = _root.heroService.LoadSampleById(this.id);		
 			heroInfoControler.Modeler.SetInfo(hero,3);			
 		}
-		else if (itemType == 7)
+		else if (type == 3 && itemType == 7)
 		{			
 			C_HeroInfo heroInfoControler = new C_HeroInfo();
 			_root.MVCManagerInc.add_control("C_HeroInfo",heroInfoControler);
@@ -67,7 +66,7 @@ public class M_CommonIcon : ModelBase {
 			Hero hero = _root.heroService.LoadSampleById(combine_id);		
 			heroInfoControler.Modeler.SetInfo(hero,3);
 		}
-		else if(itemType == 1)
+		else if(type == 3 && itemType == 1)
 		{
 			Goods good = _root.BagDataInc.LoadSampleById(this.id);
 			// Equipment with a positive suit id gets the suit popup; both popups register under
@@ -82,7 +81,7 @@ public class M_CommonIcon : ModelBase {
 				equipInfoC.Modeler.SetInfo(good,6);					
 			}
 		}
-		else if(itemType == 11)
+		else if(type == 3 && itemType == 11)
 		{
 			Goods treasure = _root.BagDataInc.LoadSampleById(this.id);
 			C_TreasureInfo c_TreasureInfo = new C_TreasureInfo();
