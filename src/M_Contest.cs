@@ -49,12 +49,13 @@ public class M_Contest : ModelBase {
 
 
     /// <summary>
-    /// Php_39_6 is registered in init but not removed here, so it may outlive this screen.
+    /// Removes every handler registered in init, including Php_39_6.
     /// </summary>
     public void Destroy() {
         EventCenter.instance().remove(this,"Php_39_1");
         EventCenter.instance().remove(this, "Php_39_2");
         EventCenter.instance().remove(this, "Php_39_4");
+        EventCenter.instance().remove(this, "Php_39_6");
         SceneConfig.instance().ReleaseTexture();
     }
 
