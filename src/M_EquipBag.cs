@@ -335,6 +335,7 @@ public class M_EquipBag : ModelBase
             }
         }else if(_type == 14){//时装
 			btnType = 2;
+			equipnum = 0;
 			
             Viewer.EquipGrid.gameObject.SetActive(false);
             Viewer.EquipSPGrid.gameObject.SetActive(false);
