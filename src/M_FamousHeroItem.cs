@@ -45,6 +45,7 @@ public class M_FamousHeroItem : ModelBase
 				Viewer.HeroBg.color = Color.magenta;
 			}
 		}
+		_Qr.Release();
 	}
 	
 	public void on_HeroPic_click(EventData e)
