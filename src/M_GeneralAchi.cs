@@ -48,6 +48,7 @@ public class M_GeneralAchi : ModelBase
 			favorAchiNum++;
 			Viewer.ItemGrid.Reposition();
 		}
+		qr.Release();
 		Viewer.ItemGrid.Reposition();
 	}
 	
