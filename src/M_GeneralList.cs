@@ -222,6 +222,7 @@ public class M_GeneralList : ModelBase
 				tmpData1 = tmpQuery.GetOneData();
 				heroLevels = tmpData1["stars"];
 			}
+			tmpQuery.Release();
 			
 			if (heroLevels.Equals("2")||heroLevels.Equals("3") )
 			{
