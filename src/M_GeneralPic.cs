@@ -30,6 +30,7 @@ public class M_GeneralPic : ModelBase
 			dataStar = tmpQuery.GetOneData();
 			heroPath = dataStar["icon"];
 		}
+		tmpQuery.Release();
 		Viewer.HeroPic.mainTexture = tmpSceneConfigInc.LoadTexture("DialogHead/" + heroPath);
 		Viewer.HeroPic.MakePixelPerfect();
 	}
