@@ -27,10 +27,9 @@ public class M_GrabFightLost : ModelBase {
 		Viewer.Comfirm.onClick.Add(new EventDelegate(this, "on_click",new EventData(this,"Comfirm")));
 
 		
-		// Listeners for the squad view reply; they are expected to map to Php_18_20 and
-		// Php_18_20_error.
-		EventCenter.instance().asyn_add(this,"Php_18-20");//获得查看阵型协议
-		EventCenter.instance().asyn_add(this,"Php_18-20_error");//获得查看阵型协议-- 错误
+		// Listeners for the squad view reply.
+		EventCenter.instance().asyn_add(this,"Php_18_20");//获得查看阵型协议
+		EventCenter.instance().asyn_add(this,"Php_18_20_error");//获得查看阵型协议-- 错误
 
 		
 	}
@@ -137,6 +136,10 @@ public class M_GrabFightLost : ModelBase {
 	
 	public void Php_18_20_error(EventData e)
 	{
+		if (viewOtherSquadListen == false)
+		return;
+		viewOtherSquadListen = false;
+		onViewOtherSquadClose();
 	}		
 	
 	public void Destroy()
