@@ -94,6 +94,11 @@ public class M_GrabFightWin : ModelBase {
     }
 
     public void Php_18_20_error (EventData e) {
+        if (!viewOtherSquadListen) {
+            return;
+        }
+        viewOtherSquadListen = false;
+        onViewOtherSquadClose();
         
     }
 
