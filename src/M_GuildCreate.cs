@@ -240,9 +240,9 @@ public class M_GuildCreate : ModelBase
 		for(int i=0;i<len;i++)
 		{
 			tf = UnityEngine.Object.Instantiate(Viewer.GuildCreateItem) as Transform;
-			tf.name = (i+1).ToString();
+			tf.name = (controlList.Count+1).ToString();
 			tf.parent = wtf;
-			tf.localPosition = new Vector3(0, -i, 0);
+			tf.localPosition = new Vector3(0, -controlList.Count, 0);
 			tf.localScale = Vector3.one;	
 			ctrl = new C_GuildCreateItem();
 			ctrl.Build(tf.gameObject, transform);
@@ -253,10 +253,10 @@ public class M_GuildCreate : ModelBase
 		}
 		//load按钮放到最后并通知wrapcontent布局
 		Viewer.MoreBtn.transform.parent = Viewer.Wrap.transform;
-		Viewer.MoreBtn.transform.localPosition = new Vector3(0, -len, 0);
+		Viewer.MoreBtn.transform.localPosition = new Vector3(0, -controlList.Count, 0);
 		Viewer.Wrap.minIndex = 1;
-		// Wrap indices run 1 to len + 1, covering len rows plus the More button.
-		Viewer.Wrap.maxIndex = len + 1;
+		// Wrap indices run 1 to controlList.Count + 1, covering all rows plus the More button.
+		Viewer.Wrap.maxIndex = controlList.Count + 1;
 		Viewer.Wrap.SortBasedOnScrollMovement();
 		if(nowPage > 1)
 		{
