@@ -378,13 +378,14 @@ public class M_HunterSoul : ModelBase {
 		string getSoulDes = string.Empty;
 		int getSoulStar = 0;
 		for (int i = 0; i < itemList.Count; i++) {
-			// addSoulId only grows and is indexed from 0 on each response. Later batches overwrite
-			// earlier slots, and the extra length from earlier calls is never used.
+			// addSoulId only grows. Each id takes a new slot at the end, so earlier batches keep
+			// their slots while their coroutines wait.
 			addSoulId.Add(0);
-			addSoulId[i] = responseData["rewards"]["itemlist"][i]["id"].AsInt;
-			StartCoroutine(addSoulItem(i));
-			getSoulDes = _root.BagDataInc.getGoodsById(addSoulId[i]).getName();
-			getSoulStar = _root.BagDataInc.getGoodsById(addSoulId[i]).getStars();
+			int slot = addSoulId.Count - 1;
+			addSoulId[slot] = responseData["rewards"]["itemlist"][i]["id"].AsInt;
+			StartCoroutine(addSoulItem(slot));
+			getSoulDes = _root.BagDataInc.getGoodsById(addSoulId[slot]).getName();
+			getSoulStar = _root.BagDataInc.getGoodsById(addSoulId[slot]).getStars();
 			if (getSoulStar == 1 || getSoulStar == 2) {
 				getSoulDes = "[ffffff]" + getSoulDes + "[ffffff]";
 			} else if (getSoulStar == 3) {
@@ -439,10 +440,11 @@ public class M_HunterSoul : ModelBase {
 			int getSoulStar = 0;
 			for (int i = 0; i < itemList.Count; i++) {
 				addSoulId.Add(0);
-				addSoulId[i] = responseData["rewards"]["itemlist"][i]["id"].AsInt;
-				StartCoroutine(addSoulItem(i));
-				getSoulDes = _root.BagDataInc.getGoodsById(addSoulId[i]).getName();
-				getSoulStar = _root.BagDataInc.getGoodsById(addSoulId[i]).getStars();
+				int slot = addSoulId.Count - 1;
+				addSoulId[slot] = responseData["rewards"]["itemlist"][i]["id"].AsInt;
+				StartCoroutine(addSoulItem(slot));
+				getSoulDes = _root.BagDataInc.getGoodsById(addSoulId[slot]).getName();
+				getSoulStar = _root.BagDataInc.getGoodsById(addSoulId[slot]).getStars();
 				if (getSoulStar == 1 || getSoulStar == 2) {
 					getSoulDes = "[ffffff]" + getSoulDes + "[ffffff]";
 				} else if (getSoulStar == 3) {
@@ -467,6 +469,7 @@ public class M_HunterSoul : ModelBase {
     }
 	
 	public void Php_24_4_error(EventData e) {
+		callDragonNum = 1;
     }
 	
 	public void on_HunterSoulBtn_click(EventData e) {
