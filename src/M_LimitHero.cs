@@ -23,6 +23,8 @@ public class M_LimitHero : ModelBase
     private Transform rightHero;
     private int heroIndex = 0;
     private string freeState;
+    private bool remainRefresh = false;
+    private bool freeRefresh = false;
     private static Dictionary<string, int> hd;
     private List<HeroInfo1> heroInfosList = new List<HeroInfo1>();
     private List<GameObject> rankList = new List<GameObject>();
@@ -78,6 +80,8 @@ public class M_LimitHero : ModelBase
         remainTime = Int32.Parse(content["remaintime"]);
         freeTime = Int32.Parse(content["freeremaintime"]);
         freeState = content["freestatus"];
+        remainRefresh = remainTime > 0;
+        freeRefresh = freeTime > 0;
         setActivityTime(starttime, endtime);
         
         // A reply can arrive while the timers are still running; cancelling first keeps the
@@ -131,8 +135,13 @@ public class M_LimitHero : ModelBase
 
         // The first hero sits in slot 1 (x = 0) and shows entry 0 of the list built by
         // addTexturNames.
+        if (middleHero != null)
+        {
+            GameObject.Destroy(middleHero.gameObject);
+        }
         middleHero = instantiateHero(1);
-        initHeroInfo(0, middleHero);
+        heroIndex = 0;
+        initHeroInfo(heroIndex, middleHero);
     }
 
     private void setActivityTime(long startTime, long endTime)
@@ -149,8 +158,8 @@ public class M_LimitHero : ModelBase
     }
 
     /// <summary>
-    /// Runs once a second. At zero it stops and, if the free claim is still unused, sends a type 4
-    /// refresh.
+    /// Runs once a second. At zero it stops and, if it counted down to zero with the free claim
+    /// still unused, sends a type 4 refresh.
     /// </summary>
     private void remainCountTime()
     {
@@ -158,7 +167,7 @@ public class M_LimitHero : ModelBase
         {
             Viewer.RemainTime.text = "0天0小时0分0秒";
             CancelInvoke("remainCountTime");
-            if (freeState == "false")
+            if (freeState == "false" && remainRefresh)
             {
                 JSONNode php_data = new JSONClass();
                 php_data["code"] = "38-9";
@@ -186,7 +195,7 @@ public class M_LimitHero : ModelBase
         {
             Viewer.FreeTime.text = string.Empty;
             CancelInvoke("freeCountTime");
-            if (freeState == "false")
+            if (freeState == "false" && freeRefresh)
             {
                 JSONNode php_data = new JSONClass();
                 php_data["code"] = "38-9";
@@ -417,6 +426,7 @@ public class M_LimitHero : ModelBase
     /// </summary>
     private void addTexturNames(string str)
     {
+        heroInfosList.Clear();
         string[] idsS = str.Split(',');
         for (int i = 0; i < idsS.Length; i++)
         {
