@@ -82,12 +82,11 @@ public class M_MailItem : ModelBase
 		float serverTime = _root.UserInfo["servertime"].AsFloat;
 		float sendTime = info["sendtime"].AsFloat;
 		
-		// Elapsed seconds are added to DateTime's minimum (day 1), so Day-1 is whole days elapsed;
-		// e.g. 90000 s gives Day 2, day 1, "一天前". Only the day-of-month is read, so ages of a
-		// month or more wrap.
+		// Elapsed seconds (never below zero) are added to DateTime's minimum, and the whole days
+		// between the two give the age; e.g. 90000 s gives day 1, "一天前".
 		DateTime dt = new DateTime();
-		dt = dt.AddSeconds(serverTime - sendTime);
-		int day = dt.Day-1;
+		dt = dt.AddSeconds(Math.Max(0f, serverTime - sendTime));
+		int day = (int)(dt - new DateTime()).TotalDays;
 		if (day < mailDate.Length)
 		{
 			Viewer.DataTime.text = mailDate[day];
