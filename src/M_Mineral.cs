@@ -1013,8 +1013,7 @@ public class M_Mineral:ModelBase {
             Viewer.kind2Spr.gameObject.SetActive(true);
             Viewer.kind1Spr.gameObject.SetActive(false);
             Viewer.kind3Spr.gameObject.SetActive(false);
-            // This branch reads sg_minearea while the others read sg_flying.
-            string sqlQuery_buildingInfo = "SELECT * FROM sg_minearea WHERE id IN (" + cur_fly_id2 + ") ";
+            string sqlQuery_buildingInfo = "SELECT * FROM sg_flying WHERE id IN (" + cur_fly_id2 + ") ";
             SQLiteQuery queryResults_buildingInfo = new SQLiteQuery(_root.ConnDBInc.DB, sqlQuery_buildingInfo);
             while(queryResults_buildingInfo.Step()) {
                 quality = queryResults_buildingInfo.GetInteger("quality");
@@ -1213,13 +1212,13 @@ public class M_Mineral:ModelBase {
                         if(_data[i]["completetime"].AsInt == 0) {
                             item = dragonList[j];
                             if(Tab == 0) {
-                                item.Modeler.setinfo(Tab, _data[i], statu, position, curPage, cur_location1);
+                                item.Modeler.setinfo(Tab, _data[i], statu, item.ViewerGameObj.transform.localPosition, curPage, cur_location1);
                             } else if(Tab == 2) {
-                                item.Modeler.setinfo(Tab, _data[i], statu2, position, curPage, cur_location2);
+                                item.Modeler.setinfo(Tab, _data[i], statu2, item.ViewerGameObj.transform.localPosition, curPage, cur_location2);
                             }
                             // The detail window is refreshed too, but only when it was opened from
                             // a list item.
-                            if(Dragonswitch2 == true) {
+                            if(Dragonswitch2 == true && cur_location == _data[i]["location"].AsInt) {
                                 SetwindowInfo(_data[i]);
                             }
                         } else {
@@ -1414,11 +1413,11 @@ public class M_Mineral:ModelBase {
                         if(_data[i]["completetime"].AsInt == 0) {
                             item = dragonList[j];
                             if(Tab == 0) {
-                                item.Modeler.setinfo(Tab, _data[i], statu, position, curPage, cur_location1);
+                                item.Modeler.setinfo(Tab, _data[i], statu, item.ViewerGameObj.transform.localPosition, curPage, cur_location1);
                             } else if(Tab == 2) {
-                                item.Modeler.setinfo(Tab, _data[i], statu2, position, curPage, cur_location2);
+                                item.Modeler.setinfo(Tab, _data[i], statu2, item.ViewerGameObj.transform.localPosition, curPage, cur_location2);
                             }
-                            if(Dragonswitch2 == true) {
+                            if(Dragonswitch2 == true && cur_location == _data[i]["location"].AsInt) {
                                 SetwindowInfo(_data[i]);
                             }
                         } else {
