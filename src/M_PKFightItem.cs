@@ -89,14 +89,18 @@ public class M_PKFightItem:ModelBase
 		if(_reportInfo["winner_user_id"].AsInt == _reportInfo["attacker_user_id"].AsInt)
 		{
 			winner = 0;
-			// Win and lose marks are only turned on and never cleared, so calling this again on
-			// the same row can show both.
+			// Win and lose marks are set on both sides each call, so a reused row shows only
+			// the current result.
 			Viewer.WinLeftT.active = true;
 			Viewer.LoseRightT.active = true;
+			Viewer.LoseLeftT.active = false;
+			Viewer.WinRightT.active = false;
 		}else {
 			winner = 1;
 			Viewer.LoseLeftT.active = true;
 			Viewer.WinRightT.active = true;
+			Viewer.WinLeftT.active = false;
+			Viewer.LoseRightT.active = false;
 		}
 		JsonData["code"] = "34-7";
 		// Fields are copied from the report as they are, unlike the bracket's own request, which
