@@ -412,6 +412,11 @@ public class M_PKSignup:ModelBase {
 				signupFightItem.init(data);
 			}
 		}
+		for(int i=reportC.Count-1;i>=_list.Count;i--) {
+			reportC[i].transform.parent = null;
+			GameObject.Destroy(reportC[i].gameObject);
+			reportC.RemoveAt(i);
+		}
 		// Brings the count up to date so later pushed items are named and scrolled from the end of
 		// this list.
 		itemNumAdd = _list.Count;
