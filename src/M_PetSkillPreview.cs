@@ -48,10 +48,13 @@ public class M_PetSkillPreview : ModelBase
 			int.TryParse (skillIds[i], out skillId);
 			sql = "SELECT * FROM sg_pet_skill WHERE id=" + skillId;
 			q = new SQLiteQuery (_root.ConnDBInc.DB, sql);
-			// row keeps the last matching record. If nothing matches, it still holds the previous
-			// row, so a card is created from stale data.
+			// row keeps the last matching record. If nothing matches, no card is created.
+			row = null;
 			while (q.Step ()) {
 				row = q.GetOneData ();
+			}
+			if (row == null) {
+				continue;
 			}
 
 			itemT = Instantiate (Viewer.SkillItemT) as Transform;
