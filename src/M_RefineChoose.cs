@@ -159,7 +159,11 @@ public class M_RefineChoose : ModelBase {
 				if (selectIndexList.Count >= 1) {
 					int oldIndex = selectIndexList[0];
 					C_GoodSelectItem goodControl = controlList[oldIndex] as C_GoodSelectItem; 
-					goodControl.Modeler.setValue(false);
+					if (goodControl != null) {
+						goodControl.Modeler.setValue(false);
+					} else {
+						(controlList[oldIndex] as C_HeroSelectItem).Modeler.setValue(false);
+					}
 					selectIndexList[0] = index;
 				}else{
 					selectIndexList.Add(index);
