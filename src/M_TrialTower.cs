@@ -148,6 +148,7 @@ public class M_TrialTower : ModelBase
 			}
 			else
 			{
+				this.destroyPoint();
 				this.initPoint(this.currentLayer);
 			}
 			break;
