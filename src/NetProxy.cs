@@ -122,7 +122,7 @@ public class NetProxy : MonoBehaviour {
 	}
 	
 	public virtual void send_to_socket_php(SimpleJSON.JSONNode _JsonData, bool showloading=true) {
-		if(showloading) {
+		if(showloading && IsSocketConnected) {
 			// The caller has to hide the overlay when the reply arrives; nothing here does it.
 			SceneConfig.instance().show_loading();
 		}
