@@ -167,6 +167,7 @@ public class RewardData  {
 						// The id goes through AsInt first, so only a number ends up in the SQL
 						// text.
 						sqlCmd="SELECT * FROM sg_item WHERE id = "+itemlist[i]["item_id"].AsInt;
+						if (sqlQuery!=null){ sqlQuery.Release(); sqlQuery=null; }
 						sqlQuery=new SQLiteQuery(_root.ConnDBInc.DB,sqlCmd);
 						if(sqlQuery.Step())
 						{
@@ -196,6 +197,7 @@ public class RewardData  {
 					int tempL = herolist.Count;
 					for(int i = 0 ; i < tempL ; i ++){
 						sqlCmd="SELECT * FROM sg_hero WHERE id = "+herolist[i]["hero_id"].AsInt;
+						if (sqlQuery!=null){ sqlQuery.Release(); sqlQuery=null; }
 						sqlQuery=new SQLiteQuery(_root.ConnDBInc.DB,sqlCmd);
 						if(sqlQuery.Step())
 						{
