@@ -241,6 +241,7 @@ public class SceneConfig{
 				break;
 			}
 		}
+		qr.Release();
 	}
 
 	public void checkShowNewSystem(){
@@ -267,6 +268,7 @@ public class SceneConfig{
 			setGuideList(gid+1);
 			guide.Modeler.setInfo(qr.GetOneData());
 		}
+		qr.Release();
 	}
 	
 	public void closeGuide(){
@@ -282,12 +284,15 @@ public class SceneConfig{
 		if (qr.Step ()) {
 			int endtag = qr.GetInteger("endtag");
 			guide.Modeler.setNodeList(qr.GetOneData());
+			qr.Release();
 			// An endtag of 2 marks the last step; without it the chain continues until an id is
 			// missing.
 			if(endtag == 2){
 				return;
 			}
 			setGuideList(guideid +1 );
+		} else {
+			qr.Release();
 		}
 	}
 }
