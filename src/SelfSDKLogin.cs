@@ -108,9 +108,9 @@ public class SelfSDKLogin : MonoBehaviour {
 		string _Url = (string)selfConfig["MainServerURL"] + "account/login?code=" + WWW.EscapeURL(jsonStr + sig_data(jsonStr));
 		WWW www = new WWW(_Url);
 		yield return www;
+		hideLoading();
 		JSONNode data = JSONNode.Parse(www.text);
 		int code = data["code"].AsInt;
-		hideLoading();
 		if(code == 0){
 			file_write(LoginName.value,LoginPassword.value);
 			string uin = (string)data["content"]["id"];
