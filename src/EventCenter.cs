@@ -18,8 +18,6 @@ public class EventCenter : MonoBehaviour {
 	}
 
 	public void add(object _listener, string _name) {
-		// "Php_18-20" and "Php_18_20" name the same event.
-		_name = _name.Replace('-', '_');
 		List<object> list;
 		if(!listeners.TryGetValue(_name, out list)) {
 			list = new List<object>();
@@ -35,7 +33,7 @@ public class EventCenter : MonoBehaviour {
 
 	public void remove(object _listener, string _name) {
 		List<object> list;
-		if(listeners.TryGetValue(_name.Replace('-', '_'), out list))
+		if(listeners.TryGetValue(_name, out list))
 			list.Remove(_listener);
 	}
 

@@ -14,7 +14,6 @@ public class FrameworkTests
 		public void Ping() { Got.Add("ping()"); }
 		void Bare() { Got.Add("bare"); }
 		public void Once(EventData e) { Got.Add("once"); EventCenter.instance().remove(this, "Once"); }
-		void Php_18_20(EventData e) { Got.Add("18-20"); }
 		void Php_13_5(EventData e) { Got.Add("reply " + (e.Data as JSONNode)["content"]["n"]); }
 		void Php_13_5_error(EventData e) { Got.Add("error " + (e.Data as JSONNode)["code"]); }
 		void Socket_10_3(EventData e) { Got.Add("push"); }
@@ -32,28 +31,27 @@ public class FrameworkTests
 	{
 		using (Game g = new Game())
 		{
-			Listener a = Listen("Ping", "Bare", "Once", "Php_18-20"), b = Listen("Once");
+			Listener a = Listen("Ping", "Bare", "Once"), b = Listen("Once");
 			EventCenter ec = EventCenter.instance();
 			ec.send(this, "Ping", 5);
 			ec.send(this, "Bare");
-			ec.send(this, "Php_18_20");
-			Assert.Equal(new[] { "ping 5", "bare", "18-20" }, a.Got);
+			Assert.Equal(new[] { "ping 5", "bare" }, a.Got);
 
 			ec.asyn_send(this, "Ping", 6);
-			Assert.Equal(3, a.Got.Count);
+			Assert.Equal(2, a.Got.Count);
 			g.Frames(1);
-			Assert.Equal("ping 6", a.Got[3]);
+			Assert.Equal("ping 6", a.Got[2]);
 
 			// A handler that removes itself runs once; the others still get the event.
 			ec.send(this, "Once");
 			ec.send(this, "Once");
 			Assert.Single(b.Got);
-			Assert.Equal("once", a.Got[4]);
+			Assert.Equal("once", a.Got[3]);
 
 			Object.Destroy(a.gameObject);
 			g.Frames(1);
 			ec.send(this, "Ping", 7);
-			Assert.Equal(5, a.Got.Count);
+			Assert.Equal(4, a.Got.Count);
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
