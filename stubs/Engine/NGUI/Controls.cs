@@ -23,14 +23,21 @@ public class UIImageButton : MonoBehaviour {
 }
 
 public class UIToggle : UIWidgetContainer {
+	public static UIToggle current;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	bool mValue, mStarted;
-	// As in NGUI, a value set before Start is only kept, and Start reports it.
+	// As in NGUI, a value set before Start is only kept, and Start reports it; a change made while
+	// a toggle reports its own change is not reported.
 	public bool value {
 		get { return mValue; }
-		set { if (mValue != value) { mValue = value; if (mStarted) EventDelegate.Execute(onChange); } }
+		set { if (mValue != value) { mValue = value; if (mStarted) Report(); } }
 	}
-	void Start () { mStarted = true; if (mValue) EventDelegate.Execute(onChange); }
+	void Start () { mStarted = true; if (mValue) Report(); }
+	void Report () {
+		if (current != null) return;
+		current = this;
+		try { EventDelegate.Execute(onChange); } finally { current = null; }
+	}
 	void OnClick () { value = !value; }
 }
 
