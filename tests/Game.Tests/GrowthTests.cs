@@ -283,9 +283,11 @@ public class GrowthTests
 	[Fact]
 	public void RefineTakesTheChosenItemsAndRebornResetsAHero()
 	{
-		using (Game g = new Game().Home())
+		using (Game g = new Game())
 		{
-			g.Click("V_MainScene/RefineBtn");
+			// 黄忠 leaves the squad, so reborn offers two heroes.
+			g.Server.SetReply("18-1", Game.Reply("18-1").Replace("\"position\": \"6\"", "\"position\": \"-1\""));
+			g.Home().Click("V_MainScene/RefineBtn");
 			g.Click("V_Refine/TabObjs0/RefineBtn");
 			g.Tip("请选择需要炼化的精灵、装备或宝物");
 			g.Click("V_Refine/TabObjs0/TypeAddBtns1");
@@ -304,6 +306,8 @@ public class GrowthTests
 			g.Click("V_Refine/TabBtns1");
 			g.Click("V_Refine/TabObjs1/RebornAddBtn");
 			g.Click("V_RefineChoose/TabBtns0");
+			// Reborn takes one hero: a second tick replaces the first.
+			g.Click("V_RefineChoose/Grid/HeroItem(Clone)[1]/Check");
 			g.Click("V_RefineChoose/Grid/HeroItem(Clone)/Check");
 			g.See("^V_RefineChoose/SelectNums: 1/1");
 			g.Click("V_RefineChoose/ConfirmBtn");

@@ -54,6 +54,12 @@ public class GuildsocialTests : IDisposable
 		g.Click("V_Chat/TabObjs3/FeedTabBtn1");
 		g.See("^V_Chat/TabObjs3/FeedTabObjs1/FeedScrollview/FeedItem\\(Clone\\)\\[1\\]/Content: 您好，奖励已通过邮件补发，请查收。");
 		g.See("^V_Chat/TabObjs3/FeedTabObjs1/FeedScrollview/FeedItem\\(Clone\\)\\[3\\]/Content: 亲爱的玩家您好");
+		// The list shown again replaces the rows.
+		g.Click("V_Chat/TabObjs3/FeedTabBtn0");
+		g.Click("V_Chat/TabObjs3/FeedTabBtn1");
+		g.Until(() => g.Sent("^HTTP feedback/list ") == 2, "the second list");
+		g.Settle();
+		Assert.DoesNotMatch("FeedItem\\(Clone\\)\\[4\\]", g.Screen);
 	}
 
 	[Fact]
@@ -194,6 +200,8 @@ public class GuildsocialTests : IDisposable
 	[Fact]
 	public void MailClaimsAttachmentsAnswersFriendRequestsAndPlaysReports()
 	{
+		// A mail sent after the login's server time is from today; one of 40 days shows its days.
+		g.Server.SetReply("21-1", Game.Reply("21-1").Replace("1797160000", "1797170000").Replace("1796900000", "1793700000"));
 		g.Home().Click("V_MainScene/MailBtn");
 		g.See("^V_Mail/Grid/item0/Grid/icon0/Nums: 20000");
 		g.See("^V_Mail/Grid/item1/Btn1Label: 已领取");
@@ -204,7 +212,10 @@ public class GuildsocialTests : IDisposable
 		Assert.Equal(1, g.Sent("^SOCKET 21-7 .*\"user_mail_id\":\"301\""));
 		g.Until(() => g.Sent("^SOCKET 21-1 .*\"page\":\"1\"") == 2, "mail reload");
 
+		g.Click("V_Mail/TabBtns3");
+		g.See("^V_Mail/Grid/item1/DataTime: 今天");
 		g.Click("V_Mail/TabBtns2");
+		g.See("^V_Mail/Grid/item1/DataTime: 40天前");
 		g.See("^V_Mail/Grid/item0/Btn2Label: 拒绝");
 		g.See("^V_Mail/Grid/item1/Btn1Label: 已同意");
 		g.Click("V_Mail/Grid/item0/Btn1");

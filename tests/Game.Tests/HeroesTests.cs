@@ -148,6 +148,11 @@ public class HeroesTests
 			g.Click("V_Squad/FetterPanel/JibanIconsL0/IconBtn");
 			g.Click("V_HeroInfo/PutdownBtn");
 			g.Got("^SOCKET 18-5 .*\"user_hero_id\":\"104\", \"position\":\"-1\"");
+			// The emptied slot opens no info of the hero put down.
+			g.See("^V_Squad/FetterPanel/JibanIconsL0/AddObj/AddBtn \\*");
+			g.Click("V_Squad/FetterPanel/JibanIconsL0/IconBtn");
+			g.Frames(3);
+			Assert.DoesNotContain("V_HeroInfo", g.Screen);
 			Assert.Empty(EngineHost.Errors);
 		}
 	}

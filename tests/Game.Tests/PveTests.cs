@@ -140,6 +140,9 @@ public class PveTests
 			g.Click("TipPanel(Clone)/ConfirmBtn");
 			g.Until(() => g.Sent("^SOCKET 33-9 ") == 1, "33-9");
 			Assert.Equal(1, g.Sent("^SOCKET 33-2 "));
+			// The bought attempt's reply draws the three floors again, not three more.
+			g.Settle();
+			Assert.DoesNotMatch("PointPrefab\\(Clone\\)\\[3\\]", g.Screen);
 
 			g.Click("V_TrialTower/MysteryLayer/MysteryLayerBtn");
 			g.See("^V_TrialTower/MysteryLayerPanel/MysteryLayerGrid/MysteryLayerItem\\(Clone\\)\\[1\\]/challengeTimes: 2");

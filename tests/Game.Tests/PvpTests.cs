@@ -202,6 +202,14 @@ public class PvpTests
 			g.Click("V_Mineral/DragonInfor/grabHelper");
 			g.See("^V_Mineral/grabWin/ScrollView/Item\\(Clone\\)/nickname: 法正");
 			g.Click("V_Mineral/grabWin/ScrollView/Item(Clone)/grabBtn");
+			// The winner's squad: a refused request brings the window back, a shipped one shows it.
+			g.Server.SetReply("18-20", "{\"code\":1001,\"content\":null}");
+			g.Click("V_GrabFightLost/Self/FriendTeam");
+			g.Got("^SOCKET 18-20 .*\"user_id\":\"20018\"");
+			g.Server.SetReply("18-20", Game.Reply("18-20"));
+			g.Click("V_GrabFightLost/Self/FriendTeam");
+			g.See("^V_ViewOtherSquad/OtherUserName: ");
+			g.Click("V_ViewOtherSquad/DoubtfulBtn");
 			g.Click("V_GrabFightLost/Self/Comfirm");
 			g.Got("^SOCKET 29-9 .*\"flying_id\":\"50001\", \"location\":\"1\", \"send_user_id\":\"20018\"");
 			g.Frames(3);

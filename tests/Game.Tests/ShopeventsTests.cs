@@ -339,6 +339,14 @@ public class ShopeventsTests
 			g.Click("V_LimitHero/FreeGetBtn");
 			Shows(g, "V_LimitHero/rewardMC(Clone)/Grid/icon/Name", ".*关羽");
 			Assert.Equal(1, g.Sent("^SOCKET 38-9 .*\"type\":\"2\""));
+			// At the event's end, with the free draw used, the countdowns ask for no refresh.
+			g.Server.SetReply("38-9", Game.Reply("38-9").Replace("\"remaintime\":\"437000\"", "\"remaintime\":\"0\"")
+				.Replace("\"freestatus\":\"true\"", "\"freestatus\":\"false\""));
+			g.Click(Icons + "Item(Clone)[5]/IconBtn");
+			g.Click(Icons + "Item(Clone)[6]/IconBtn");
+			Shows(g, "V_LimitHero/RemainTime", "0天0小时0分0秒");
+			Settle(g);
+			Assert.Equal(0, g.Sent("^SOCKET 38-9 .*\"type\":\"4\""));
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
