@@ -25,9 +25,6 @@ public class HeroServiceDao
 	// 主角
 	private Hero roleHero;
 
-	private static Dictionary<string, int> fo;
-	private static Dictionary<string, int> fp;
-
 	/// <summary>
 	/// 构造函数
 	/// </summary>

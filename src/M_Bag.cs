@@ -24,8 +24,6 @@ public class M_Bag : ModelBase {
 	private int			daojunum;
 	private int			baowunum;
 
-	private static Dictionary<string, int> gb = null;
-
 	public void init(){
 		EventCenter.instance().asyn_add(this,"Php_13_8");
 		EventCenter.instance().asyn_add(this,"Php_13_2");

@@ -25,7 +25,6 @@ public class M_Destiny : ModelBase
 	private double totalCopper;
 	private int neededCopper;
 	private int comeCount;
-	private static Dictionary<string, int> ge;
 	private string leftName = string.Empty;
 	private int colorCount = 1;
 	private int colorType = 2;

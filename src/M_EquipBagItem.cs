@@ -19,10 +19,6 @@ public class M_EquipBagItem : ModelBase
 
     private int markTag;
     private Goods goodInfo;
-    /// <summary>
-    /// Declared but never read in the code here.
-    /// </summary>
-    private static Dictionary<string, int> gg;
 
     public void init()
     {

@@ -8,8 +8,6 @@ public class M_FavorLevelPlus : ModelBase
 	public V_FavorLevelPlus Viewer;
 	public C_FavorLevelPlus Controler;
 	
-	private static Dictionary<string, int> gl;
-	
 	//初始化
 	public void init ()
 	{

@@ -13,8 +13,6 @@ public class M_GrabFightLost : ModelBase {
 	private int user_id;
 	private bool viewOtherSquadListen = false;
 
-	static Dictionary<string,int> hg;
-	
 	public void init()
 	{
 		Viewer.WeaponStrengthen.onClick.Add(new EventDelegate(this, "on_click",new EventData(this,"WeaponStrengthen")));

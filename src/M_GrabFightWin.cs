@@ -12,7 +12,6 @@ public class M_GrabFightWin : ModelBase {
     private JSONNode SelectPointData;
     private int user_id;
     private bool viewOtherSquadListen = false;
-    static Dictionary<string, int> hh;
 	public M_GrabFightWin () {
 	}
 

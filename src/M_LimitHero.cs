@@ -25,7 +25,6 @@ public class M_LimitHero : ModelBase
     private string freeState;
     private bool remainRefresh = false;
     private bool freeRefresh = false;
-    private static Dictionary<string, int> hd;
     private List<HeroInfo1> heroInfosList = new List<HeroInfo1>();
     private List<GameObject> rankList = new List<GameObject>();
 

@@ -15,8 +15,6 @@ public class M_PKFightItem:ModelBase
 	private int reportType;
 	private int detailPage;
 
-	static Dictionary<string, int> hn;
-
 	
 	public M_PKFightItem(){}
 

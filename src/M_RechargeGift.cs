@@ -17,8 +17,6 @@ public class M_RechargeGift : ModelBase
 
     long remainTime = 0;
 
-    static Dictionary<string, int> hw = null;
-
     List<C_CommonIcon> rewardList = new List<C_CommonIcon>();
 
     List<Transform> previewList = new List<Transform>();
