@@ -370,7 +370,7 @@ public class M_HunterSoul : ModelBase {
 		_root.RefreshPurse(responseData["purse"]);
 		_root.UserInfo["huntsoul_id"] = hunterSoulId;
 		setTopInfo();
-		JSONArray itemList = ((object)responseData["rewards"]["itemlist"]) as JSONArray;
+		JSONArray itemList = responseData["rewards"]["itemlist"] as JSONArray;
 		_root.BagDataInc.analyseArrayDatas(itemList);
 		// This local shadows the field. Each name is wrapped in an NGUI colour tag by star rating,
 		// ratings 1–2 white up to 5 magenta, and the lines are joined with newlines into the
@@ -420,7 +420,7 @@ public class M_HunterSoul : ModelBase {
 			// The item list is parsed only when the server sends a value other than the text
 			// "null".
 			if (s != "null") {
-				_root.BagDataInc.analyseArrayDatas((object)responseData["itemlist"] as JSONArray);
+				_root.BagDataInc.analyseArrayDatas(responseData["itemlist"] as JSONArray);
 			}
 			if (responseData != null) {
 				hunterSoulId = (int.Parse(responseData["next_huntsoul_id"])-1).ToString();
@@ -434,7 +434,7 @@ public class M_HunterSoul : ModelBase {
 			_root.RefreshPurse(responseData["purse"]);
 			_root.UserInfo["huntsoul_id"] = hunterSoulId;
 			setTopInfo();
-			JSONArray itemList = ((object)responseData["rewards"]["itemlist"]) as JSONArray;
+			JSONArray itemList = responseData["rewards"]["itemlist"] as JSONArray;
 			_root.BagDataInc.analyseArrayDatas(itemList);
 			string getSoulDes = string.Empty;
 			int getSoulStar = 0;
