@@ -50,8 +50,7 @@ public class M_GrowthProject : ModelBase
 		// button is relabelled and its collider is turned off, so it cannot be pressed again.
 		if (isBuy=="true")
 		{
-			Transform transform=Viewer.BuyBtn.transform.parent.Find("text1");
-			transform.GetComponent<UILabel>().text="已购买";
+			Viewer.BuyBtn.transform.parent.Find("text1").GetComponent<UILabel>().text="已购买";
 			Viewer.BuyBtn.GetComponent<BoxCollider>().enabled=false;
 			Viewer.BuyBtn.GetComponent<UISprite>().spriteName="bt_002";
 		}
@@ -158,12 +157,11 @@ public class M_GrowthProject : ModelBase
 	
 	TipPanel showTipPanel()
 	{
-		Transform transform =Instantiate(Viewer.TipPanel) as Transform;
-		transform.parent=SceneConfig.instance().NGUIRoot;
-		transform.localPosition=Vector3.zero;
-		transform.localScale=Vector3.one;
-		TipPanel panel =transform.GetComponent<TipPanel>();
-		return panel;
+		Transform panel =Instantiate(Viewer.TipPanel) as Transform;
+		panel.parent=SceneConfig.instance().NGUIRoot;
+		panel.localPosition=Vector3.zero;
+		panel.localScale=Vector3.one;
+		return panel.GetComponent<TipPanel>();
 	}
 	void recharge_on_click()
 	{

@@ -323,11 +323,11 @@ public class M_TrialTower : ModelBase
 			// Opening again without that adds a second set.
 			for (int i = 0; i < this.mysteryData.Count; i++)
 			{
-				Transform transform = UnityEngine.Object.Instantiate(this.Viewer.MysteryLayerItem) as Transform;
-				transform.parent = this.Viewer.MysteryLayerGrid.transform;
-				transform.localScale = Vector3.one;
+				Transform item = UnityEngine.Object.Instantiate(this.Viewer.MysteryLayerItem) as Transform;
+				item.parent = this.Viewer.MysteryLayerGrid.transform;
+				item.localScale = Vector3.one;
 				this.Viewer.MysteryLayerGrid.Reposition();
-				TrialMysteryItem trialMysteryItem = transform.GetComponent<TrialMysteryItem>();
+				TrialMysteryItem trialMysteryItem = item.GetComponent<TrialMysteryItem>();
 				trialMysteryItem.root = this._root;
 				int mysteryLayer = int.Parse(this.mysteryData[i][0]);
 				int timeCount = int.Parse(this.mysteryData[i][4]);
@@ -771,11 +771,11 @@ public class M_TrialTower : ModelBase
 		SQLiteQuery query = new SQLiteQuery(this._root.ConnDBInc.DB, sql);
 		while (query.Step())
 		{
-			Transform transform = UnityEngine.Object.Instantiate(this.Viewer.TowerRewardItem) as Transform;
-			transform.parent = this.Viewer.TowerRewardGrid.transform;
-			transform.localScale = Vector3.one;
+			Transform item = UnityEngine.Object.Instantiate(this.Viewer.TowerRewardItem) as Transform;
+			item.parent = this.Viewer.TowerRewardGrid.transform;
+			item.localScale = Vector3.one;
 			C_TrialRewardItem c_TrialRewardItem = new C_TrialRewardItem();
-			c_TrialRewardItem.Build(transform.gameObject, base.transform);
+			c_TrialRewardItem.Build(item.gameObject, base.transform);
 			c_TrialRewardItem.Modeler.init(query.GetInteger("id"), query.GetString("drop_item_ids"));
 			this.controlerList.Add(c_TrialRewardItem);
 			this.Viewer.TowerRewardGrid.Reposition();
@@ -785,8 +785,7 @@ public class M_TrialTower : ModelBase
 
 	private void refreshUserInfo()
 	{
-		SimpleJSON.JSONNode userInfo = new SimpleJSON.JSONClass();
-		userInfo = this._root.UserInfo;
+		SimpleJSON.JSONNode userInfo = this._root.UserInfo;
 		string strength = userInfo["strength"];
 		string gold = userInfo["gold"];
 		string copper = userInfo["copper"];
@@ -845,12 +844,11 @@ public class M_TrialTower : ModelBase
 
 	private TipPanel showTipPanel()
 	{
-		Transform transform = UnityEngine.Object.Instantiate(this.Viewer.TipPanel) as Transform;
-		transform.parent = SceneConfig.instance().NGUIRoot;
-		transform.localScale = new Vector3(1f, 1f, 1f);
-		transform.localPosition = new Vector3(0f, 0f, 0f);
-		TipPanel component = transform.GetComponent<TipPanel>();
-		return component;
+		Transform panel = UnityEngine.Object.Instantiate(this.Viewer.TipPanel) as Transform;
+		panel.parent = SceneConfig.instance().NGUIRoot;
+		panel.localScale = new Vector3(1f, 1f, 1f);
+		panel.localPosition = new Vector3(0f, 0f, 0f);
+		return panel.GetComponent<TipPanel>();
 	}
 
 	private void refreshCoolTime()
@@ -891,40 +889,37 @@ public class M_TrialTower : ModelBase
 	/// </summary>
 	private void initPoint(int layer)
 	{
-		Transform transform = UnityEngine.Object.Instantiate(this.Viewer.PointPrefab) as Transform;
-		transform.parent = this.Viewer.ScrollBg;
-		transform.localScale = Vector3.one;
-		transform.localPosition = new Vector3(-96f, 48f, 0f);
-		TrialTowerPoint component = transform.GetComponent<TrialTowerPoint>();
-		component.setInfo(layer);
-		component.setBattleState();
-		this.PointList.Add(transform);
-		Transform transform2 = UnityEngine.Object.Instantiate(this.Viewer.PointPrefab) as Transform;
-		transform2.parent = this.Viewer.ScrollBg;
-		transform2.localScale = Vector3.one;
-		transform2.localPosition = new Vector3(68f, 300f, 0f);
-		TrialTowerPoint component2 = transform2.GetComponent<TrialTowerPoint>();
-		component2.setInfo(1 + layer);
-		this.PointList.Add(transform2);
-		Transform transform3 = UnityEngine.Object.Instantiate(this.Viewer.PointPrefab) as Transform;
-		transform3.parent = this.Viewer.ScrollBg;
-		transform3.localScale = Vector3.one;
-		transform3.localPosition = new Vector3(-96f, 536f, 0f);
-		TrialTowerPoint component3 = transform3.GetComponent<TrialTowerPoint>();
-		component3.setInfo(2 + layer);
-		this.PointList.Add(transform3);
+		Transform bottom = UnityEngine.Object.Instantiate(this.Viewer.PointPrefab) as Transform;
+		bottom.parent = this.Viewer.ScrollBg;
+		bottom.localScale = Vector3.one;
+		bottom.localPosition = new Vector3(-96f, 48f, 0f);
+		TrialTowerPoint bottomPoint = bottom.GetComponent<TrialTowerPoint>();
+		bottomPoint.setInfo(layer);
+		bottomPoint.setBattleState();
+		this.PointList.Add(bottom);
+		Transform middle = UnityEngine.Object.Instantiate(this.Viewer.PointPrefab) as Transform;
+		middle.parent = this.Viewer.ScrollBg;
+		middle.localScale = Vector3.one;
+		middle.localPosition = new Vector3(68f, 300f, 0f);
+		middle.GetComponent<TrialTowerPoint>().setInfo(1 + layer);
+		this.PointList.Add(middle);
+		Transform top = UnityEngine.Object.Instantiate(this.Viewer.PointPrefab) as Transform;
+		top.parent = this.Viewer.ScrollBg;
+		top.localScale = Vector3.one;
+		top.localPosition = new Vector3(-96f, 536f, 0f);
+		top.GetComponent<TrialTowerPoint>().setInfo(2 + layer);
+		this.PointList.Add(top);
 		this.isNeedInit = false;
 	}
 
-	private void InstantiatePoint(int layer, Vector3 vector3)
+	private void InstantiatePoint(int layer, Vector3 position)
 	{
-		Transform transform = UnityEngine.Object.Instantiate(this.Viewer.PointPrefab) as Transform;
-		transform.parent = this.Viewer.ScrollBg;
-		transform.localScale = Vector3.one;
-		transform.localPosition = vector3;
-		TrialTowerPoint component = transform.GetComponent<TrialTowerPoint>();
-		component.setInfo(layer);
-		this.PointList.Add(transform);
+		Transform point = UnityEngine.Object.Instantiate(this.Viewer.PointPrefab) as Transform;
+		point.parent = this.Viewer.ScrollBg;
+		point.localScale = Vector3.one;
+		point.localPosition = position;
+		point.GetComponent<TrialTowerPoint>().setInfo(layer);
+		this.PointList.Add(point);
 	}
 
 	/// <summary>
