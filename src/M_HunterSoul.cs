@@ -380,9 +380,8 @@ public class M_HunterSoul : ModelBase {
 		for (int i = 0; i < itemList.Count; i++) {
 			// addSoulId only grows. Each id takes a new slot at the end, so earlier batches keep
 			// their slots while their coroutines wait.
-			addSoulId.Add(0);
+			addSoulId.Add(responseData["rewards"]["itemlist"][i]["id"].AsInt);
 			int slot = addSoulId.Count - 1;
-			addSoulId[slot] = responseData["rewards"]["itemlist"][i]["id"].AsInt;
 			StartCoroutine(addSoulItem(slot));
 			getSoulDes = _root.BagDataInc.getGoodsById(addSoulId[slot]).getName();
 			getSoulStar = _root.BagDataInc.getGoodsById(addSoulId[slot]).getStars();
@@ -439,9 +438,8 @@ public class M_HunterSoul : ModelBase {
 			string getSoulDes = string.Empty;
 			int getSoulStar = 0;
 			for (int i = 0; i < itemList.Count; i++) {
-				addSoulId.Add(0);
+				addSoulId.Add(responseData["rewards"]["itemlist"][i]["id"].AsInt);
 				int slot = addSoulId.Count - 1;
-				addSoulId[slot] = responseData["rewards"]["itemlist"][i]["id"].AsInt;
 				StartCoroutine(addSoulItem(slot));
 				getSoulDes = _root.BagDataInc.getGoodsById(addSoulId[slot]).getName();
 				getSoulStar = _root.BagDataInc.getGoodsById(addSoulId[slot]).getStars();

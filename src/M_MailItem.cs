@@ -82,11 +82,8 @@ public class M_MailItem : ModelBase
 		float serverTime = _root.UserInfo["servertime"].AsFloat;
 		float sendTime = info["sendtime"].AsFloat;
 		
-		// Elapsed seconds (never below zero) are added to DateTime's minimum, and the whole days
-		// between the two give the age; e.g. 90000 s gives day 1, "一天前".
-		DateTime dt = new DateTime();
-		dt = dt.AddSeconds(Math.Max(0f, serverTime - sendTime));
-		int day = (int)(dt - new DateTime()).TotalDays;
+		// The age is the whole days elapsed, never below zero; e.g. 90000 s gives day 1, "一天前".
+		int day = (int)TimeSpan.FromSeconds(Math.Max(0f, serverTime - sendTime)).TotalDays;
 		if (day < mailDate.Length)
 		{
 			Viewer.DataTime.text = mailDate[day];
