@@ -112,7 +112,7 @@ public class SelfSDKLogin : MonoBehaviour {
 		JSONNode data = JSONNode.Parse(www.text);
 		int code = data["code"].AsInt;
 		if(code == 0){
-			file_write(LoginName.value,LoginPassword.value);
+			file_write(LoginName.value);
 			string uin = (string)data["content"]["id"];
 			loginsucess(uin);
 		}else{
@@ -147,7 +147,7 @@ public class SelfSDKLogin : MonoBehaviour {
 		JSONNode data = JSONNode.Parse(www.text);
 		int code = data["code"].AsInt;
 		if(code == 0){
-			file_write(RegisterName.value,RegisterPassword.value);
+			file_write(RegisterName.value);
 			string uin = (string)data["content"]["id"];
 			loginsucess(uin);
 		}else{
@@ -181,10 +181,9 @@ public class SelfSDKLogin : MonoBehaviour {
 		}
 	}
 
-	//将用户名密码写入本地存储
-	void file_write(string username,string password){
+	//将用户名写入本地存储（密码不存）
+	void file_write(string username){
 		PlayerPrefs.SetString("UserName",username);
-		PlayerPrefs.SetString("Password",password);
 	}
 
 	//加载配置文件
@@ -203,7 +202,7 @@ public class SelfSDKLogin : MonoBehaviour {
 			selfConfig = JSONNode.Parse(File.ReadAllText(_FILE_LINK));
 		}
 		LoginName.value = PlayerPrefs.GetString("UserName");
-		LoginPassword.value = PlayerPrefs.GetString("Password");
+		PlayerPrefs.DeleteKey("Password");
 		StartCoroutine(init_game());
 	}
 

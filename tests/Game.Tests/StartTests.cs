@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 /// <summary>The program's start: login screens, server list, role creation, invite code, Home.</summary>
@@ -19,6 +20,9 @@ public class StartTests
 			g.See("^V_PeopleInfo/Level: 60$");
 			g.See("^V_PeopleInfo/Gold: 860$");
 			g.See("^V_PeopleInfo/Coin: 125000$");
+			// The device keeps the name for the next start, not the password.
+			Assert.Equal("zhaoyun", PlayerPrefs.GetString("UserName"));
+			Assert.Equal("", PlayerPrefs.GetString("Password"));
 			foreach (string code in new[] { "11-1", "18-1", "13-1", "11-4" })
 				Assert.Equal(1, g.Sent("^SOCKET " + code + " "));
 		}

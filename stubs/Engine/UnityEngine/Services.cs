@@ -96,6 +96,11 @@ namespace UnityEngine
 		static void Set(string key, string value)
 		{
 			Data[key] = value;
+			Save();
+		}
+
+		static void Save()
+		{
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, string> kv in data) lines.Add(Uri.EscapeDataString(kv.Key) + "=" + Uri.EscapeDataString(kv.Value));
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -116,6 +121,7 @@ namespace UnityEngine
 			return Data.TryGetValue(key, out s) ? s : defaultValue;
 		}
 		public static void SetString(string key, string value) { Set(key, value); }
+		public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
 	}
 
 	// No art ships: prefabs load as blank placeholders, other assets as blank objects, named after the path's last part.
