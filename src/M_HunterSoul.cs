@@ -530,11 +530,7 @@ public class M_HunterSoul : ModelBase {
 			SceneConfig.instance().show_systemTips("钻石不足！");
 			return;
 		}
-		// Before the ten-times summon request, this also sends a hunt request with the current
-		// num.
-		if (haveNum <= 140) {
-			HunterSoulClickRequest();
-		} else {
+		if (haveNum > 140) {
 			SceneConfig.instance().show_systemTips("开启10次辉煌宝箱后徽章背包将满");
 			Viewer.CallDragon.active = false;
 			return;

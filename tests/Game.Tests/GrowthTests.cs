@@ -38,6 +38,11 @@ public class GrowthTests
 			g.Click("V_HunterSoul/CallDragon/CallOneTime");
 			g.Tip("当前场景，不可召唤神龙！");
 			Assert.Equal(1, g.Sent("^SOCKET 24-4 "));
+			// Ten summons send the summon alone, no copper hunt besides.
+			g.Click("V_HunterSoul/Hunt/CallDragonBall");
+			g.Click("V_HunterSoul/CallDragon/CallTenTimes");
+			g.Got("^SOCKET 24-4 .*\"count\":\"10\"");
+			Assert.Equal(1, g.Sent("^SOCKET 24-3 "));
 			Assert.Empty(EngineHost.Errors);
 		}
 	}
