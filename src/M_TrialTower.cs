@@ -452,6 +452,7 @@ public class M_TrialTower : ModelBase
 					C_CommonIcon commonIcon = new C_CommonIcon();
 					commonIcon.Build(rewardItem.gameObject, base.transform);
 					commonIcon.Modeler.setRewardInfo(itemIds[i]);
+					this.getRewardItem.Add(rewardItem.GetComponent<TrialRewardItemChild>());
 				}
 			}
 			break;

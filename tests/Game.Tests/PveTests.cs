@@ -137,12 +137,20 @@ public class PveTests
 
 			g.Click("V_TrialTower/ChallengeBtn");
 			g.See("^TipPanel\\(Clone\\)/Content: 花费30钻石可增加1次挑战次数");
+			g.Server.SetReply("33-9", Tower("10", "1"));
 			g.Click("TipPanel(Clone)/ConfirmBtn");
 			g.Until(() => g.Sent("^SOCKET 33-9 ") == 1, "33-9");
 			Assert.Equal(1, g.Sent("^SOCKET 33-2 "));
 			// The bought attempt's reply draws the three floors again, not three more.
 			g.Settle();
 			Assert.DoesNotMatch("PointPrefab\\(Clone\\)\\[3\\]", g.Screen);
+			// A fifth floor's reward box lists its drops once, however often it opens.
+			g.Click("V_TrialTower/RewardBox/RewardBoxBtn");
+			g.Click("V_TrialTower/GetRwardPanel/GetRwardCloseBtn");
+			g.Click("V_TrialTower/RewardBox/RewardBoxBtn");
+			g.See("^V_TrialTower/GetRwardPanel/Panel/GetRewardItem\\(Clone\\)\\[2\\]/Name: \\[ff7a00\\]将魂");
+			Assert.DoesNotMatch("GetRewardItem\\(Clone\\)\\[3\\]", g.Screen);
+			g.Click("V_TrialTower/GetRwardPanel/GetRwardCloseBtn");
 
 			g.Click("V_TrialTower/MysteryLayer/MysteryLayerBtn");
 			g.See("^V_TrialTower/MysteryLayerPanel/MysteryLayerGrid/MysteryLayerItem\\(Clone\\)\\[1\\]/challengeTimes: 2");
